@@ -1,0 +1,11 @@
+using Vcl;
+namespace Ixvotix.SignalLab{
+/// <summary>
+/// The numeric values match the native enumeration and must not be reordered.
+/// </summary>
+public enum TriggerEdge
+{
+	Rising= 0,
+	Falling= 1,
+}
+}
