@@ -15,6 +15,11 @@ namespace OZ98BridgeTest
         byte[] softStartValues = { 1, 2, 4, 8 }; //millisecond
         UsbGate bridge;
 
+        public MAX77533(UsbGate bridge)
+        {
+            this.bridge = bridge;
+        }
+
         public enum Mode
         {
             SKIP = 0,
@@ -158,7 +163,7 @@ namespace OZ98BridgeTest
             }
         }
 
-        public bool getPeakCurrentLimit(int milliamps)
+        public bool getPeakCurrentLimit(out int milliamps)
         {
             byte limit = 0;
             if (readReg(0, out limit) == false)
