@@ -2,9 +2,7 @@ using System;
 using System.Drawing.Design;
 using System.ComponentModel;
 
-using Ixvotix.PropertyEditors;
 using Vcl;
-using Vcl.Types;
 
 namespace Ixvotix.SignalLab
 {

@@ -139,7 +139,7 @@ public class Haar : Vcl.VclComponent
 
 	static System.IntPtr _LoadVCLLibrary_()
 	{
-		return Ixvotix.SignalLab.LocalImports.Package.Get_Package();
+		return Ixvotix.SignalLab.Package.Get_Package();
 	}
 
 	/// <summary>

@@ -117,7 +117,7 @@ public class InverseHaar : Ixvotix.BasicLab.RealMultiInput
 
 	static System.IntPtr _LoadVCLLibrary_()
 	{
-		return Ixvotix.SignalLab.LocalImports.Package.Get_Package();
+		return Ixvotix.SignalLab.Package.Get_Package();
 	}
 
 	/// <summary>

@@ -352,7 +352,7 @@ namespace Ixvotix.SignalLab.LocalImports
 		// TSLSnippetTrigger.OnTriggered
 		// **************************************************************
 	
-		internal class __t_VCL_OnTriggered : LocalImports._TSLTriggerEvent_EventHandler_
+		internal class __t_VCL_OnTriggered : Ixvotix.SignalLab._TSLTriggerEvent_EventHandler_
 		{
 			[System.Runtime.InteropServices.DllImport("VSSignalLabPkg260.bpl", SetLastError=true)]
 			static extern nint SLSnippetTrigger_o_TSLSnippetTrigger_o_SetProperty_o_OnTriggered( nint _Instance, CallbackDelegateType CallbackFunc, nint CallbackInstance );
@@ -368,7 +368,7 @@ namespace Ixvotix.SignalLab.LocalImports
 			/// Binds the native OnTriggered property of the instance handle to the managed
 			/// callback.
 			/// </summary>
-			protected override void RegisterDelegate( nint aVCLHandle, LocalImports._TSLTriggerEvent_EventHandler_.CallbackDelegateType aDelegate, nint aInstance )
+			protected override void RegisterDelegate( nint aVCLHandle, Ixvotix.SignalLab._TSLTriggerEvent_EventHandler_.CallbackDelegateType aDelegate, nint aInstance )
 			{
 				SLSnippetTrigger_o_TSLSnippetTrigger_o_SetProperty_o_OnTriggered( aVCLHandle, aDelegate, aInstance );
 			}

@@ -80,7 +80,7 @@ public class Dct : Ixvotix.BasicLab.CommonRealFilter
   }
   private static IntPtr _LoadVCLLibrary_()
   {
-    return Vcl.Package.Get_Package();
+    return Ixvotix.SignalLab.Package.Get_Package();
   }
   protected void _VCL_InitializeDefaults(bool FormInitSection, bool Opened)
   {
@@ -150,7 +150,7 @@ public class InverseDct : Ixvotix.BasicLab.CommonRealFilter
   }
   private static IntPtr _LoadVCLLibrary_()
   {
-   return Vcl.Package.Get_Package();
+   return Ixvotix.SignalLab.Package.Get_Package();
   }
 
   protected void _VCL_InitializeDefaults(bool FormInitSection, bool Opened)
@@ -322,7 +322,7 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
   }
   private static IntPtr _LoadVCLLibrary_()
   {
-    return Vcl.Package.Get_Package();
+    return Ixvotix.SignalLab.Package.Get_Package();
   }
 
   protected void _VCL_InitializeDefaults(bool FormInitSection, bool Opened)

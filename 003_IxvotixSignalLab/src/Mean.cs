@@ -88,7 +88,7 @@ namespace Ixvotix.SignalLab
 		{}
 		private static global::System.IntPtr _LoadVCLLibrary_()
 		{
-			return global::Vcl.Package.Get_Package();
+			return Ixvotix.SignalLab.Package.Get_Package();
 		}
 		
 		/// <summary>
@@ -299,7 +299,7 @@ namespace Ixvotix.SignalLab
 		{}
 		private static global::System.IntPtr _LoadVCLLibrary_()
 		{
-			return global::Vcl.Package.Get_Package();
+			return Ixvotix.SignalLab.Package.Get_Package();
 		}
 		
 		protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )

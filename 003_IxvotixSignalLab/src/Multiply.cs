@@ -103,7 +103,7 @@ namespace Ixvotix.SignalLab
 		{}
 		private static global::System.IntPtr _LoadVCLLibrary_()
 		{
-			return global::Vcl.Package.Get_Package();
+			return Ixvotix.SignalLab.Package.Get_Package();
 		}
 		
 		/// <summary>

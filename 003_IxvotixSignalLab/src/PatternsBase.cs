@@ -275,7 +275,7 @@ namespace Ixvotix.SignalLab
 	/// Collection of editable pattern items; each CreateInstance overload picks the matching
 	/// PatternItem constructor.
 	/// </summary>
-	[Editor("PatternsCollectionEditor, Ixvotix.SignalLab.Design", typeof(System.Drawing.Design.UITypeEditor))]
+	[Editor("Ixvotix.SignalLab.PatternsCollectionEditor, Ixvotix.SignalLab.Design", typeof(System.Drawing.Design.UITypeEditor))]
 	public class Patterns : VclCollectionProperty< PatternItem >
 	{
 		static Patterns()

@@ -42,6 +42,7 @@ namespace Ixvotix.SignalLab
 					AStorage.FileName.Set( FileName );
 					AStorage.Mode.Set( Mode );
 					AStorage.SavedBufferSizes.Set( SavedBufferSizes );
+					AStorage.CurrentSample.Set( CurrentSample );
 				}
 
 				__VCL_TMP_Storage__ = AStorage;
@@ -70,6 +71,8 @@ namespace Ixvotix.SignalLab
 						Mode = __VCL_Copy.Mode.Get();
 					if( __VCL_Copy.SavedBufferSizes.IsAssigned() )
 						SavedBufferSizes = __VCL_Copy.SavedBufferSizes.Get();
+					if( __VCL_Copy.CurrentSample.IsAssigned() )
+						CurrentSample = __VCL_Copy.CurrentSample.Get();
 				}
 
 				// Event handlers added while there was no handle are re-bound here, now that a

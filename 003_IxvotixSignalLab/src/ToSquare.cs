@@ -349,12 +349,6 @@ namespace Ixvotix.SignalLab.LocalImports
 		[DllImport("VSSignalLabPkg260.bpl", SetLastError = true)] public static extern void SLBandFilter_o_TSLBandFilter_o_SetProperty_o_FreqHigh(_di_TSLBandFilter _Instance, double _Value);
 	}
 
-	class BasicAnalysis
-	{
-		[DllImport("VSSignalLabPkg260.bpl", SetLastError = true)] public static extern Ixvotix.BasicLab.SynchronizeType SLBasicAnalysis_o_TSLBasicAnalysis_o_GetProperty_o_SynchronizeType(_di_TSLBasicAnalysis _Instance);
-		[DllImport("VSSignalLabPkg260.bpl", SetLastError = true)] public static extern void SLBasicAnalysis_o_TSLBasicAnalysis_o_SetProperty_o_SynchronizeType(_di_TSLBasicAnalysis _Instance, Ixvotix.BasicLab.SynchronizeType _Value);
-	}
-
 	class TypedBasicAnalysis
 	{
 		[DllImport("VSSignalLabPkg260.bpl", SetLastError = true)] public static extern _di_TSLBasicSignal SLBasicAnalysis_o_TSLTypedBasicAnalysis_o_GetProperty_o_InputPin(_di_TSLTypedBasicAnalysis _Instance);

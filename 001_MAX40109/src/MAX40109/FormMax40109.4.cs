@@ -1,4 +1,3 @@
-using Maxim.Usbgate;
 using MaximStyle;
 using Ixvotix.PlotLab;
 using System;
@@ -285,8 +284,9 @@ namespace MAX40109
             byte aoslsb = (byte)AosLsbNumericUpDown.Value;
             // Integer division by 100. Example: a value of 2500 gives 25, which is then sent as a
             // byte.
-            int highTime = highTimeNumericUpDown.Value / 100;
-            int lowTime = lowTimeNumericUpDown.Value / 100;
+            // Mended: the (int) casts were missing (NumericUpDown.Value is decimal).
+            int highTime = (int)highTimeNumericUpDown.Value / 100;
+            int lowTime = (int)lowTimeNumericUpDown.Value / 100;
             selectedDevice.sw_ow_initSequence(aosmsb, aoslsb, (byte)highTime, (byte)lowTime);
         }
 

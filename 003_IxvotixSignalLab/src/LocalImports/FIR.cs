@@ -3,9 +3,7 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing;
 
-using Ixvotix.PropertyEditors;
 using Vcl;
-using Vcl.Types;
 
 namespace Ixvotix.SignalLab.LocalImports
 {

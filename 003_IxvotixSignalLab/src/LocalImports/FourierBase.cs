@@ -1,9 +1,7 @@
 using System;
 using System.Drawing.Design;
 
-using Ixvotix.PropertyEditors;
 using Vcl;
-using Vcl.Types;
 
 namespace Ixvotix.SignalLab.LocalImports
 {
