@@ -119,10 +119,11 @@ namespace Ixvotix.PlotLab
                 for (int k = 0; k < y.Length; k++)
                     p[k] = new PointF(r.Left + (float)(k * r.Width / xMax), r.Bottom - (float)((y[k] - yMin) * r.Height / (yMax - yMin)));
                 using (Pen pen = new Pen(Channels[i].Color, Channels[i].Width))
+                using (Brush brush = new SolidBrush(Channels[i].Color))
                 {
                     if (p.Length > 1) g.DrawLines(pen, p);
                     if (Channels[i].Points.Visible || p.Length == 1)
-                        foreach (PointF q in p) g.FillRectangle(pen.Brush, q.X - 1.5f, q.Y - 1.5f, 3, 3);
+                        foreach (PointF q in p) g.FillRectangle(brush, q.X - 1.5f, q.Y - 1.5f, 3, 3);
                 }
             }
         }

@@ -209,7 +209,7 @@ namespace Vcl
 	public abstract class VclCollectionProperty<T> : VclProperty where T : class
 	{
 		readonly ArrayList m_List = new ArrayList();
-		protected IList List { get { return m_List; } }
+		public IList List { get { return m_List; } }
 
 		public VclCollectionProperty() { }
 		public VclCollectionProperty( IVclContainer container ) : base( container ) { }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
-using System.Reflection;
 using System.Windows.Forms.Design;
 
 namespace Vcl
@@ -16,15 +15,13 @@ namespace Vcl
 	/// <summary>Edits a Vcl collection property in place: the editor's items are the collection's own item list.</summary>
 	public class VCLCustomCollectionEditor<TCollection, TItem> : CollectionEditor where TCollection : VclCollectionProperty<TItem> where TItem : class
 	{
-		static readonly PropertyInfo s_List = typeof( VclCollectionProperty<TItem> ).GetProperty( "List", BindingFlags.Instance | BindingFlags.NonPublic );
-
 		public VCLCustomCollectionEditor( Type type ) : base( type ) { }
 
 		protected override Type CreateCollectionItemType() { return typeof( TItem ); }
 
 		protected override object[] GetItems( object editValue )
 		{
-			IList list = (IList)s_List.GetValue( editValue, null );
+			IList list = ( (TCollection)editValue ).List;
 			object[] items = new object[ list.Count ];
 			list.CopyTo( items, 0 );
 			return items;
@@ -32,7 +29,7 @@ namespace Vcl
 
 		protected override object SetItems( object editValue, object[] value )
 		{
-			IList list = (IList)s_List.GetValue( editValue, null );
+			IList list = ( (TCollection)editValue ).List;
 			list.Clear();
 			foreach( object item in value )
 				list.Add( item );

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 namespace MAX40109
 {
     /// <summary>
-    /// About box with BuildInfo's version and build data. It closes by itself after closeAfterMs
-    /// milliseconds; -1 keeps it open until the user closes it.
+    /// About box with BuildInfo's version and build data. The program passes only -1 (stay open
+    /// until the user closes it), so no timed close is made.
     /// </summary>
     public class RALDARENSplashScreenForm : Form
     {
-        public RALDARENSplashScreenForm(int closeAfterMs)
+        public RALDARENSplashScreenForm(int displayTime)
         {
             Text = "About";
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -29,12 +29,6 @@ namespace MAX40109
             panel.Controls.AddRange(new Control[] { info, ok });
             Controls.Add(panel);
             AcceptButton = ok;
-            if (closeAfterMs >= 0)
-            {
-                Timer timer = new Timer { Interval = Math.Max(1, closeAfterMs) };
-                timer.Tick += (s, e) => { timer.Stop(); Close(); };
-                Load += (s, e) => timer.Start();
-            }
         }
     }
 }

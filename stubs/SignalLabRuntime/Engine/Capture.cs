@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using Ixvotix.Imports;
 
@@ -83,7 +82,7 @@ namespace Ixvotix.Engine
 			var x = p.Real;
 			// the items live in the component's managed Patterns collection
 			var patterns = N.Owner.GetType().GetProperty( "Patterns" ).GetValue( N.Owner );
-			var items = ( (IList)patterns.GetType().GetProperty( "List", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( patterns ) ).Cast<object>()
+			var items = ( (IList)patterns.GetType().GetProperty( "List" ).GetValue( patterns ) ).Cast<object>()
 				.Select( i => new[] { "Sample", "Min", "Max" }.Select( f => (double)i.GetType().GetProperty( f ).GetValue( i ) ).ToArray() ).ToList();
 			if( items.Count == 0 || !items.All( i => i[ 0 ] >= 0 && i[ 0 ] < x.Length && x[ (int)i[ 0 ] ] >= i[ 1 ] && x[ (int)i[ 0 ] ] <= i[ 2 ] ) )
 			{
