@@ -50,6 +50,7 @@ namespace Scientific.Tests.SignalLabTests
 			fir.Taps.Add( 0.5 );
 			iir.Taps.Add( 1, 1 ); // a0, b0
 			iir.Taps.Add( -0.5, 0 ); // a1, b1: y[n] = x[n] + 0.5 y[n-1]
+			var copy = rig.Add( new Fir { InternalData = fir.InternalData } ); // the taps travel in InternalData
 			var forward = rig.Add( new CombFilter { Delay = 2, Coefficient = 0.5 } );
 			var back = rig.Add( new CombFilter { Delay = 2, Coefficient = 0.5, Feed = CombFeed.Back } );
 			var removeDC = rig.Add( new RemoveDC() );
@@ -61,6 +62,7 @@ namespace Scientific.Tests.SignalLabTests
 			var low = Through( rig, two, lowPass.InputPin, lowPass.OutputPin );
 			var stopped = Through( rig, two.Zip( Tone( 4000, 150e3 ), ( a, b ) => a + b ).ToArray(), bandStop.InputPin, bandStop.OutputPin );
 			var averaged = Through( rig, new double[] { 1, 3, 5, 7 }, fir.InputPin, fir.OutputPin );
+			var copied = Through( rig, new double[] { 1, 3, 5, 7 }, copy.InputPin, copy.OutputPin );
 			var recursive = Through( rig, impulse, iir.InputPin, iir.OutputPin );
 			var combed = Through( rig, impulse, forward.InputPin, forward.OutputPin );
 			var fedBack = Through( rig, impulse, back.InputPin, back.OutputPin );
@@ -76,6 +78,7 @@ namespace Scientific.Tests.SignalLabTests
 			Assert.InRange( Amplitude( notched, 150e3 ), 0, 0.01 );
 			Assert.InRange( Amplitude( notched, 300e3 ), 0.99, 1.01 );
 			Near( new[] { 0.5, 2, 4, 6 }, averaged.First() );
+			Near( new[] { 0.5, 2, 4, 6 }, copied.First() );
 			Near( new[] { 1, 0.5, 0.25, 0.125, 0.0625 }, recursive.First() );
 			Near( new[] { 1, 0, 0.5, 0, 0 }, combed.First() );
 			Near( new[] { 1, 0, 0.5, 0, 0.25 }, fedBack.First() );

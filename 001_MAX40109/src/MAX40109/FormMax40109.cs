@@ -446,7 +446,7 @@ namespace MAX40109
 			// moved to the UI thread.
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new MethodInvoker(() => { this.onPacketReceived(packet); }));
+				this.BeginInvoke(new MethodInvoker(() => { this.onPacketReceived(packet); }));
 			}
 			else
 			{

@@ -280,6 +280,8 @@ namespace Ixvotix.Engine
 				return null;
 			}
 			int mode = N.I( "Mode" );
+			if( mode == 1 && m_Current >= m_Samples.Length )
+				m_Current = 0;
 			if( N.Get<bool>( "SavedBufferSizes" ) && m_Current < m_Samples.Length )
 				size = (int)( m_Ends.First( e => e > m_Current ) - m_Current );
 			var data = new double[ mode == 0 ? Math.Max( 0, Math.Min( size, m_Samples.Length - m_Current ) ) : size ];
