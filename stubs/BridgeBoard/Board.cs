@@ -71,6 +71,7 @@ namespace BridgeBoard
             thread?.Join();
             close(slave);
             close(master);
+            slave = master = -1;
         }
 
         // A chip or a test drives an input pin; an edge runs the packet attached to that pin.

@@ -34,7 +34,7 @@ namespace Scientific.Tests.MAX40109Tests
                 reg.Text = "0x40000000";
                 Assert.Equal("2", coef.Text);
                 DataGridView coefficients = tabs.TabPages[4].Controls.OfType<DataGridView>().Single();
-                Assert.Equal(new object[] { "0x00", "0x4000" }, new[] { 10, 11 }.Select(r => coefficients.Rows[r].Cells[1].Value));
+                Assert.Equal(new object[] { "0x0000", "0x4000" }, new[] { 10, 11 }.Select(r => coefficients.Rows[r].Cells[1].Value));
                 Assert.Equal(20, "khgnm".SelectMany(c => Enumerable.Range(0, 4).Select(i => c + i.ToString() + "RegTextBox")).Count(n => form.Controls.Find(n, true).Length == 1));
                 form.Close();
             }

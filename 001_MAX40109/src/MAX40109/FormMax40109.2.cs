@@ -294,6 +294,9 @@ namespace MAX40109
                     i2CJumperVerificationForm.Dispose();
                     i2CJumperVerificationForm = null;
 
+                    if (selectedDevice == null)
+                        return;
+
                     //Return back to previous interface select
                     interfaceComboBox.SelectedIndexChanged -= new EventHandler(interfaceComboBox_SelectedIndexChanged);
                     interfaceComboBox.SelectedIndex = (int)selectedDevice.selectedInterface;
@@ -324,9 +327,8 @@ namespace MAX40109
             else if (interfaceComboBox.SelectedIndex == 2)
             {
                 AddTextToStatusLog("I2C Selected");
-                // This line reads selectedDevice without a null check, unlike the assignment
-                // above.
-                AddTextToStatusLog("Slave Address: 0x" + selectedDevice.I2CslaveAddres.ToString("X2"));
+                if (selectedDevice != null)
+                    AddTextToStatusLog("Slave Address: 0x" + selectedDevice.I2CslaveAddres.ToString("X2"));
             }
             else if (interfaceComboBox.SelectedIndex == 3)
             {
@@ -393,7 +395,7 @@ namespace MAX40109
                 scope_Scope.XAxis.Max.Tick.Value = numDataPlots - 1;
             }
 
-            if (numDataPlots >= numSamples)
+            if (numDataPlots >= numSamples || dataValueCounter > 16384)
             {
                 // Each history holds 16384 entries. Once the counter passes that, every entry
                 // shifts left by one and the new sample goes into the last slot, 16383, so the
@@ -413,13 +415,13 @@ namespace MAX40109
                     MAX40109_C_temperature_sample_history[16383] = C_Temperature;
 
                     scope_Scope.Channels[0].Data.Clear();
-                    scope_Scope.Channels[0].Data.SetYData(MAX40109_UC_pressure_sample_history);
+                    scope_Scope.Channels[0].Data.SetYData(MAX40109_C_temperature_sample_history);
                     scope_Scope.Channels[1].Data.Clear();                                     
-                    scope_Scope.Channels[1].Data.SetYData(MAX40109_UC_temperature_sample_history);
+                    scope_Scope.Channels[1].Data.SetYData(MAX40109_C_pressure_sample_history);
                     scope_Scope.Channels[2].Data.Clear();                                                 
-                    scope_Scope.Channels[2].Data.SetYData(MAX40109_C_pressure_sample_history);  
+                    scope_Scope.Channels[2].Data.SetYData(MAX40109_UC_temperature_sample_history);  
                     scope_Scope.Channels[3].Data.Clear();                                                 
-                    scope_Scope.Channels[3].Data.SetYData(MAX40109_C_temperature_sample_history);
+                    scope_Scope.Channels[3].Data.SetYData(MAX40109_UC_pressure_sample_history);
                 }
                 else
                 {
@@ -795,7 +797,7 @@ namespace MAX40109
 
             dataValueCounter++; // increment the x axis counter
 
-            if (numDataPlots >= numSamples)
+            if (numDataPlots >= numSamples || dataValueCounter > 16384)
             {
                 if (dataValueCounter > 16384)
                 {

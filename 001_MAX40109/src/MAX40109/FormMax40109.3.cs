@@ -301,8 +301,8 @@ namespace MAX40109
                         {
                             // The 32-bit value is split into the same low-word/high-word row pair
                             // that the Coef handler writes.
-                            PMtpTabDataGridView2.Rows[i].Cells[1].Value = "0x" + (hexValue & 0xFFFF).ToString("X2");
-                            PMtpTabDataGridView2.Rows[i + 1].Cells[1].Value = "0x" + ((hexValue >> 16) & 0xFFFF).ToString("X2");
+                            PMtpTabDataGridView2.Rows[i].Cells[1].Value = "0x" + (hexValue & 0xFFFF).ToString("X4");
+                            PMtpTabDataGridView2.Rows[i + 1].Cells[1].Value = "0x" + ((hexValue >> 16) & 0xFFFF).ToString("X4");
 
                             break;
                         }
@@ -419,10 +419,10 @@ namespace MAX40109
                         ushort regValue;
                         int hexValue;
 
-                        selectedDevice.readData(MAX40109_Device.RAM.MTP_PROT_RDATA, out regValue);
+                        bool noErr = selectedDevice.readData(MAX40109_Device.RAM.MTP_PROT_RDATA, out regValue);
                         hexValue = regValue;
 
-                        bool noErr = selectedDevice.writeData((byte)0xA2, (byte)0x10) &
+                        noErr &= selectedDevice.writeData((byte)0xA2, (byte)0x10) &
                             selectedDevice.writeData((byte)0xA4, mtpOffsetAddr++) &
                             selectedDevice.readData(MAX40109_Device.RAM.MTP_PROT_RDATA, out regValue);
                         // The second word read is the high half. Shifting it by 16 may give a

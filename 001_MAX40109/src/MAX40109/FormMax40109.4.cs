@@ -284,7 +284,6 @@ namespace MAX40109
             byte aoslsb = (byte)AosLsbNumericUpDown.Value;
             // Integer division by 100. Example: a value of 2500 gives 25, which is then sent as a
             // byte.
-            // Mended: the (int) casts were missing (NumericUpDown.Value is decimal).
             int highTime = (int)highTimeNumericUpDown.Value / 100;
             int lowTime = (int)lowTimeNumericUpDown.Value / 100;
             selectedDevice.sw_ow_initSequence(aosmsb, aoslsb, (byte)highTime, (byte)lowTime);
@@ -334,7 +333,6 @@ namespace MAX40109
             }
             else
             {
-                SwOwReadDataTextBox.Text = "";
                 AddTextToStatusLog("failed");
             }
         }
@@ -535,8 +533,8 @@ namespace MAX40109
                 data |= ((int)MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
                 data |= ((int)MtpMiscTempModeComboBox.SelectedIndex << 10);
                 data |= ((int)MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
-                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 4);
-                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 3);
+                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
+                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
                 data |= (int)MtpMiscBridgeDriveCurComboBox.SelectedIndex;
                 if (!selectedDevice.MtpWrite(MAX40109_Device.MTP.MISCELLANEOUS, (UInt16)data))
                 {
@@ -658,8 +656,8 @@ namespace MAX40109
                 data |= ((int)MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
                 data |= ((int)MtpMiscTempModeComboBox.SelectedIndex << 10);
                 data |= ((int)MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
-                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 4);
-                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 3);
+                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
+                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
                 data |= (int)MtpMiscBridgeDriveCurComboBox.SelectedIndex;
                 if (!selectedDevice.MtpBurn(MAX40109_Device.MTP.MISCELLANEOUS, (UInt16)data))
                 {

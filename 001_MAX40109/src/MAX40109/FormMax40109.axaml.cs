@@ -189,7 +189,7 @@ namespace MAX40109
 					goto exception;
 
 				//----------------ZERO_PRESS_OVERRIDE----------------
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.ZERO_PRESS_OVERRIDE, (ushort)zeroPressureRamOverrideValueNumericUpDown.Value))
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.ZERO_PRESS_OVERRIDE, (ushort)(short)zeroPressureRamOverrideValueNumericUpDown.Value))
 					goto exception;
 
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.ZPO_SIGN_OVERRIDE, (byte)zpoOverrideComboBox.SelectedIndex))

@@ -474,7 +474,7 @@ namespace MAX40109
 		}
 		private void datasheetToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start("https://datasheets.example/en/ds/MAX1452.pdf");
+			System.Diagnostics.Process.Start("https://datasheets.example/en/ds/MAX40109.pdf");
 		}
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -667,7 +667,7 @@ namespace MAX40109
 				// -32768 and 0xFFFF gives -1.
 				zeroPressureRamOverrideValueNumericUpDown.Value = ((temp2 < 32768) ? temp2 : (temp2 - 65536));
 
-				success = selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_SELECT, out temp);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_SELECT, out temp);
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");

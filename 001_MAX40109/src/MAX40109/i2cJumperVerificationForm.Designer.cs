@@ -193,7 +193,6 @@ namespace MAX40109
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.OKButton.Enabled = false;
             this.OKButton.Location = new System.Drawing.Point(62, 163);
             this.OKButton.Name = "OKButton";
