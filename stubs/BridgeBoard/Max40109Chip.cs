@@ -20,7 +20,7 @@ namespace BridgeBoard
         readonly byte[] Registers = new byte[256];
         readonly ushort[] Mtp = new ushort[0x45], Burned = new ushort[0x45];
         readonly Board board;
-        readonly DateTime start = DateTime.Now;
+        DateTime start;
         int pointer;
 
         public Max40109Chip(Board board)
@@ -104,11 +104,12 @@ namespace BridgeBoard
             Registers[a + 1] = (byte)value;
         }
 
-        // Pressure swings +-20000 counts over 20 s, temperature 6000 +- 1000 over 60 s; the
-        // calibrated results are scaled copies. Status: input over/under range beyond +-0x4000,
-        // both results always ready. ALERT is low while an enabled input fault is set.
+        // From the first access on, pressure swings +-20000 counts over 20 s, temperature 6000 +- 1000
+        // over 60 s; the calibrated results are scaled copies. Status: input over/under range beyond
+        // +-0x4000, both results always ready. ALERT is low while an enabled input fault is set.
         void Update()
         {
+            if (start == default(DateTime)) start = DateTime.Now;
             double t = (DateTime.Now - start).TotalSeconds;
             int press = (int)(20000 * Math.Sin(2 * Math.PI * t / 20)), temp = (int)(6000 + 1000 * Math.Sin(2 * Math.PI * t / 60));
             SetWord(UC_PRESS, press);

@@ -70,8 +70,10 @@ namespace Scientific.Tests.MAX40109Tests
         [Fact]
         public void ChoosesEachInterfaceThroughItsJumperOrSettingsDialog()
         {
+            bool okBeforeJumpers = false;
             Action<Form> jumpersSet = dialog =>
             {
+                okBeforeJumpers |= Find<Button>(dialog, b => b.Text == "OK").Enabled;
                 foreach (CheckBox box in All(dialog).OfType<CheckBox>()) box.Checked = true;
                 Press(dialog, "OK");
             };
@@ -108,6 +110,7 @@ namespace Scientific.Tests.MAX40109Tests
                 choice.SelectedIndex = 1;
                 Assert.Equal(2, choice.SelectedIndex);
                 Assert.Equal(INTERFACE.I2C, device.selectedInterface);
+                Assert.False(okBeforeJumpers);
             }
         }
 
