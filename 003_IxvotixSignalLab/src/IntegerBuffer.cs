@@ -16,12 +16,11 @@ namespace Ixvotix.SignalLab
 		}
 
 		/// <summary>
-		/// Number of samples; setting it resizes the buffer and keeps the leading samples.
+		/// Number of samples.
 		/// </summary>
 		public int Size
 		{
 			get { return _m_Buffer.GetSize(); }
-			set { _m_Buffer.SetSize( value ); }
 		}
 
 		public int this[ int index ]

@@ -100,7 +100,10 @@ namespace Ixvotix.PlotLab
             double lo = double.MaxValue, hi = double.MinValue;
             int n = 0;
             for (int i = 0; i < Channels.Count; i++)
-                foreach (double v in Channels[i].Data.Y) { lo = Math.Min(lo, v); hi = Math.Max(hi, v); n = Math.Max(n, Channels[i].Data.Y.Length); }
+            {
+                n = Math.Max(n, Channels[i].Data.Y.Length);
+                foreach (double v in Channels[i].Data.Y) { lo = Math.Min(lo, v); hi = Math.Max(hi, v); }
+            }
             if (n > 0 && YAxis.AutoScaling.EnabledMin) yMin = lo;
             if (n > 0 && YAxis.AutoScaling.EnabledMax) yMax = hi;
             if (yMax <= yMin) yMax = yMin + 1;

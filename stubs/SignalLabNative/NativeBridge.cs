@@ -53,7 +53,6 @@ namespace Ixvotix.Engine
 			catch (Exception e)
 			{
 				Console.Error.WriteLine(names[index] + ": " + e);
-				result = 0;
 			}
 			Marshal.WriteInt64(ret, result);
 		}

@@ -9,7 +9,6 @@ namespace Ixvotix.Imports
 	{
 		IntPtr GetInstance();
 		int GetSize();
-		void SetSize( int size );
 		int GetValue( int index );
 		void SetValue( int index, int value );
 	}
@@ -28,8 +27,6 @@ namespace Ixvotix.Imports
 	[ComVisible( true ), Guid( "6D1F3B80-52A4-4C1E-9E0B-2E51A0C7D103" ), InterfaceType( ComInterfaceType.InterfaceIsIUnknown )]
 	public interface ISLGenericBuffer
 	{
-		IntPtr GetInstance();
-		int GetSize();
 	}
 }
 

@@ -241,7 +241,6 @@ namespace Vcl
 		protected void AddRange( T[] values ) { m_List.AddRange( values ); }
 		protected void Remove( T value ) { m_List.Remove( value ); }
 		protected void Remove( int index ) { m_List.RemoveAt( index ); }
-		public override void VCL_DestroyIntStorage() { }
 	}
 
 	public class VclGenericObjectListProperty<T> : VclProperty

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Scientific.Tests.FenriTraTests
 {
-    // A simulated board on a pseudo-terminal and a bridge opened on it, shared by one test class.
+    // A simulated board on a pseudo-terminal and a bridge opened on it, for one test class or one test.
     // The classes on a board run one after another: the bridge times out after about 150 ms.
     public class BoardFixture : IDisposable
     {
@@ -54,7 +54,6 @@ namespace Scientific.Tests.FenriTraTests
         readonly BoardFixture f;
         public BridgeCommandTests(BoardFixture f) { this.f = f; }
 
-        static string Hex(byte[] bytes) => BitConverter.ToString(bytes).Replace("-", " ");
         Packet Run(params Command[] commands) => f.Bridge.Send(new Packet(commands));
 
         [Fact]
@@ -65,8 +64,8 @@ namespace Scientific.Tests.FenriTraTests
             var reply = f.Bridge.Send(packet);
             // The synchronous send gave the request a fresh negative id.
             Assert.True(packet.id < 0);
-            Assert.Equal("10 00 " + Hex(packet.asByteArray()) + " 00 00 00 00", Hex(f.Board.LastRequest));
-            Assert.EndsWith("03 00 01 00 07 03 05 07", Hex(packet.asByteArray()));
+            Assert.Equal("10 00 " + CommandBytesTests.Hex(packet.asByteArray()) + " 00 00 00 00", CommandBytesTests.Hex(f.Board.LastRequest));
+            Assert.EndsWith("03 00 01 00 07 03 05 07", CommandBytesTests.Hex(packet.asByteArray()));
             Assert.Equal(id, reply.id);
             Assert.Equal(0, reply.errorCode);
             Assert.Null(reply.getErrorMsg());

@@ -8,7 +8,7 @@ namespace Scientific.Tests.FenriTraTests
     // a packet's header.
     public class CommandBytesTests
     {
-        static string Hex(byte[] bytes) => BitConverter.ToString(bytes).Replace("-", " ");
+        internal static string Hex(byte[] bytes) => BitConverter.ToString(bytes).Replace("-", " ");
 
         [Fact]
         public void BuildersPutModuleCommandAndLittleEndianFields()
@@ -52,16 +52,6 @@ namespace Scientific.Tests.FenriTraTests
             inner.id = 7;
             Assert.Equal("00 02 00 05 01 00 00 11 00 07 00 00 00 00 00 00 00 04 00 01 00 07 03 04 00 05",
                 Hex(Command.AttachGPIOInterrupt(0, 5, GPIO.Edge.RISING, inner).getBytes()));
-        }
-
-        [Fact]
-        public void ErrorMessageIsThePayloadOnlyWhenTheCodeIsSet()
-        {
-            var reply = new Packet(3);
-            reply.payload = new byte[] { (byte)'b', (byte)'a', (byte)'d' };
-            Assert.Null(reply.getErrorMsg());
-            reply.errorCode = 5;
-            Assert.Equal("bad", reply.getErrorMsg());
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Concurrent;
-using BridgeBoard;
-using FenriTra;
 using MAX40109;
+using Scientific.Tests.FenriTraTests;
 using Xunit;
 using RAM = MAX40109.MAX40109_Device.RAM;
 using MTP = MAX40109.MAX40109_Device.MTP;
@@ -12,31 +10,22 @@ namespace Scientific.Tests.MAX40109Tests
     // The device class against the simulated board and its MAX40109 chip, one board per test.
     public class MAX40109DeviceTests : IDisposable
     {
-        readonly Board board = new Board();
-        readonly UsbGate bridge;
-        readonly BlockingCollection<Packet> received = new BlockingCollection<Packet>();
+        readonly BoardFixture f = new BoardFixture();
         readonly MAX40109_Device device;
 
         public MAX40109DeviceTests()
         {
-            board.Start();
-            bridge = new UsbGate(board.PortName);
-            bridge.onPacketReceived += received.Add;
-            device = new MAX40109_Device(bridge, MAX40109_Device.INTERFACE.I2C);
+            device = new MAX40109_Device(f.Bridge, MAX40109_Device.INTERFACE.I2C);
         }
 
-        public void Dispose()
-        {
-            bridge.close();
-            board.Stop();
-        }
+        public void Dispose() => f.Dispose();
 
         [Fact]
         public void ConnectsAndRoundTripsRegistersOverEachInterface()
         {
             Assert.Equal(0, device.errNo);
             // The chip drives ALERT high (no fault) at the first access, which fires the interrupt.
-            Assert.True(received.TryTake(out var alert, 2000));
+            Assert.True(f.Received.TryTake(out var alert, 2000));
             Assert.Equal(device.gpioReadPacket.id, alert.id);
             Assert.Equal(1, alert.payload[0] & 1);
             foreach (MAX40109_Device.INTERFACE iface in Enum.GetValues(typeof(MAX40109_Device.INTERFACE)))
@@ -79,8 +68,8 @@ namespace Scientific.Tests.MAX40109Tests
         [Fact]
         public void NoReplyGivesTimeoutAndFailedAccess()
         {
-            board.Stop();
-            var lost = new MAX40109_Device(bridge, MAX40109_Device.INTERFACE.SPI);
+            f.Board.Stop();
+            var lost = new MAX40109_Device(f.Bridge, MAX40109_Device.INTERFACE.SPI);
             Assert.Equal(MAX40109_Device.ERR_TIMEOUT, lost.errNo);
             Assert.False(lost.readData(RAM.STATUS, out byte status));
             Assert.Null(lost.readData(RAM.STATUS, 2));

@@ -76,7 +76,7 @@ namespace Scientific.Tests.SignalLabTests
 			k.VCL_PopulateFromStorage();
 			Assert.False( k.Get_Has_Storage() );
 			Assert.Equal( 4, k.Value );
-			// Player keeps CurrentSample like its other stored values (it was dropped before the mend).
+			// Player keeps CurrentSample like its other stored values.
 			var player = new Player( parts );
 			player.BeginInit();
 			player.CurrentSample = 12;

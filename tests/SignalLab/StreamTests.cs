@@ -10,12 +10,7 @@ namespace Scientific.Tests.SignalLabTests
 	// Jobs S1-S5: streams built from the wrappers run through the native package stand-in.
 	public class StreamTests
 	{
-		static void Near( double[] expected, double[] actual, double tolerance = 1e-9 )
-		{
-			Assert.Equal( expected.Length, actual.Length );
-			for( int i = 0; i < expected.Length; i++ )
-				Assert.True( Math.Abs( expected[ i ] - actual[ i ] ) <= tolerance, $"[{i}] expected {expected[ i ]}, got {actual[ i ]}" );
-		}
+		static void Near( double[] expected, double[] actual ) { FilterTests.Near( expected, actual, 1e-9 ); }
 
 		static void Near( Complex[] expected, Complex[] actual )
 		{

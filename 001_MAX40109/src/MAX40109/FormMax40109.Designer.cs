@@ -277,7 +277,6 @@ namespace MAX40109
             // 
             this.tabControl.Dock = DockStyle.Fill;
             this.tabControl.TabPages.AddRange(new TabPage[] { this.registerSettingsTabPage, this.ramTabPage, this.mtpTabPage, this.mtpConfigTabPage, this.programMtpTabPage, this.AdcTabPage, this.swOwTabPage });
-            this.registerSettingsTabPage.Name = "registerSettingsTabPage";
             this.programMtpTabPage.Name = "programMtpTabPage";
             this.AdcTabPage.Name = "AdcTabPage";
             this.tabControl.SelectedIndexChanged += new System.EventHandler(this.tabControl_TabIndexChanged);
@@ -287,7 +286,7 @@ namespace MAX40109
             FlowLayoutPanel flow = Flow(this.registerSettingsTabPage);
             Row(flow, null, this.readlAllRegisterButton, this.setAllRegisterButton1);
             Row(flow, "Configuration (0x00)");
-            flow.Controls.Add(Row(null, null, this.label2, this.inputMuxButton, this.pressPgaInput0, this.pressPgaInput1));
+            Row(flow, null, this.label2, this.inputMuxButton, this.pressPgaInput0, this.pressPgaInput1);
             Row(flow, "Alert mode", this.alertModeComboBox1);
             Row(flow, "Temp. current", this.tempCurrentComboBox);
             Row(flow, null, this.shutdownToggleButton);

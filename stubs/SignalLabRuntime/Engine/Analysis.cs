@@ -87,16 +87,13 @@ namespace Ixvotix.Engine
 	sealed class NoiseAnalysis : Processor
 	{
 		readonly SynchronizationContext m_Ui = Notify.Ui();
-		double[] m_Rest = new double[ 0 ];
+		Array m_Rest;
 		Node m_Stats;
 
 		public override void Receive( string pin, Packet p )
 		{
-			int n = 1 << Math.Max( 2, Math.Min( 20, N.I( "Order" ) ) ), at = 0;
-			var all = (double[])Buffers.Concat( m_Rest, p.Real );
-			for( ; at + n <= all.Length; at += n )
-				Analyse( (double[])Buffers.Slice( all, at, n ) );
-			m_Rest = (double[])Buffers.Slice( all, at, all.Length - at );
+			int n = 1 << Math.Max( 2, Math.Min( 20, N.I( "Order" ) ) );
+			m_Rest = Buffers.Blocks( m_Rest, p.Real, n, b => Analyse( (double[])b ) );
 		}
 
 		static double Db( double ratio ) { return 10 * Math.Log10( ratio ); }

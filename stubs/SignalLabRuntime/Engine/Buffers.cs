@@ -75,5 +75,15 @@ namespace Ixvotix.Engine
 			Array.Copy( a, start, r, 0, length );
 			return r;
 		}
+
+		/// <summary>Hands on each whole block of n samples of rest followed by data; returns the samples left over.</summary>
+		public static Array Blocks( Array rest, Array data, int n, Action<Array> each )
+		{
+			var all = Concat( rest, data );
+			int at = 0;
+			for( ; at + n <= all.Length; at += n )
+				each( Slice( all, at, n ) );
+			return Slice( all, at, all.Length - at );
+		}
 	}
 }

@@ -128,16 +128,6 @@ namespace Ixvotix.Engine
 
 		TapList Taps { get { return N.Children.TryGetValue( "Taps", out var c ) ? c.Proc as TapList : null; } }
 
-		public override void Changed( string name )
-		{
-			base.Changed( name );
-			if( !name.StartsWith( "Taps." ) )
-				return;
-			// InternalData loaded before the Taps child was made: its settings go to the child.
-			SignalEngine.Node( SignalEngine.Child( N.Handle, "Taps" ) ).Set( name.Substring( 5 ), N.Props[ name ] );
-			N.Props.Remove( name );
-		}
-
 		public override void Receive( string pin, Packet p )
 		{
 			var taps = Taps;

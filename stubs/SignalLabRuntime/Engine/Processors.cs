@@ -125,11 +125,12 @@ namespace Ixvotix.Engine
 		protected override Array Next( int size, double rate )
 		{
 			m_Random = m_Random ?? new Random( (int)N.Get<uint>( "Seed" ) );
+			double mean = N.D( "Mean" ), dev = N.D( "StdDev" ), low = N.D( "Low" ), high = N.D( "High" );
 			var r = new double[ size ];
 			for( int i = 0; i < size; i++ )
 				r[ i ] = m_Gauss
-					? N.D( "Mean" ) + N.D( "StdDev" ) * Math.Sqrt( -2 * Math.Log( 1 - m_Random.NextDouble() ) ) * Math.Cos( 2 * Math.PI * m_Random.NextDouble() )
-					: N.D( "Low" ) + ( N.D( "High" ) - N.D( "Low" ) ) * m_Random.NextDouble();
+					? mean + dev * Math.Sqrt( -2 * Math.Log( 1 - m_Random.NextDouble() ) ) * Math.Cos( 2 * Math.PI * m_Random.NextDouble() )
+					: low + ( high - low ) * m_Random.NextDouble();
 			return r;
 		}
 	}
@@ -226,11 +227,7 @@ namespace Ixvotix.Engine
 		Array m_Rest;
 		public override void Receive( string pin, Packet p )
 		{
-			var all = Buffers.Concat( m_Rest, p.Data );
-			int size = Math.Max( 1, N.I( "BufferSize" ) ), at = 0;
-			for( ; at + size <= all.Length; at += size )
-				Send( Buffers.Slice( all, at, size ), p.Rate );
-			m_Rest = Buffers.Slice( all, at, all.Length - at );
+			m_Rest = Buffers.Blocks( m_Rest, p.Data, Math.Max( 1, N.I( "BufferSize" ) ), b => Send( b, p.Rate ) );
 		}
 	}
 

@@ -133,7 +133,7 @@ namespace Ixvotix.Engine
 			return s;
 		}
 
-		/// <summary>The settings of an instance and its property objects as bytes (InternalData).</summary>
+		/// <summary>The settings of an instance and its property objects ("Child/Name") as bytes (InternalData).</summary>
 		public static byte[] Save( IntPtr handle )
 		{
 			lock( Sync )
@@ -141,7 +141,7 @@ namespace Ixvotix.Engine
 				var node = s_Nodes[ handle ];
 				var all = node.Props.ToList();
 				foreach( var c in node.Children )
-					all.AddRange( c.Value.Props.Select( p => new KeyValuePair<string, object>( c.Key + "." + p.Key, p.Value ) ) );
+					all.AddRange( c.Value.Props.Select( p => new KeyValuePair<string, object>( c.Key + "/" + p.Key, p.Value ) ) );
 				var ms = new MemoryStream();
 				var w = new BinaryWriter( ms );
 				w.Write( all.Count );
@@ -166,9 +166,9 @@ namespace Ixvotix.Engine
 					string key = r.ReadString();
 					var code = (TypeCode)Enum.Parse( typeof( TypeCode ), r.ReadString() );
 					object value = Convert.ChangeType( r.ReadString(), code, System.Globalization.CultureInfo.InvariantCulture );
-					int dot = key.IndexOf( '.' );
-					if( dot > 0 && node.Children.ContainsKey( key.Substring( 0, dot ) ) )
-						node.Children[ key.Substring( 0, dot ) ].Set( key.Substring( dot + 1 ), value );
+					int slash = key.IndexOf( '/' );
+					if( slash > 0 )
+						Node( Child( handle, key.Substring( 0, slash ) ) ).Set( key.Substring( slash + 1 ), value );
 					else
 						node.Set( key, value );
 				}

@@ -55,16 +55,11 @@ namespace Ixvotix.Engine
 			Array rest = null;
 			return new Map( ( m, p ) =>
 			{
-				int n = m.N.I( size ), at = 0;
+				int n = m.N.I( size );
 				if( n <= 0 )
-				{
 					work( m, p );
-					return;
-				}
-				var all = Buffers.Concat( rest, p.Data );
-				for( ; at + n <= all.Length; at += n )
-					work( m, new Packet( Buffers.Slice( all, at, n ), p.Rate ) );
-				rest = Buffers.Slice( all, at, all.Length - at );
+				else
+					rest = Buffers.Blocks( rest, p.Data, n, b => work( m, new Packet( b, p.Rate ) ) );
 			} );
 		}
 
