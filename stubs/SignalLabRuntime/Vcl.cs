@@ -31,6 +31,7 @@ namespace Vcl
 		string m_ClassName;
 		byte[] m_PendingData;
 		readonly Dictionary<string, object> m_Pending = new Dictionary<string, object>();
+		readonly List<VclProperty> m_Children = new List<VclProperty>();
 		/// <summary>Output pin name to the input pins it feeds; input pin name to its number of sources.</summary>
 		internal readonly Dictionary<string, List<KeyValuePair<VclComponent, string>>> Links = new Dictionary<string, List<KeyValuePair<VclComponent, string>>>();
 		internal readonly Dictionary<string, int> Inbound = new Dictionary<string, int>();
@@ -87,7 +88,8 @@ namespace Vcl
 
 		public virtual bool Get_Has_Storage() { return false; }
 		public virtual void VCL_PopulateStorage( bool InvalidateHandle ) { }
-		public virtual void VCL_PopulateFromStorage() { }
+		/// <summary>Gives each property object its native part and what it stored meanwhile.</summary>
+		public virtual void VCL_PopulateFromStorage() { foreach( var child in m_Children ) child.VCL_PopulateFromStorage(); }
 		public virtual void VCL_DestroyIntStorage() { }
 		public virtual void MakeVCLInstance( bool FromAddRange ) { }
 		public virtual void _VCL_RegisterPins() { }
@@ -95,7 +97,8 @@ namespace Vcl
 		public virtual int[] GetEnumsData() { return null; }
 		public virtual void SetEnumsData( int[] enums, int start_index ) { }
 		protected virtual void VCL_ReleaseDelegates() { }
-		protected void Remove_VCL_Child( object child ) { }
+		internal void Add_VCL_Child( VclProperty child ) { m_Children.Add( child ); }
+		protected void Remove_VCL_Child( object child ) { m_Children.Remove( child as VclProperty ); }
 
 		[DefaultValue( null ), Browsable( false )]
 		public virtual VclBinaryData InternalData
@@ -138,10 +141,11 @@ namespace Vcl
 		protected readonly IVclContainer m_Container;
 		protected readonly string m_PropertyName;
 		IntPtr m_Handle;
+		byte[] m_PendingData;
 
 		public VclProperty() { }
 		public VclProperty( IVclContainer container ) { m_Container = container; }
-		public VclProperty( IVclContainer container, string property_name ) { m_Container = container; m_PropertyName = property_name; }
+		public VclProperty( IVclContainer container, string property_name ) { m_Container = container; m_PropertyName = property_name; ( container as VclComponent )?.Add_VCL_Child( this ); }
 		public VclProperty( IVclContainer container, string property_name, VclProperty other ) : this( container, property_name ) { }
 		public VclProperty( IVclContainer container, IntPtr handle ) { m_Container = container; m_Handle = handle; }
 		public VclProperty( IVclContainer container, IntPtr handle, VclProperty other ) : this( container, handle ) { }
@@ -150,7 +154,12 @@ namespace Vcl
 		public IntPtr Get_Own_Handle()
 		{
 			if( m_Handle == IntPtr.Zero && m_PropertyName != null && m_Container is VclComponent owner && owner.Get_Own_Handle() != IntPtr.Zero )
+			{
 				m_Handle = SignalEngine.Child( owner.Get_Own_Handle(), m_PropertyName );
+				if( m_PendingData != null )
+					SignalEngine.Load( m_Handle, m_PendingData );
+				m_PendingData = null;
+			}
 			return m_Handle;
 		}
 
@@ -162,7 +171,7 @@ namespace Vcl
 
 		public virtual bool Get_Has_Storage() { return false; }
 		public virtual void VCL_PopulateStorage( bool InvalidateHandle ) { }
-		public virtual void VCL_PopulateFromStorage() { }
+		public virtual void VCL_PopulateFromStorage() { Get_Own_Handle(); }
 		public virtual void VCL_DestroyIntStorage() { }
 		public virtual int[] GetEnumsData() { return null; }
 		public virtual void SetEnumsData( int[] enums, int start_index ) { }
@@ -176,8 +185,12 @@ namespace Vcl
 
 		protected void __VCL_SetBinaryDataProperty( VclBinaryData value )
 		{
-			if( value != null && Get_Own_Handle() != IntPtr.Zero )
+			if( value == null )
+				return;
+			if( Get_Own_Handle() != IntPtr.Zero )
 				SignalEngine.Load( Get_Own_Handle(), value.Data );
+			else
+				m_PendingData = value.Data;
 		}
 
 		public virtual void Dispose() { }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Numerics;
 using System.Threading;
 using Ixvotix.SignalLab;
 using Xunit;
@@ -60,6 +61,17 @@ namespace Scientific.Tests.SignalLabTests
 			Assert.Equal( 20 * Math.Log10( 10000 / 32767.0 ), r[ 3 ], 1 );
 			Assert.Equal( ( r[ 5 ] - 1.76 ) / 6.02, r[ 4 ], 9 );
 			Assert.Equal( data.Average(), r[ 6 ], 9 );
+
+			// The spectrum it computes goes out as Dft's does: rectangular window, unitary scaling, the first half's magnitudes.
+			using var rig = new Rig();
+			var stats = rig.Add( new NoiseStats() );
+			rig.Real( data ).Item1.Connect( stats.InputPin );
+			var sink = rig.RealSink( stats.SpectrumOutputPin );
+			rig.Start();
+			var spectrum = sink.First();
+			Assert.Equal( 512, spectrum.Length );
+			foreach( int k in new[] { 0, 50, 77 } )
+				Assert.Equal( Enumerable.Range( 0, 1024 ).Aggregate( Complex.Zero, ( sum, n ) => sum + data[ n ] * Complex.FromPolarCoordinates( 1, -2 * Math.PI * k * n / 1024 ) ).Magnitude / 32, spectrum[ k ], 6 );
 		}
 
 		[Fact]

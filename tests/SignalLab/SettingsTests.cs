@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using Ixvotix.BasicLab;
 using Ixvotix.SignalLab;
 using Xunit;
@@ -53,6 +54,43 @@ namespace Scientific.Tests.SignalLabTests
 			var sink = rig.IntSink( source.OutputPin );
 			Assert.Equal( 7, sink.First()[ 0 ] );
 			Assert.Equal( new double[] { 4, 4, -2, -2 }, rig.RealSink( copy.OutputPin ).First() );
+		}
+
+		[Fact]
+		public void S11_PropertyObjectSettingsBeforeTheNativePartTakeEffect()
+		{
+			using var parts = new Container();
+			using var rig = new Rig();
+			// A sine of period 100 rises through 0.5 between samples 8 and 9 of each period.
+			var sine = Enumerable.Range( 0, 1024 ).Select( n => Math.Sin( 2 * Math.PI * n / 100 ) ).ToArray();
+			var (input, _) = rig.Real( sine );
+			var trigger = new SnippetTrigger( parts );
+			trigger.BeginInit();
+			trigger.Trigger.Level = 0.5;
+			trigger.Trigger.Edge = TriggerEdge.Rising;
+			trigger.Snippet.Size = 64;
+			trigger.Snippet.SamplesBefore = 8;
+			trigger.EndInit();
+			Assert.False( trigger.Trigger.Get_Has_Storage() );
+			input.Connect( trigger.InputPin );
+			var snippets = rig.RealSink( trigger.OutputPin );
+
+			// Taps saved by the designer come back through the property object's InternalData.
+			var made = rig.Add( new Fir() );
+			made.Taps.Add( 0.5 );
+			made.Taps.Add( 0.5 );
+			var fir = new Fir( parts );
+			fir.BeginInit();
+			fir.Taps.InternalData = made.Taps.InternalData;
+			fir.EndInit();
+			var (steps, _) = rig.Real( new double[] { 2, 4, 6, 8 } );
+			steps.Connect( fir.InputPin );
+			var filtered = rig.RealSink( fir.OutputPin );
+			rig.Start();
+			var cut = snippets.Take( 2 );
+			Assert.Equal( sine.Skip( 1 ).Take( 64 ), cut[ 0 ] );
+			Assert.Equal( sine.Skip( 101 ).Take( 64 ), cut[ 1 ] );
+			Assert.Equal( new double[] { 1, 3, 5, 7 }, filtered.First() );
 		}
 
 		[Fact]

@@ -83,7 +83,8 @@ namespace Ixvotix.Engine
 	}
 
 	/// <summary>NoiseStats: FFT of 2^Order samples; locates the fundamental and its harmonics, offers the bin mask
-	/// (OnBinMaskOpportunity), then gives the ADC figures in dBFS of the MinDataVal..MaxDataVal range (OnStatsAvailable).</summary>
+	/// (OnBinMaskOpportunity), then gives the ADC figures in dBFS of the MinDataVal..MaxDataVal range (OnStatsAvailable);
+	/// the block's spectrum goes out as Dft's does.</summary>
 	sealed class NoiseAnalysis : Processor
 	{
 		readonly SynchronizationContext m_Ui = Notify.Ui();
@@ -93,12 +94,12 @@ namespace Ixvotix.Engine
 		public override void Receive( string pin, Packet p )
 		{
 			int n = 1 << Math.Max( 2, Math.Min( 20, N.I( "Order" ) ) );
-			m_Rest = Buffers.Blocks( m_Rest, p.Real, n, b => Analyse( (double[])b ) );
+			m_Rest = Buffers.Blocks( m_Rest, p.Real, n, b => Analyse( (double[])b, p.Rate ) );
 		}
 
 		static double Db( double ratio ) { return 10 * Math.Log10( ratio ); }
 
-		void Analyse( double[] x )
+		void Analyse( double[] x, double rate )
 		{
 			int n = x.Length, half = n / 2, dc = (int)N.Get<uint>( "DCBinWidth" ), hw = (int)N.Get<uint>( "HarmonicBinWidth" ) / 2;
 			int nh = Math.Max( 1, (int)N.Get<uint>( "NumHarmonics" ) );
@@ -107,7 +108,9 @@ namespace Ixvotix.Engine
 			double range = ( N.D( "MaxDataVal" ) - N.D( "MinDataVal" ) ) / 2, full = range * range / 2, mean = x.Average();
 			var re = new double[ n ];
 			var im = new double[ n ];
-			new RealFft64( n ).Direct( x.Select( ( v, i ) => v * w[ i ] ).ToArray(), re, im );
+			var windowed = x.Select( ( v, i ) => v * w[ i ] ).ToArray();
+			new RealFft64( n ).Direct( windowed, re, im );
+			Kinds.Spectrum( N, windowed, rate );
 			var pw = Enumerable.Range( 0, half + 1 ).Select( k => ( re[ k ] * re[ k ] + im[ k ] * im[ k ] ) * scale * scale / 2 ).ToArray();
 			Func<int, IEnumerable<int>> lobe = k => Enumerable.Range( k - hw, 2 * hw + 1 ).Where( b => b >= 0 && b <= half );
 			Func<int, double> power = k => lobe( k ).Sum( b => pw[ b ] ) / enbw;

@@ -32,21 +32,25 @@ namespace Ixvotix.Engine
 			return re.Select( ( r, i ) => new Complex( r, im[ i ] ) * scale ).ToArray();
 		}
 
-		/// <summary>Dft: the windowed input's spectrum (OutputPin), magnitudes of its first half (SpectrumOutputPin, DC zeroed by IgnoreDC),
-		/// the dominant frequency (FrequencyOutputPin and FrequencyResult with the Nyquist frequency as MaxFrequency).</summary>
 		static void Dft( Map m, Packet p )
 		{
-			var x = p.Real;
-			var w = Window( m.N.I( "WindowType" ), x.Length, 0, m.N.D( "Alpha" ) );
-			var spectrum = Fft( m.N, x.Select( ( v, i ) => new Complex( v * w[ i ], 0 ) ).ToArray(), false );
+			var w = Window( m.N.I( "WindowType" ), p.Data.Length, 0, m.N.D( "Alpha" ) );
+			Spectrum( m.N, p.Real.Select( ( v, i ) => v * w[ i ] ).ToArray(), p.Rate );
+		}
+
+		/// <summary>Dft and NoiseStats: the windowed samples' spectrum (OutputPin), magnitudes of its first half (SpectrumOutputPin, DC
+		/// zeroed by IgnoreDC), the dominant frequency (FrequencyOutputPin and FrequencyResult with the Nyquist frequency as MaxFrequency).</summary>
+		internal static void Spectrum( Node n, double[] windowed, double rate )
+		{
+			var spectrum = Fft( n, windowed.Select( v => new Complex( v, 0 ) ).ToArray(), false );
 			var magnitude = spectrum.Take( Math.Max( 1, spectrum.Length / 2 ) ).Select( c => c.Magnitude ).ToArray();
-			if( m.N.Get<bool>( "IgnoreDC" ) )
+			if( n.Get<bool>( "IgnoreDC" ) )
 				magnitude[ 0 ] = 0;
-			double f = Array.IndexOf( magnitude, magnitude.Max() ) * p.Rate / spectrum.Length;
-			m.N.Raise( "OnFrequencyResult", f, p.Rate / 2 );
-			m.Out( spectrum, p.Rate );
-			m.Out( magnitude, p.Rate, "SpectrumOutputPin" );
-			m.Out( new[] { f }, p.Rate, "FrequencyOutputPin" );
+			double f = Array.IndexOf( magnitude, magnitude.Max() ) * rate / spectrum.Length;
+			n.Raise( "OnFrequencyResult", f, rate / 2 );
+			n.Emit( "OutputPin", new Packet( spectrum, rate ) );
+			n.Emit( "SpectrumOutputPin", new Packet( magnitude, rate ) );
+			n.Emit( "FrequencyOutputPin", new Packet( new[] { f }, rate ) );
 		}
 
 		/// <summary>Works on each buffer, or on blocks of the size setting's samples gathered across buffers when it is above zero.</summary>
