@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using NWaves.Transforms;
 
 namespace Ixvotix.Engine
 {
@@ -104,14 +103,11 @@ namespace Ixvotix.Engine
 			int n = x.Length, half = n / 2, dc = (int)N.Get<uint>( "DCBinWidth" ), hw = (int)N.Get<uint>( "HarmonicBinWidth" ) / 2;
 			int nh = Math.Max( 1, (int)N.Get<uint>( "NumHarmonics" ) );
 			var w = Kinds.Window( N.I( "WindowType" ), n, N.I( "NumberTerms" ), N.D( "Alpha" ) );
-			double sw = w.Sum(), enbw = n * w.Sum( v => v * v ) / ( sw * sw ), scale = N.I( "Normalization" ) == 1 ? 2 / sw : 1;
+			double sw = w.Sum(), enbw = n * w.Sum( v => v * v ) / ( sw * sw ), scale = N.I( "Normalization" ) == 1 ? 2 * Math.Sqrt( n ) / sw : 1;
 			double range = ( N.D( "MaxDataVal" ) - N.D( "MinDataVal" ) ) / 2, full = range * range / 2, mean = x.Average();
-			var re = new double[ n ];
-			var im = new double[ n ];
-			var windowed = x.Select( ( v, i ) => v * w[ i ] ).ToArray();
-			new RealFft64( n ).Direct( windowed, re, im );
-			Kinds.Spectrum( N, windowed, rate );
-			var pw = Enumerable.Range( 0, half + 1 ).Select( k => ( re[ k ] * re[ k ] + im[ k ] * im[ k ] ) * scale * scale / 2 ).ToArray();
+			// one FFT, sent out as Dft's; under Normalization 1 it comes scaled by 1/sqrt(n), which the power scale undoes
+			var spectrum = Kinds.Spectrum( N, x.Select( ( v, i ) => v * w[ i ] ).ToArray(), rate );
+			var pw = Enumerable.Range( 0, half + 1 ).Select( k => Math.Pow( spectrum[ k ].Magnitude * scale, 2 ) / 2 ).ToArray();
 			Func<int, IEnumerable<int>> lobe = k => Enumerable.Range( k - hw, 2 * hw + 1 ).Where( b => b >= 0 && b <= half );
 			Func<int, double> power = k => lobe( k ).Sum( b => pw[ b ] ) / enbw;
 

@@ -39,8 +39,9 @@ namespace Ixvotix.Engine
 		}
 
 		/// <summary>Dft and NoiseStats: the windowed samples' spectrum (OutputPin), magnitudes of its first half (SpectrumOutputPin, DC
-		/// zeroed by IgnoreDC), the dominant frequency (FrequencyOutputPin and FrequencyResult with the Nyquist frequency as MaxFrequency).</summary>
-		internal static void Spectrum( Node n, double[] windowed, double rate )
+		/// zeroed by IgnoreDC), the dominant frequency (FrequencyOutputPin and FrequencyResult with the Nyquist frequency as MaxFrequency);
+		/// returns the spectrum.</summary>
+		internal static Complex[] Spectrum( Node n, double[] windowed, double rate )
 		{
 			var spectrum = Fft( n, windowed.Select( v => new Complex( v, 0 ) ).ToArray(), false );
 			var magnitude = spectrum.Take( Math.Max( 1, spectrum.Length / 2 ) ).Select( c => c.Magnitude ).ToArray();
@@ -51,6 +52,7 @@ namespace Ixvotix.Engine
 			n.Emit( "OutputPin", new Packet( spectrum, rate ) );
 			n.Emit( "SpectrumOutputPin", new Packet( magnitude, rate ) );
 			n.Emit( "FrequencyOutputPin", new Packet( new[] { f }, rate ) );
+			return spectrum;
 		}
 
 		/// <summary>Works on each buffer, or on blocks of the size setting's samples gathered across buffers when it is above zero.</summary>
