@@ -248,9 +248,10 @@ namespace Ixvotix.Engine
 
 	static partial class Kinds
 	{
-		static Map Real( Func<Node, double, double> f ) { return new Map( ( m, p ) => m.Out( p.Real.Select( x => f( m.N, x ) ).ToArray(), p.Rate ) ); }
-		static Map Cplx( Func<Node, Complex, Complex> f ) { return new Map( ( m, p ) => m.Out( p.Cplx.Select( x => f( m.N, x ) ).ToArray(), p.Rate ) ); }
-		static Map Int( Func<Node, int, int> f ) { return new Map( ( m, p ) => m.Out( p.Int.Select( x => f( m.N, x ) ).ToArray(), p.Rate ) ); }
+		/// <summary>A sample map made from the instance's settings once per buffer.</summary>
+		static Map Real( Func<Node, Func<double, double>> f ) { return new Map( ( m, p ) => m.Out( p.Real.Select( f( m.N ) ).ToArray(), p.Rate ) ); }
+		static Map Cplx( Func<Node, Func<Complex, Complex>> f ) { return new Map( ( m, p ) => m.Out( p.Cplx.Select( f( m.N ) ).ToArray(), p.Rate ) ); }
+		static Map Int( Func<Node, Func<int, int>> f ) { return new Map( ( m, p ) => m.Out( p.Int.Select( f( m.N ) ).ToArray(), p.Rate ) ); }
 
 		/// <summary>The seven operations of RealApplyOperation / ComplexApplyOperation (same numbering) and the first six of IntApplyOperation.</summary>
 		static T Apply<T>( int op, T x, T v, Func<T, T, T> add, Func<T, T, T> sub, Func<T, T, T> mul, Func<T, T, T> div )
@@ -300,15 +301,24 @@ namespace Ixvotix.Engine
 			[ "TSLDivideComplex" ] = () => new Combine( new[] { "DivisibleInputPin", "DividerInputPin" }, Combine.Cplx( ( a, b ) => a / b ) ),
 			[ "TSLRealToComplex" ] = () => new Combine( new[] { "RealInputPin", "ImagInputPin" }, Combine.Cplx( ( a, b ) => new Complex( a.Real, b.Real ) ) ),
 			[ "TSLPolarToCart" ] = () => new Combine( new[] { "MagnInputPin", "PhaseInputPin" }, Combine.Cplx( ( a, b ) => Complex.FromPolarCoordinates( a.Real, b.Real ) ) ),
-			[ "TSLApplyRealConst" ] = () => Real( ( n, x ) => Apply( n.I( "ApplyOperation" ), x, n.D( "Value" ), ( a, b ) => a + b, ( a, b ) => a - b, ( a, b ) => a * b, ( a, b ) => a / b ) ),
-			[ "TSLApplyComplexConst" ] = () => Cplx( ( n, x ) => Apply( n.I( "ApplyOperation" ), x, new Complex( n.D( "RealValue" ), n.D( "ImagValue" ) ), ( a, b ) => a + b, ( a, b ) => a - b, ( a, b ) => a * b, ( a, b ) => a / b ) ),
-			[ "TSLApplyIntConst" ] = () => Int( ( n, x ) => ApplyInt( n.I( "ApplyOperation" ), x, n.I( "Value" ) ) ),
-			[ "TSLAbs" ] = () => Real( ( n, x ) => Math.Abs( x ) ),
+			[ "TSLApplyRealConst" ] = () => Real( n => { int op = n.I( "ApplyOperation" ); double v = n.D( "Value" ); return x => Apply( op, x, v, ( a, b ) => a + b, ( a, b ) => a - b, ( a, b ) => a * b, ( a, b ) => a / b ); } ),
+			[ "TSLApplyComplexConst" ] = () => Cplx( n =>
+			{
+				int op = n.I( "ApplyOperation" );
+				var v = new Complex( n.D( "RealValue" ), n.D( "ImagValue" ) );
+				return x => Apply( op, x, v, ( a, b ) => a + b, ( a, b ) => a - b, ( a, b ) => a * b, ( a, b ) => a / b );
+			} ),
+			[ "TSLApplyIntConst" ] = () => Int( n => { int op = n.I( "ApplyOperation" ), v = n.I( "Value" ); return x => ApplyInt( op, x, v ); } ),
+			[ "TSLAbs" ] = () => Real( n => Math.Abs ),
 			[ "TSLConjugate" ] = () => new Map( ( m, p ) => m.Out( ( m.N.Get<bool>( "Flip" ) ? p.Cplx.Reverse() : p.Cplx ).Select( Complex.Conjugate ).ToArray(), p.Rate ) ),
 			[ "TSLIntToReal" ] = () => new Map( ( m, p ) => m.Out( p.Real, p.Rate ) ),
-			[ "TSLRealToInt" ] = () => new Map( ( m, p ) => m.Out( p.Real.Select( x => (int)( m.N.Get<bool>( "Round" ) ? Math.Round( x, MidpointRounding.AwayFromZero ) : x ) ).ToArray(), p.Rate ) ),
-			[ "TSLRealTodB" ] = () => Real( ( n, x ) => ( n.I( "Mode" ) == 0 ? 10 : 20 ) * Math.Log10( Math.Abs( x ) ) ),
-			[ "TSLToSquare" ] = () => Real( ( n, x ) => x > n.D( "Level" ) ? n.D( "High" ) : n.D( "Low" ) ),
+			[ "TSLRealToInt" ] = () => new Map( ( m, p ) =>
+			{
+				bool round = m.N.Get<bool>( "Round" );
+				m.Out( p.Real.Select( x => (int)( round ? Math.Round( x, MidpointRounding.AwayFromZero ) : x ) ).ToArray(), p.Rate );
+			} ),
+			[ "TSLRealTodB" ] = () => Real( n => { int k = n.I( "Mode" ) == 0 ? 10 : 20; return x => k * Math.Log10( Math.Abs( x ) ); } ),
+			[ "TSLToSquare" ] = () => Real( n => { double level = n.D( "Level" ), high = n.D( "High" ), low = n.D( "Low" ); return x => x > level ? high : low; } ),
 			[ "TSLComplexToReal" ] = () => new Map( ( m, p ) =>
 			{
 				m.Out( p.Cplx.Select( c => c.Real ).ToArray(), p.Rate, "RealOutputPin" );

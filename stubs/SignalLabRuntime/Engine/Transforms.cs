@@ -126,8 +126,11 @@ namespace Ixvotix.Engine
 			[ "TSLInverseHaar" ] = () => new Combine( new[] { "CoarseInputPin", "DetailInputPin" }, ( a, n ) =>
 				ViaFloat( a.SelectMany( x => x.Take( n ).Select( c => c.Real ) ), ( i, o ) => new Fwt( 2 * n, new Wavelet( "haar" ) ).Inverse( i, o, 1 ) ) ),
 			[ "TSLHilbert" ] = () => Blocks( "BufferSize", Hilbert ),
-			[ "TSLPowerSpectrum" ] = () => new Map( ( m, p ) => m.Out( p.Cplx.Take( m.N.Get<bool>( "ProcessHalf" ) ? p.Data.Length / 2 : p.Data.Length )
-				.Select( c => m.N.Get<bool>( "Magnitude" ) ? c.Magnitude : c.Magnitude * c.Magnitude ).ToArray(), p.Rate ) ),
+			[ "TSLPowerSpectrum" ] = () => new Map( ( m, p ) =>
+			{
+				bool magnitude = m.N.Get<bool>( "Magnitude" );
+				m.Out( p.Cplx.Take( m.N.Get<bool>( "ProcessHalf" ) ? p.Data.Length / 2 : p.Data.Length ).Select( c => magnitude ? c.Magnitude : c.Magnitude * c.Magnitude ).ToArray(), p.Rate );
+			} ),
 			[ "TSLGoertzOne" ] = () => new Map( Goertzel ),
 		};
 	}
