@@ -146,9 +146,9 @@ namespace Vcl
 		public VclProperty() { }
 		public VclProperty( IVclContainer container ) { m_Container = container; }
 		public VclProperty( IVclContainer container, string property_name ) { m_Container = container; m_PropertyName = property_name; ( container as VclComponent )?.Add_VCL_Child( this ); }
-		public VclProperty( IVclContainer container, string property_name, VclProperty other ) : this( container, property_name ) { }
+		public VclProperty( IVclContainer container, string property_name, VclProperty other ) : this( container, property_name ) { CopyFrom( other ); }
 		public VclProperty( IVclContainer container, IntPtr handle ) { m_Container = container; m_Handle = handle; }
-		public VclProperty( IVclContainer container, IntPtr handle, VclProperty other ) : this( container, handle ) { }
+		public VclProperty( IVclContainer container, IntPtr handle, VclProperty other ) : this( container, handle ) { CopyFrom( other ); }
 		public VclProperty( IntPtr handle ) { m_Handle = handle; }
 
 		public IntPtr Get_Own_Handle()
@@ -161,6 +161,14 @@ namespace Vcl
 				m_PendingData = null;
 			}
 			return m_Handle;
+		}
+
+		/// <summary>Starts from the contents of an assigned property object: its native data, or the data it keeps pending.</summary>
+		void CopyFrom( VclProperty other )
+		{
+			byte[] data = other == null ? null : other.Get_Own_Handle() != IntPtr.Zero ? SignalEngine.Save( other.Get_Own_Handle() ) : other.m_PendingData;
+			if( data != null )
+				__VCL_SetBinaryDataProperty( new VclBinaryData( data ) );
 		}
 
 		public static void DisposeElement<T>( ref T element ) where T : class, IDisposable

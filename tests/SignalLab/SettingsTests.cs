@@ -86,11 +86,19 @@ namespace Scientific.Tests.SignalLabTests
 			var (steps, _) = rig.Real( new double[] { 2, 4, 6, 8 } );
 			steps.Connect( fir.InputPin );
 			var filtered = rig.RealSink( fir.OutputPin );
+
+			// A Fir whose Taps are assigned from another filter's keeps them, also when they are assigned to themselves.
+			var assigned = rig.Add( new Fir() );
+			assigned.Taps = made.Taps;
+			assigned.Taps = assigned.Taps;
+			steps.Connect( assigned.InputPin );
+			var copied = rig.RealSink( assigned.OutputPin );
 			rig.Start();
 			var cut = snippets.Take( 2 );
 			Assert.Equal( sine.Skip( 1 ).Take( 64 ), cut[ 0 ] );
 			Assert.Equal( sine.Skip( 101 ).Take( 64 ), cut[ 1 ] );
 			Assert.Equal( new double[] { 1, 3, 5, 7 }, filtered.First() );
+			Assert.Equal( new double[] { 1, 3, 5, 7 }, copied.First() );
 		}
 
 		[Fact]
