@@ -91,7 +91,7 @@ namespace BridgeBoard
         void Run()
         {
             var len = new byte[2];
-            var trailer = new byte[4];
+            var trailer = new byte[2];
             while (ReadFull(len))
             {
                 var body = new byte[len[0] | len[1] << 8];
@@ -106,10 +106,10 @@ namespace BridgeBoard
         {
             var payload = new MemoryStream();
             string error = null;
-            for (int s = 8; s + 5 <= body.Length && error == null;)
+            for (int s = 8; s + 4 <= body.Length && error == null;)
             {
                 int setLen = BitConverter.ToInt16(body, s), repeat = BitConverter.ToInt16(body, s + 2);
-                s += 5;
+                s += 4;
                 for (int r = 0; r < repeat && error == null; r++)
                     for (int c = s; c < s + setLen && error == null;)
                         c += Execute(body, c, payload, ref error);
@@ -226,8 +226,7 @@ namespace BridgeBoard
             }
         }
 
-        // Frame: u16 length (8 + payload), id, errorCode, payload, 4 zero bytes. The host drops a
-        // reply with more than 128 bytes waiting after the length, so a long one goes in two writes.
+        // Frame: u16 length (8 + payload), id, errorCode, payload, 4 zero bytes.
         void Send(int id, int errorCode, byte[] payload)
         {
             var frame = new byte[14 + payload.Length];
@@ -235,21 +234,8 @@ namespace BridgeBoard
             BitConverter.GetBytes(id).CopyTo(frame, 2);
             BitConverter.GetBytes(errorCode).CopyTo(frame, 6);
             payload.CopyTo(frame, 10);
-            if (payload.Length > 116)
-            {
-                Write(frame, 0, 2);
-                Thread.Sleep(15);
-                Write(frame, 2, frame.Length - 2);
-            }
-            else
-                Write(frame, 0, frame.Length);
-        }
-
-        void Write(byte[] data, int offset, int count)
-        {
-            var chunk = data.Skip(offset).Take(count).ToArray();
-            for (int done = 0, n; done < count; done += n)
-                if ((n = write(master, chunk.Skip(done).ToArray(), (IntPtr)(count - done)).ToInt32()) <= 0) return;
+            for (int done = 0, n; done < frame.Length; done += n)
+                if ((n = write(master, frame.Skip(done).ToArray(), (IntPtr)(frame.Length - done)).ToInt32()) <= 0) return;
         }
 
         bool ReadFull(byte[] buf)

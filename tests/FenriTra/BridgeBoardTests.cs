@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Concurrent;
+using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using BridgeBoard;
 using FenriTra;
 using OZ98BridgeTest;
@@ -45,6 +48,19 @@ namespace Scientific.Tests.FenriTraTests
             // Closed: nothing is sent any more, so a synchronous send times out.
             Assert.Null(bridge.Send(Command.GetVersion()));
             board.Stop();
+
+            // A board that no longer answers: the failed version query ends both threads before it throws.
+            board = new Board();
+            board.Start();
+            typeof(Board).GetField("running", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(board, false);
+            Thread.Sleep(200);
+            TextWriter stdout = Console.Out;
+            StringWriter console = new StringWriter();
+            Console.SetOut(console);
+            try { Assert.Throws<NullReferenceException>(() => new UsbGate(board.PortName)); }
+            finally { Console.SetOut(stdout); }
+            Assert.Contains("rxHandlerException", console.ToString());
+            board.Stop();
         }
     }
 
@@ -64,8 +80,8 @@ namespace Scientific.Tests.FenriTraTests
             var reply = f.Bridge.Send(packet);
             // The synchronous send gave the request a fresh negative id.
             Assert.True(packet.id < 0);
-            Assert.Equal("10 00 " + CommandBytesTests.Hex(packet.asByteArray()) + " 00 00 00 00", CommandBytesTests.Hex(f.Board.LastRequest));
-            Assert.EndsWith("03 00 01 00 07 03 05 07", CommandBytesTests.Hex(packet.asByteArray()));
+            Assert.Equal("0F 00 " + CommandBytesTests.Hex(packet.asByteArray()) + " 00 00", CommandBytesTests.Hex(f.Board.LastRequest));
+            Assert.EndsWith("03 00 01 00 03 05 07", CommandBytesTests.Hex(packet.asByteArray()));
             Assert.Equal(id, reply.id);
             Assert.Equal(0, reply.errorCode);
             Assert.Null(reply.getErrorMsg());
@@ -89,7 +105,7 @@ namespace Scientific.Tests.FenriTraTests
             var reply = Run(Command.I2CWrite(0, 0x1E, new byte[] { 0x01 }, 1), Command.I2CRead(0, 0x1E, 1),
                 Command.I2CWrite(0, 0x1E, new byte[] { 0x00 }, 1), Command.I2CRead(0, 0x1E, 2));
             Assert.Equal(new byte[] { 0x2A, 0x41, 0x2A }, reply.payload);
-            // A reply longer than the host's 128-byte limit comes in two writes and parses whole.
+            // A long reply written in one go parses whole.
             Assert.Equal(200, f.Bridge.I2CRead(0, 0x1E, 200).payload.Length);
         }
 

@@ -37,11 +37,11 @@ namespace Scientific.Tests.FenriTraTests
         }
 
         [Fact]
-        public void PacketWritesHeaderThenEachSetWithLengthRepeatAndMarker()
+        public void PacketWritesHeaderThenEachSetWithLengthAndRepeat()
         {
             var packet = new Packet(new CommandSet(1, Command.GetVersion(), Command.SWOWMInit()), new CommandSet(2, Command.GPIOReadPort(3)));
             packet.id = -2;
-            Assert.Equal("FE FF FF FF 00 00 00 00 04 00 01 00 07 00 01 05 01 03 00 02 00 07 03 05 03",
+            Assert.Equal("FE FF FF FF 00 00 00 00 04 00 01 00 00 01 05 01 03 00 02 00 03 05 03",
                 Hex(packet.asByteArray()));
         }
 
@@ -50,7 +50,7 @@ namespace Scientific.Tests.FenriTraTests
         {
             var inner = new Packet(Command.GPIOReadPin(0, 5));
             inner.id = 7;
-            Assert.Equal("00 02 00 05 01 00 00 11 00 07 00 00 00 00 00 00 00 04 00 01 00 07 03 04 00 05",
+            Assert.Equal("00 02 00 05 01 00 00 10 00 07 00 00 00 00 00 00 00 04 00 01 00 03 04 00 05",
                 Hex(Command.AttachGPIOInterrupt(0, 5, GPIO.Edge.RISING, inner).getBytes()));
         }
     }

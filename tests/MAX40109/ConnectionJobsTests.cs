@@ -99,7 +99,7 @@ namespace Scientific.Tests.MAX40109Tests
                     choice.SelectedIndex = i;
                     Assert.Matches(logged[i] + "$", rig.Log);
                     Assert.Equal((INTERFACE)i, device.selectedInterface);
-                    if (i == 3) Assert.Equal(new byte[] { 5, 8 }, rig.Board.LastRequest.Skip(15).Take(2));
+                    if (i == 3) Assert.Equal(new byte[] { 5, 8 }, rig.Board.LastRequest.Skip(14).Take(2));
                     rig.Click("readlAllRegisterButton");
                     Assert.Empty(rig.Dialogs);
                     Assert.DoesNotContain("rror", rig.Log);
@@ -192,13 +192,13 @@ namespace Scientific.Tests.MAX40109Tests
                 Form settings = rig.Control<Form>("vddhvOwSettingsForm");
                 Press(settings, "Init Module");
                 Assert.True(settings.IsDisposed);
-                Assert.Equal(new byte[] { 5, 8, 0, 0, 0, 1, 0, 0 }, rig.Board.LastRequest.Skip(15).Take(8));
+                Assert.Equal(new byte[] { 5, 8, 0, 0, 0, 1, 0, 0 }, rig.Board.LastRequest.Skip(14).Take(8));
 
                 rig.Control<NumericUpDown>("AosLsbNumericUpDown").Value = 1;
                 rig.Control<NumericUpDown>("highTimeNumericUpDown").Value = 2500;
                 rig.Control<NumericUpDown>("lowTimeNumericUpDown").Value = 1200;
                 rig.Click("maximButton4");
-                Assert.Equal(new byte[] { 5, 9, 0, 1, 25, 12 }, rig.Board.LastRequest.Skip(15).Take(6));
+                Assert.Equal(new byte[] { 5, 9, 0, 1, 25, 12 }, rig.Board.LastRequest.Skip(14).Take(6));
                 Assert.EndsWith(" - VDDHV 1-Wire init sequence sent", rig.Log);
 
                 rig.Control<NumericUpDown>("SwOwWriteAddrNumericUpDown").Value = 0x1E;

@@ -36,7 +36,6 @@ namespace FenriTra
             // Command.
             writer.Write(lengthStored); // Add length + repeatCount
             writer.Write(repeatCount);
-            writer.Write((byte)7);
             // Command bytes follow back to back, with no separators, in array order.
             foreach (var command in commands)
                 writer.Write(command.getBytes());

@@ -132,7 +132,17 @@ namespace FenriTra
             rxThread.Start();
 
             // Print FW Version of Bridge
-            string verStr = GetFWVersionSync().Split('-')[0];
+            string verStr;
+            try
+            {
+                verStr = GetFWVersionSync().Split('-')[0];
+            }
+            catch
+            {
+                // No answer: the threads and the port are released before the error goes on.
+                close();
+                throw;
+            }
             Console.WriteLine("Connected to FW version: {0}", verStr);
         }
 
@@ -277,7 +287,7 @@ namespace FenriTra
             var data = packet.asByteArray();
             int packetLength = data.Length;
 
-            byte[] toSend = new byte[packetLength + 6];
+            byte[] toSend = new byte[packetLength + 4];
             toSend[0] = (byte)((packetLength >> 0) & 0xFF);
             toSend[1] = (byte)((packetLength >> 8) & 0xFF);
 
@@ -340,18 +350,19 @@ namespace FenriTra
                         if (packetLength == 0)
                         {
                             Console.WriteLine("PacketLen = 0");
-                            while(true)
+                            while(device.BytesToRead > 0)
                             {
                                 Console.Write($"0x{device.ReadByte():X2} ");
 
                             }
+                            continue;
                         }
 
                         Packet receivePacket = new Packet(packetLength - 8);
-                        // When more than 128 bytes are already buffered, everything pending is
-                        // written to the log file instead of being parsed, and the loop starts
-                        // over.
-                        if (device.BytesToRead > 128)
+                        // When the read buffer is full, bytes may have been lost, so everything
+                        // pending is written to the log file instead of being parsed, and the loop
+                        // starts over.
+                        if (device.BytesToRead >= device.ReadBufferSize)
                         {
                             //Save data to file:
                             TextWriter tw = File.CreateText(Path.Combine(Directory.GetCurrentDirectory(), "MAX40109DataLog.txt"));
