@@ -312,6 +312,12 @@ namespace Scientific.Tests.MAX40109Tests
                 Assert.InRange(int.Parse(ucTemp.Text), 5000, 7000);
                 Assert.InRange(int.Parse(rig.Control<TextBox>("pmtpCTempTextBox").Text), 1250, 1750);
                 Assert.Empty(rig.Dialogs);
+
+                // A Reg box that is not hex stops the write and the burn with their error message.
+                Box("k0RegTextBox").Text = "0xZZ";
+                rig.Click("calibrationWriteButton");
+                rig.Click("burnConfigButton");
+                Assert.Equal(2, rig.Dialogs.Count);
             }
         }
         [Fact]
@@ -387,7 +393,7 @@ namespace Scientific.Tests.MAX40109Tests
                 // 2 UC temperature 2n+1, 3 UC pressure n+1.
                 rig.Click("clearScopeButton");
                 for (int i = 0; i < 3; i++) rig.Click("AdcReadButton");
-                Assert.Equal(new[] { 0.0, 2, 0, 1, 1, 3, 1, 2 }, Enumerable.Range(0, 4).SelectMany(Plot));
+                Assert.Equal(new[] { 0.0, 2, 4, 0, 1, 2, 1, 3, 5, 1, 2, 3 }, Enumerable.Range(0, 4).SelectMany(Plot));
                 Assert.Empty(rig.Dialogs);
             }
         }

@@ -159,7 +159,7 @@ namespace MAX40109
             }
 
             //Check for correct file format
-            if (!textReader.ReadLine().Contains(headerName))
+            if (!(textReader.ReadLine()?.Contains(headerName) ?? false))
             {
                 textReader.Dispose();
                 MessageBox.Show("Selected file is not in MAX40109 configuration format!", "Incorrect file!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -454,12 +454,12 @@ namespace MAX40109
                 scope_Scope.Channels[1].Data.Clear();
                 scope_Scope.Channels[2].Data.Clear();
                 scope_Scope.Channels[3].Data.Clear();
-                // Until a full window exists, the plot starts at index 0. The count is
-                // dataValueCounter - 1, so the sample just stored is not included in this call.
-                scope_Scope.Channels[0].Data.SetYData(MAX40109_C_temperature_sample_history, 0, dataValueCounter - 1);
-                scope_Scope.Channels[1].Data.SetYData(MAX40109_C_pressure_sample_history, 0, dataValueCounter - 1);
-                scope_Scope.Channels[2].Data.SetYData(MAX40109_UC_temperature_sample_history, 0, dataValueCounter - 1);
-                scope_Scope.Channels[3].Data.SetYData(MAX40109_UC_pressure_sample_history, 0, dataValueCounter - 1);
+                // Until a full window exists, the plot starts at index 0 and takes every sample
+                // so far, the one just stored included.
+                scope_Scope.Channels[0].Data.SetYData(MAX40109_C_temperature_sample_history, 0, dataValueCounter);
+                scope_Scope.Channels[1].Data.SetYData(MAX40109_C_pressure_sample_history, 0, dataValueCounter);
+                scope_Scope.Channels[2].Data.SetYData(MAX40109_UC_temperature_sample_history, 0, dataValueCounter);
+                scope_Scope.Channels[3].Data.SetYData(MAX40109_UC_pressure_sample_history, 0, dataValueCounter);
             }
             read_call_cnt++;
             exportRichTextBox.Text = read_call_cnt.ToString() + " Samples";

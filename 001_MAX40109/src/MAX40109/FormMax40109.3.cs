@@ -378,7 +378,9 @@ namespace MAX40109
                 }
             }
             catch (Exception)
-            { //dont care                
+            {
+                // A box whose text is not hex ends the write here, after the words before it.
+                MessageBox.Show("Error while programming MPT");
             }
         }
 
@@ -643,7 +645,7 @@ namespace MAX40109
                 {
                     // Only rows whose column 5 checkbox is ticked are written. Rows with no
                     // checkbox value are skipped entirely.
-                    if (MtpTabDataGridView.Rows[i].Cells[5].Value != null)
+                    if (MtpTabDataGridView.Rows[i].Cells[5].Value != null && (bool)MtpTabDataGridView.Rows[i].Cells[5].Value)
                     {
                         if (MtpTabDataGridView.Rows[i].Cells[1].Value == null || MtpTabDataGridView.Rows[i].Cells[2].Value == null || MtpTabDataGridView.Rows[i].Cells[4].Value == null)
                         {

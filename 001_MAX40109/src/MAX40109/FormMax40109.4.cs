@@ -273,8 +273,10 @@ namespace MAX40109
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
+                // A box whose text is not hex ends the burn the same way.
+                MessageBox.Show("Error while programming MPT");
             }
         }
 
@@ -821,6 +823,7 @@ namespace MAX40109
             {
                 if (tw != null)
                     tw.Close();
+                MessageBox.Show(ex.Message);
             }
         }
     }

@@ -260,8 +260,7 @@ namespace MAX40109
 
 						byteNumber = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
 						// The hex digit count follows the bit width, one digit per 4 bits. For
-						// example, 10 bits gives X3, so 0x3FF. A field wider than 16 bits keeps
-						// its old text.
+						// example, 10 bits gives X3, so 0x3FF. A field wider than 16 bits gets X6.
 						if (byteNumber <= 4)
 							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X1");
 						else if (byteNumber <= 8)
@@ -270,6 +269,8 @@ namespace MAX40109
 							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X3");
 						else if (byteNumber <= 16)
 							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X4");
+						else
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X6");
 					}
 				}
 				else

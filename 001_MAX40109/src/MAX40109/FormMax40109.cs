@@ -407,11 +407,15 @@ namespace MAX40109
 					bridge666FTHR.onPacketReceived += new UsbGate.PacketListener(onPacketReceived);
 					bridge666FTHR.onDisconnect += new UsbGate.OnDisconnect(onDisconnect);
 					selectedDevice = new MAX40109_Device(bridge666FTHR, MAX40109_Device.INTERFACE.I2C);
-					// On a timeout the method returns before the status-log handler is attached
-					// and before "Connected" is logged or shown.
+					// On a timeout the bridge is closed and the port cleared before the method
+					// returns, so the form does not count itself connected.
 					if (selectedDevice.errNo == ERR_TIMEOUT)
 					{
 						AddTextToStatusLog("Packet Receive Timed-out: Cannot communicate with the device!");
+						bridge666FTHR.close();
+						bridge666FTHR = null;
+						bridgePort = "";
+						sBrdForm.Dispose();
 						return;
 					}
 					selectedDevice.statusLogEvent += new MAX40109_Device.statusLogEventDelegate(SelectedDevice_statusLog);
