@@ -48,8 +48,8 @@ namespace Ixvotix.SignalLab {
             [System.Diagnostics.DebuggerStepThrough]get { return __m_VCL_InputPin; }
             [System.Diagnostics.DebuggerStepThrough]set
             {
-                // The old pin stays referenced until the new one is registered, and is disposed
-                // only after that. If the property was never set, temp is null and Dispose throws.
+                // DisposeElement releases the old pin before the new one is built; the saved
+                // reference is disposed again after registration, which Dispose allows.
                 OpenWire.Proxy.SinkPin temp = InputPin;
                 Vcl.VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>(ref __m_VCL_InputPin);
                 __m_VCL_InputPin = new OpenWire.Proxy.SinkPin(this, "InputPin", value);

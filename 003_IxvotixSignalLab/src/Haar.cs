@@ -36,8 +36,8 @@ public class Haar : Vcl.VclComponent
 	public virtual OpenWire.Proxy.SinkPin InputPin
 	{
 		get{ return __m_VCL_InputPin; }
-		// The old pin is read before the field is replaced and disposed after the new pin is
-		// registered, so the pin never goes unregistered in between.
+		// DisposeElement releases the old pin before the new one is built; the saved reference is
+		// disposed again after registration, which Dispose allows.
 		set{ OpenWire.Proxy.SinkPin OldValue = InputPin; Vcl.VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>( ref __m_VCL_InputPin ); __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin", value ); OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin ); OldValue.Dispose(); }
 	}
 

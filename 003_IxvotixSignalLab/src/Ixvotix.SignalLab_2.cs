@@ -199,9 +199,8 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
    VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>(ref __m_VCL_OutputPin);
    __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( (Vcl.IPinContainer) this, "OutputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_OutputPin );
-   // The old pin is captured before the field is replaced and disposed only after the new pin is
-   // registered, so the component never holds a disposed or unregistered pin while the new one is
-   // built from value.
+   // DisposeElement has already released the old pin; disposing the saved reference again after
+   // registration is allowed by Dispose.
    tmp.Dispose();
   }
  }
@@ -223,8 +222,7 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
    VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>(ref __m_VCL_InputPin);
    __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( (Vcl.IPinContainer) this, "InputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin );
-   // The previous pin is disposed last, after the replacement is registered; moving this earlier
-   // would leave no live pin behind the property during the swap.
+   // The same second Dispose of the pin DisposeElement released, as for OutputPin.
    tmp.Dispose();
   }
  }

@@ -40,8 +40,8 @@ namespace Ixvotix.SignalLab
         [System.Diagnostics.DebuggerStepThrough]
         set
         {
-                      // The old pin is captured before the field is replaced. It is then disposed
-                      // only after the new pin has been built and registered.
+                      // DisposeElement releases the old pin before the new one is built; the
+                      // saved reference is disposed again after registration, which Dispose allows.
                       OpenWire.Proxy.SinkPin vOldValue = RealInputPin;
                 Vcl.VclProperty.DisposeElement(ref __m_VCL_RealInputPin);
                 __m_VCL_RealInputPin = new OpenWire.Proxy.SinkPin(this, "RealInputPin", value);
