@@ -198,10 +198,10 @@ namespace FenriTra
         {
             // The packet is serialized once here, so later changes to it are not carried in this
             // command.
-            byte[] packet_butes = packet.asByteArray();
+            byte[] packet_bytes = packet.asByteArray();
             return new Command(
                 SYS_MODULE_NO, SYS_CMD_ATTACH_GPIO_INTERRUPT, port, pin, (byte)edge
-            ).Append(count).Append((UInt16)packet_butes.Length).Append(packet_butes);
+            ).Append(count).Append((UInt16)packet_bytes.Length).Append(packet_bytes);
         }
         public static Command DetachGPIOInterrupt(byte port, byte pin)
         {

@@ -25,7 +25,7 @@ namespace FenriTra
         public Packet(params CommandSet[] commandSet)
         {
             commandSets = commandSet;
-            id = (int)0x10000000 + Interlocked.Increment(ref count);
+            id = 0x10000000 + Interlocked.Increment(ref count);
         }
 
         public Packet(params Command[] commands):this(new CommandSet(1, commands))
@@ -39,7 +39,7 @@ namespace FenriTra
         public Packet(int payloadLen)
         {
             payload = new byte[payloadLen];
-            id = (int)0x10000000 + Interlocked.Increment(ref count);
+            id = 0x10000000 + Interlocked.Increment(ref count);
         }
 
         public string getErrorMsg()
