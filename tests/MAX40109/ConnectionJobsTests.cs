@@ -30,7 +30,7 @@ namespace Scientific.Tests.MAX40109Tests
             {
                 using (FormRig rig = new FormRig())
                 {
-                    ToolStripStatusLabel strip = rig.Control<MaximStyle.MaximStatusStrip>("maximStatusStrip1").SectionStatus;
+                    ToolStripStatusLabel strip = rig.Control<MaximStyle.MaximStatusStrip>("maximStatusStrip").SectionStatus;
                     Assert.Contains("Connected to FW version: 1.0.0", console.ToString());
                     Assert.EndsWith(" - Connected " + rig.Board.PortName + " device!", rig.Log);
                     Assert.Equal("Connected", strip.Text);
@@ -197,7 +197,7 @@ namespace Scientific.Tests.MAX40109Tests
                 rig.Control<NumericUpDown>("AosLsbNumericUpDown").Value = 1;
                 rig.Control<NumericUpDown>("highTimeNumericUpDown").Value = 2500;
                 rig.Control<NumericUpDown>("lowTimeNumericUpDown").Value = 1200;
-                rig.Click("maximButton4");
+                rig.Click("initSequenceButton");
                 Assert.Equal(new byte[] { 5, 9, 0, 1, 25, 12 }, rig.Board.LastRequest.Skip(14).Take(6));
                 Assert.EndsWith(" - VDDHV 1-Wire init sequence sent", rig.Log);
 

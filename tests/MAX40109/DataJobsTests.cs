@@ -22,7 +22,7 @@ namespace Scientific.Tests.MAX40109Tests
         }
 
         static readonly (string Name, int Index)[] registerCombos = {
-            ("alertModeComboBox1", 5), ("tempCurrentComboBox", 2), ("currSrcRefResComboBox", 1), ("refInExtComboBox", 1),
+            ("alertModeComboBox", 5), ("tempCurrentComboBox", 2), ("currSrcRefResComboBox", 1), ("refInExtComboBox", 1),
             ("digitalFilterComboBox", 6), ("pressureCalBypassComboBox", 1), ("tempCalBypassComboBox", 0), ("mtpEnComboBox", 1),
             ("pgaPressGainComboBox", 3), ("bridgeDriveCurrentComboBox", 5), ("sampleRateTempComboBox", 1), ("sampleRatePressureComboBox", 6),
             ("bridgeDriveModeComboBox", 1), ("bridgeDriveVoltageComboBox", 2), ("pgaTempGainComboBox", 9), ("tempModeComboBox", 5),
@@ -54,7 +54,7 @@ namespace Scientific.Tests.MAX40109Tests
 
                 // Set All packs the fields into the registers, a negative zero-pressure override included.
                 Set(-1, 0x2A5, false, -1234);
-                rig.Click("setAllRegisterButton1");
+                rig.Click("setAllRegisterButton");
                 Assert.Equal(new[] { 0xBBAB, 3, 5, 0x0D, 0x2A5, 3, 9, 0x15, 5, 3, 0xFB2E, 1, 7 }, new[] {
                     Read(device, RAM.CONFIGURATION, 2), Read(device, RAM.PGA_PRESSURE_GAIN, 1), Read(device, RAM.CURRENT_SOURCE, 1),
                     Read(device, RAM.ADC_SAMPLE_RATE, 1), Read(device, RAM.INTERRUPT_ENABLE, 2), Read(device, RAM.BRIDGE_DRIVE, 1),
@@ -172,7 +172,7 @@ namespace Scientific.Tests.MAX40109Tests
                 grid.Rows[60].Cells[4].Value = grid.Rows[40].Cells[4].Value = grid.Rows[57].Cells[4].Value = "0x0000";
                 rig.Click("MtpReadButton");
                 Assert.Equal(new object[] { "0x1234", "0xBEEF", "0xABCD" }, new[] { Value(60), Value(40), Value(57) });
-                rig.Click("maximButton4");
+                rig.Click("initSequenceButton");
                 rig.Click("MtpReadButton");
                 Assert.Equal(new object[] { "0x0000", "0x0000", "0xABCD" }, new[] { Value(60), Value(40), Value(57) });
 
@@ -244,7 +244,7 @@ namespace Scientific.Tests.MAX40109Tests
                 // Burned words come back after the VDDHV power-on sequence reloads the MTP.
                 rig.Control<NumericUpDown>("MtpPressPrimaryThresholdNumericUpDown").Value = 77;
                 rig.Click("MtpConfigBurnButton");
-                rig.Click("maximButton4");
+                rig.Click("initSequenceButton");
                 Set(true);
                 rig.Click("MtpConfigReadButton");
                 Assert.Equal(fields.Select(f => f.Name == "MtpPressPrimaryThresholdNumericUpDown" ? 77 : f.Value), fields.Select(f => Get(f.Name)));
@@ -259,7 +259,7 @@ namespace Scientific.Tests.MAX40109Tests
             {
                 MAX40109_Device device = rig.Control<MAX40109_Device>("selectedDevice");
                 TextBox Box(string name) => (TextBox)rig.Form.Controls.Find(name, true).Single();
-                DataGridView grid = rig.Control<DataGridView>("PMtpTabDataGridView2");
+                DataGridView grid = rig.Control<DataGridView>("PMtpTabDataGridView");
                 object Value(int row) => grid.Rows[row].Cells[1].Value;
 
                 // A float gives its IEEE-754 bits and the grid's low / high words, and the reverse;
@@ -287,7 +287,7 @@ namespace Scientific.Tests.MAX40109Tests
 
                 // Burned coefficients survive the VDDHV power-on sequence, which reloads the MTP.
                 rig.Click("burnConfigButton");
-                rig.Click("maximButton4");
+                rig.Click("initSequenceButton");
                 ClearAndRead();
 
                 string file = TempCsv();
@@ -308,7 +308,7 @@ namespace Scientific.Tests.MAX40109Tests
                 rig.Control<CheckBox>("pmtpAdcReadContCheckBox").Checked = false;
                 ucTemp.Text = "";
                 rig.Click("pmtpAdcReadButton");
-                Assert.Equal(new object[] { "Read Once", false }, new object[] { rig.Control<Button>("pmtpAdcReadButton").Text, rig.Control<Timer>("timer1").Enabled });
+                Assert.Equal(new object[] { "Read Once", false }, new object[] { rig.Control<Button>("pmtpAdcReadButton").Text, rig.Control<Timer>("adcReadTimer").Enabled });
                 Assert.InRange(int.Parse(ucTemp.Text), 5000, 7000);
                 Assert.InRange(int.Parse(rig.Control<TextBox>("pmtpCTempTextBox").Text), 1250, 1750);
                 Assert.Empty(rig.Dialogs);

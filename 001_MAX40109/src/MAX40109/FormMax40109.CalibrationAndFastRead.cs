@@ -219,13 +219,13 @@ namespace MAX40109
                 // The grid is expected to hold 40 rows: 20 coefficients of two 16-bit words each.
                 for (int i = 0; i < 40; i++)
                 {
-                    if (PMtpTabDataGridView2.Rows[i].Cells[2].Value == null)
+                    if (PMtpTabDataGridView.Rows[i].Cells[2].Value == null)
                     {
                         MessageBox.Show("Mtp Prog Coef error, value is null. index: " + i.ToString());
                     }
                     else
                     {
-                        string gridRowRegType = PMtpTabDataGridView2.Rows[i].Cells[2].Value.ToString().Remove(2);
+                        string gridRowRegType = PMtpTabDataGridView.Rows[i].Cells[2].Value.ToString().Remove(2);
                         int res = string.Compare(textRegName, gridRowRegType, true);
 
                         if (res == 0)
@@ -233,8 +233,8 @@ namespace MAX40109
                             // Each coefficient takes two consecutive grid rows. The matched row
                             // gets the low word and the next row gets the high word. For 1.0f
                             // these are 0x0000 and 0x3F80.
-                            PMtpTabDataGridView2.Rows[i].Cells[1].Value = "0x" + regValue[1].ToString("X2") + regValue[0].ToString("X2");
-                            PMtpTabDataGridView2.Rows[i + 1].Cells[1].Value = "0x" + regValue[3].ToString("X2") + regValue[2].ToString("X2");
+                            PMtpTabDataGridView.Rows[i].Cells[1].Value = "0x" + regValue[1].ToString("X2") + regValue[0].ToString("X2");
+                            PMtpTabDataGridView.Rows[i + 1].Cells[1].Value = "0x" + regValue[3].ToString("X2") + regValue[2].ToString("X2");
 
                             break;
                         }
@@ -288,21 +288,21 @@ namespace MAX40109
 
                 for (int i = 0; i < 40; i++)
                 {
-                    if (PMtpTabDataGridView2.Rows[i].Cells[2].Value == null)
+                    if (PMtpTabDataGridView.Rows[i].Cells[2].Value == null)
                     {
                         MessageBox.Show("Mtp Prog Reg error, value is null. index: " + i.ToString());
                     }
                     else
                     {
-                        string gridRowRegType = PMtpTabDataGridView2.Rows[i].Cells[2].Value.ToString().Remove(2);
+                        string gridRowRegType = PMtpTabDataGridView.Rows[i].Cells[2].Value.ToString().Remove(2);
                         int res = string.Compare(textRegName, gridRowRegType, true);
 
                         if (res == 0)
                         {
                             // The 32-bit value is split into the same low-word/high-word row pair
                             // that the Coef handler writes.
-                            PMtpTabDataGridView2.Rows[i].Cells[1].Value = "0x" + (hexValue & 0xFFFF).ToString("X4");
-                            PMtpTabDataGridView2.Rows[i + 1].Cells[1].Value = "0x" + ((hexValue >> 16) & 0xFFFF).ToString("X4");
+                            PMtpTabDataGridView.Rows[i].Cells[1].Value = "0x" + (hexValue & 0xFFFF).ToString("X4");
+                            PMtpTabDataGridView.Rows[i + 1].Cells[1].Value = "0x" + ((hexValue >> 16) & 0xFFFF).ToString("X4");
 
                             break;
                         }
@@ -451,27 +451,27 @@ namespace MAX40109
             }
         }
 
-        private void PMtpDeselButton2_Click(object sender, EventArgs e)
+        private void PMtpDeselButton_Click(object sender, EventArgs e)
         {
-            if (PMtpDeselButton2.Text == "Desel All")
+            if (PMtpDeselButton.Text == "Desel All")
             {
-                PMtpDeselButton2.Text = "Select All";
-                for (int i = 0; i < PMtpTabDataGridView2.RowCount; i++)
-                    PMtpTabDataGridView2.Rows[i].Cells[3].Value = false;
+                PMtpDeselButton.Text = "Select All";
+                for (int i = 0; i < PMtpTabDataGridView.RowCount; i++)
+                    PMtpTabDataGridView.Rows[i].Cells[3].Value = false;
             }
             else
             {
-                PMtpDeselButton2.Text = "Desel All";
-                for (int i = 0; i < PMtpTabDataGridView2.RowCount; i++)
-                    PMtpTabDataGridView2.Rows[i].Cells[3].Value = true;
+                PMtpDeselButton.Text = "Desel All";
+                for (int i = 0; i < PMtpTabDataGridView.RowCount; i++)
+                    PMtpTabDataGridView.Rows[i].Cells[3].Value = true;
             }
         }
 
-        private void PMtpTabDataGridView2_CellClick(object sender, DataGridViewCellEventArgs e)
+        private void PMtpTabDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
         }
 
-        private void panel9_Paint(object sender, PaintEventArgs e)
+        private void statusIndicatorPanel_Paint(object sender, PaintEventArgs e)
         {
         }
 
@@ -517,42 +517,42 @@ namespace MAX40109
                 // ascending order. An index outside 0-5 leaves the previous interval in place.
                 if (pmtpAdcReadPeriodComboBox.SelectedIndex == 0)
                 {
-                    timer1.Interval = 100; //0.1s
+                    adcReadTimer.Interval = 100; //0.1s
                 }
                 else if (pmtpAdcReadPeriodComboBox.SelectedIndex == 1)
                 {
-                    timer1.Interval = 250; //0.25s
+                    adcReadTimer.Interval = 250; //0.25s
                 }
                 else if (pmtpAdcReadPeriodComboBox.SelectedIndex == 2)
                 {
-                    timer1.Interval = 500; //0.5s
+                    adcReadTimer.Interval = 500; //0.5s
                 }
                 else if (pmtpAdcReadPeriodComboBox.SelectedIndex == 3)
                 {
-                    timer1.Interval = 1000; //1s
+                    adcReadTimer.Interval = 1000; //1s
                 }
                 else if (pmtpAdcReadPeriodComboBox.SelectedIndex == 4)
                 {
-                    timer1.Interval = 40; //0.04s
+                    adcReadTimer.Interval = 40; //0.04s
                 }
                 else if (pmtpAdcReadPeriodComboBox.SelectedIndex == 5)
                 {
-                    timer1.Interval = 20; //0.02s
+                    adcReadTimer.Interval = 20; //0.02s
                 }
 
-                timer1.Enabled = true;
+                adcReadTimer.Enabled = true;
                 pmtpAdcReadPeriodComboBox.Enabled = false;
                 pmtpAdcReadButton.Text = "Stop";
             }
             else if (pmtpAdcReadButton.Text == "Stop")
             {
-                timer1.Enabled = false;
+                adcReadTimer.Enabled = false;
                 pmtpAdcReadPeriodComboBox.Enabled = true;
                 pmtpAdcReadButton.Text = "Start";
             }
             else
             {
-                timer1_Tick(null, null);
+                adcReadTimer_Tick(null, null);
             }
         }
 
@@ -588,13 +588,13 @@ namespace MAX40109
             if (adcContReadButton.Text == "Stop")
                 adcContReadButton_Click(null, null);
 
-            if (timer1.Enabled)
+            if (adcReadTimer.Enabled)
             {
-                timer1.Enabled = false;
+                adcReadTimer.Enabled = false;
             }
         }
 
-        private void PMtpTabDataGridView2_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        private void PMtpTabDataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
         }
 
@@ -697,13 +697,13 @@ namespace MAX40109
             }
         }
 
-        private void maximButton3_Click(object sender, EventArgs e)
+        private void startStopButton_Click(object sender, EventArgs e)
         {
 
-            if (maximButton3.Text == "Start")
-                maximButton3.Text = "Stop";
+            if (startStopButton.Text == "Start")
+                startStopButton.Text = "Stop";
             else
-                maximButton3.Text = "Start";
+                startStopButton.Text = "Start";
         }
 
 
@@ -825,7 +825,7 @@ namespace MAX40109
                     if (rxQueue.TryDequeue(out rxPacket) == true)
                     {
                         idx = 0;
-                        // Counts replies, including error replies. timer2_Tick reports the count
+                        // Counts replies, including error replies. spsTimer_Tick reports the count
                         // as samples per second and resets it.
                         sps_cnt++;
                         if (rxPacket == null)
@@ -910,7 +910,7 @@ namespace MAX40109
                         // The streaming thread may be null if streaming never started, hence the
                         // null-conditional call.
                         fastAdcReadThread?.Abort();
-                        timer1.Enabled = false;
+                        adcReadTimer.Enabled = false;
                         adcReadPeriodComboBox.Enabled = true;
                         adcContReadButton.Text = "Start";
                     }
@@ -919,10 +919,10 @@ namespace MAX40109
             }
         }
 
-        private void timer2_Tick(object sender, EventArgs e)
+        private void spsTimer_Tick(object sender, EventArgs e)
         {
             speedLabel.Text = sps_cnt.ToString() + " sps";
-            // The counter is reset on every tick, so the label shows replies per timer2 interval.
+            // The counter is reset on every tick, so the label shows replies per spsTimer interval.
             // That equals samples per second only if the interval is 1 s.
             sps_cnt = 0;
         }

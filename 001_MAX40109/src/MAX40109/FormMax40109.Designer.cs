@@ -32,7 +32,7 @@ namespace MAX40109
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.menuStrip1 = new MenuStrip();
+            this.menuStrip = new MenuStrip();
             this.selectPortToolStripMenuItem = new ToolStripMenuItem("Select Port");
             this.exitToolStripMenuItem = new ToolStripMenuItem("Exit");
             this.sendCommandToolStripMenuItem = new ToolStripMenuItem("Send Command");
@@ -40,9 +40,9 @@ namespace MAX40109
             this.vDDHV1WireSettingsToolStripMenuItem = new ToolStripMenuItem("VDDHV 1-Wire Settings");
             this.datasheetToolStripMenuItem = new ToolStripMenuItem("Datasheet");
             this.aboutToolStripMenuItem = new ToolStripMenuItem("About");
-            this.maximStatusStrip1 = new MaximStyle.MaximStatusStrip();
-            this.timer1 = new Timer(this.components);
-            this.timer2 = new Timer(this.components);
+            this.maximStatusStrip = new MaximStyle.MaximStatusStrip();
+            this.adcReadTimer = new Timer(this.components);
+            this.spsTimer = new Timer(this.components);
             this.scopeRefreshTimer = new Timer(this.components);
             this.tabControl = new ADITabControl();
             this.registerSettingsTabPage = new TabPage("Register Settings");
@@ -61,12 +61,12 @@ namespace MAX40109
             this.btnSaveLog = Btn("Save Log");
             // register settings
             this.readlAllRegisterButton = Btn("Read All");
-            this.setAllRegisterButton1 = Btn("Set All");
-            this.label2 = new Label { Text = "Input mux", Width = 130 };
+            this.setAllRegisterButton = Btn("Set All");
+            this.inputMuxLabel = new Label { Text = "Input mux", Width = 130 };
             this.inputMuxButton = Btn("0");
             this.pressPgaInput0 = new Label { Text = "+", AutoSize = true };
             this.pressPgaInput1 = new Label { Text = "-", AutoSize = true };
-            this.alertModeComboBox1 = Combo(N(8));
+            this.alertModeComboBox = Combo(N(8));
             this.tempCurrentComboBox = Combo(N(4));
             this.shutdownToggleButton = Check("Active (not shut down)");
             this.shutdownToggleButton.Appearance = Appearance.Button;
@@ -102,8 +102,8 @@ namespace MAX40109
             this.zeroPressureRamOverrideValueNumericUpDown = Num(-32768, 32767);
             this.zpoOverrideComboBox = Combo(N(2));
             this.AOSComboBox = Combo(N(15, 1));
-            this.label9 = new Label { Text = "Status (0x02)", AutoSize = true };
-            this.panel9 = new Panel();
+            this.statusLabel = new Label { Text = "Status (0x02)", AutoSize = true };
+            this.statusIndicatorPanel = new Panel();
             this.ovInpPositiveStatusIndicator = new ADIStatusIndicator();
             this.uvInpPositiveStatusIndicator = new ADIStatusIndicator();
             this.ovInpNegativeStatusIndicator = new ADIStatusIndicator();
@@ -168,7 +168,7 @@ namespace MAX40109
             this.calibrationReadButton = Btn("Read");
             this.burnConfigButton = Btn("Burn");
             this.calibrationSaveToFileButton = Btn("Save to File");
-            this.PMtpDeselButton2 = Btn("Desel All");
+            this.PMtpDeselButton = Btn("Desel All");
             this.pmtpAdcReadContCheckBox = Check("Continuous", true);
             this.pmtpAdcReadPeriodComboBox = Combo("100 ms", "250 ms", "500 ms", "1000 ms", "40 ms", "20 ms");
             this.pmtpAdcReadButton = Btn("Start");
@@ -196,7 +196,7 @@ namespace MAX40109
             this.m1CoefTextBox = Box("0");
             this.m2CoefTextBox = Box("0");
             this.m3CoefTextBox = Box("0");
-            this.PMtpTabDataGridView2 = Grid("Address", "Value", "Description");
+            this.PMtpTabDataGridView = Grid("Address", "Value", "Description");
             this.equationRichTextBox = new RichTextBox { Dock = DockStyle.Right, Width = 420, ReadOnly = true };
             // ADC with scope
             this.adcGetButton = Btn("Get");
@@ -225,9 +225,9 @@ namespace MAX40109
             this.exportMaximButton = Btn("Export");
             this.exportRichTextBox = new RichTextBox { Width = 120, Height = 23, ReadOnly = true };
             this.AdcReadButton = Btn("Demo Plot");
-            this.maximButton3 = Btn("Start");
-            this.label42 = new Label { Text = "Channels: 0 C temp., 1 C press., 2 UC temp., 3 UC press.", AutoSize = true };
-            this.maximGroupBox6 = new GroupBox { Text = "Scope", Dock = DockStyle.Fill };
+            this.startStopButton = Btn("Start");
+            this.channelsLabel = new Label { Text = "Channels: 0 C temp., 1 C press., 2 UC temp., 3 UC press.", AutoSize = true };
+            this.scopeGroupBox = new GroupBox { Text = "Scope", Dock = DockStyle.Fill };
             this.scope_Scope = new Ixvotix.PlotLab.Scope { Dock = DockStyle.Fill };
             // software 1-Wire
             this.AosMsbNumericUpDown = Num(0, 255);
@@ -235,7 +235,7 @@ namespace MAX40109
             this.highTimeNumericUpDown = Num(0, 25500);
             this.lowTimeNumericUpDown = Num(0, 25500);
             this.highTimeNumericUpDown.Increment = this.lowTimeNumericUpDown.Increment = 100;
-            this.maximButton4 = Btn("Init Sequence");
+            this.initSequenceButton = Btn("Init Sequence");
             this.txPortComboBox = Combo(N(4));
             this.txPinComboBox = Combo(N(8));
             this.rxPortComboBox = Combo(N(4));
@@ -259,9 +259,9 @@ namespace MAX40109
             this.cbNumSamples.SelectedIndex = 0;
             this.SwOwReadAddrNumericUpDown.Hexadecimal = this.SwOwWriteAddrNumericUpDown.Hexadecimal = true;
             // 
-            // menuStrip1
+            // menuStrip
             // 
-            this.menuStrip1.Items.AddRange(new ToolStripItem[] {
+            this.menuStrip.Items.AddRange(new ToolStripItem[] {
                 new ToolStripMenuItem("File", null, this.selectPortToolStripMenuItem, this.exitToolStripMenuItem),
                 new ToolStripMenuItem("Tools", null, this.sendCommandToolStripMenuItem, this.serialSettingsToolStripMenuItem, this.vDDHV1WireSettingsToolStripMenuItem),
                 new ToolStripMenuItem("Help", null, this.datasheetToolStripMenuItem, this.aboutToolStripMenuItem) });
@@ -284,10 +284,10 @@ namespace MAX40109
             // registerSettingsTabPage
             // 
             FlowLayoutPanel flow = Flow(this.registerSettingsTabPage);
-            Row(flow, null, this.readlAllRegisterButton, this.setAllRegisterButton1);
+            Row(flow, null, this.readlAllRegisterButton, this.setAllRegisterButton);
             Row(flow, "Configuration (0x00)");
-            Row(flow, null, this.label2, this.inputMuxButton, this.pressPgaInput0, this.pressPgaInput1);
-            Row(flow, "Alert mode", this.alertModeComboBox1);
+            Row(flow, null, this.inputMuxLabel, this.inputMuxButton, this.pressPgaInput0, this.pressPgaInput1);
+            Row(flow, "Alert mode", this.alertModeComboBox);
             Row(flow, "Temp. current", this.tempCurrentComboBox);
             Row(flow, null, this.shutdownToggleButton);
             Row(flow, "Cur. src ref. resistor", this.currSrcRefResComboBox);
@@ -314,11 +314,11 @@ namespace MAX40109
             Row(flow, "Analog out stage (0x1E)", this.AOSComboBox);
             Row(flow, "Interrupt enable (0x0B)");
             flow.Controls.AddRange(new Control[] { this.OvInpPlusCheckBox, this.UvInpPlusCheckBox, this.OvInpMinusCheckBox, this.UvInpMinusCheckBox, this.OvIntCheckBox, this.UvIntCheckBox, this.OvDrvCheckBox, this.UvDrvCheckBox, this.pressReadyCheckBox, this.tempReadyCheckBox });
-            flow.Controls.Add(this.label9);
+            flow.Controls.Add(this.statusLabel);
             FlowLayoutPanel lamps = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-            this.panel9.Size = new Size(200, 330);
-            this.panel9.Controls.Add(lamps);
-            flow.Controls.Add(this.panel9);
+            this.statusIndicatorPanel.Size = new Size(200, 330);
+            this.statusIndicatorPanel.Controls.Add(lamps);
+            flow.Controls.Add(this.statusIndicatorPanel);
             Row(lamps, "OV INP+", this.ovInpPositiveStatusIndicator);
             Row(lamps, "UV INP+", this.uvInpPositiveStatusIndicator);
             Row(lamps, "OV INP-", this.ovInpNegativeStatusIndicator);
@@ -332,11 +332,11 @@ namespace MAX40109
             Row(lamps, "INT fault", this.intFaultStatusIndicator);
             Row(lamps, "DRV fault", this.drvFaultStatusIndicator);
             this.registerSettingsTabPage.Click += new System.EventHandler(this.registerSettingsTabPage_Click);
-            this.label2.Click += new System.EventHandler(this.label2_Click);
-            this.label9.Click += new System.EventHandler(this.label9_Click);
-            this.panel9.Paint += new PaintEventHandler(this.panel9_Paint);
+            this.inputMuxLabel.Click += new System.EventHandler(this.inputMuxLabel_Click);
+            this.statusLabel.Click += new System.EventHandler(this.statusLabel_Click);
+            this.statusIndicatorPanel.Paint += new PaintEventHandler(this.statusIndicatorPanel_Paint);
             this.readlAllRegisterButton.Click += new System.EventHandler(this.readlAllRegisterButton_Click);
-            this.setAllRegisterButton1.Click += new System.EventHandler(this.setAllRegisterButton1_Click);
+            this.setAllRegisterButton.Click += new System.EventHandler(this.setAllRegisterButton_Click);
             this.inputMuxButton.Click += new System.EventHandler(this.inputMuxButton_Click);
             this.shutdownToggleButton.CheckedChanged += new System.EventHandler(this.shutdownToggleButton_CheckedChanged);
             this.digitalFilterComboBox.SelectedIndexChanged += new System.EventHandler(this.digitalFilterComboBox_SelectedIndexChanged);
@@ -387,7 +387,7 @@ namespace MAX40109
             // 
             // programMtpTabPage: the Coef boxes (float) and their Reg boxes (IEEE-754 bits), paired by name
             // 
-            this.programMtpTabPage.Controls.Add(this.PMtpTabDataGridView2);
+            this.programMtpTabPage.Controls.Add(this.PMtpTabDataGridView);
             this.programMtpTabPage.Controls.Add(this.equationRichTextBox);
             FlowLayoutPanel coefficients = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 150, FlowDirection = FlowDirection.TopDown };
             this.programMtpTabPage.Controls.Add(coefficients);
@@ -411,7 +411,7 @@ namespace MAX40109
                 Row(coefficients, "khgnm"[i / 4] + "0.." + "khgnm"[i / 4] + "3 (float, hex)", boxes);
             }
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
-            bar.Controls.AddRange(new Control[] { this.MtpInitButton, this.calibrationWriteButton, this.calibrationReadButton, this.burnConfigButton, this.calibrationSaveToFileButton, this.PMtpDeselButton2,
+            bar.Controls.AddRange(new Control[] { this.MtpInitButton, this.calibrationWriteButton, this.calibrationReadButton, this.burnConfigButton, this.calibrationSaveToFileButton, this.PMtpDeselButton,
                 this.pmtpAdcReadContCheckBox, this.pmtpAdcReadPeriodComboBox, this.pmtpAdcReadButton,
                 Row(null, "UC press.", this.pmtpUcPressTextBox), Row(null, "UC temp.", this.pmtpUcTempTextBox), Row(null, "C press.", this.pmtpCPressTextBox), Row(null, "C temp.", this.pmtpCTempTextBox) });
             this.programMtpTabPage.Controls.Add(bar);
@@ -420,16 +420,16 @@ namespace MAX40109
             this.calibrationReadButton.Click += new System.EventHandler(this.calibrationReadButton_Click);
             this.burnConfigButton.Click += new System.EventHandler(this.burnConfigButton_Click);
             this.calibrationSaveToFileButton.Click += new System.EventHandler(this.calibrationSaveToFileButton_Click);
-            this.PMtpDeselButton2.Click += new System.EventHandler(this.PMtpDeselButton2_Click);
+            this.PMtpDeselButton.Click += new System.EventHandler(this.PMtpDeselButton_Click);
             this.pmtpAdcReadContCheckBox.CheckedChanged += new System.EventHandler(this.pmtpAdcReadContCheckBox_CheckedChanged);
             this.pmtpAdcReadButton.Click += new System.EventHandler(this.pmtpAdcReadButton_Click);
-            this.PMtpTabDataGridView2.CellClick += new DataGridViewCellEventHandler(this.PMtpTabDataGridView2_CellClick);
-            this.PMtpTabDataGridView2.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.PMtpTabDataGridView2_CellBeginEdit);
+            this.PMtpTabDataGridView.CellClick += new DataGridViewCellEventHandler(this.PMtpTabDataGridView_CellClick);
+            this.PMtpTabDataGridView.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.PMtpTabDataGridView_CellBeginEdit);
             // 
             // AdcTabPage
             // 
-            this.maximGroupBox6.Controls.Add(this.scope_Scope);
-            this.AdcTabPage.Controls.Add(this.maximGroupBox6);
+            this.scopeGroupBox.Controls.Add(this.scope_Scope);
+            this.AdcTabPage.Controls.Add(this.scopeGroupBox);
             flow = Flow(this.AdcTabPage);
             flow.Dock = DockStyle.Left;
             flow.Width = 330;
@@ -448,8 +448,8 @@ namespace MAX40109
             Row(flow, "Samples shown", this.cbNumSamples);
             Row(flow, null, this.autoScale_Checkbox, this.clearScopeButton);
             Row(flow, null, this.exportMaximButton, this.exportRichTextBox);
-            Row(flow, null, this.AdcReadButton, this.maximButton3);
-            flow.Controls.Add(this.label42);
+            Row(flow, null, this.AdcReadButton, this.startStopButton);
+            flow.Controls.Add(this.channelsLabel);
             this.adcGetButton.Click += new System.EventHandler(this.adcGetButton_Click);
             this.adcSetButton.Click += new System.EventHandler(this.adcSetButton_Click);
             this.adcPowerMaximToggleButton.CheckedChanged += new System.EventHandler(this.adcPowerMaximToggleButton_CheckedChanged);
@@ -469,22 +469,22 @@ namespace MAX40109
             this.clearScopeButton.Click += new System.EventHandler(this.clearScopeButton_Click);
             this.exportMaximButton.Click += new System.EventHandler(this.exportMaximButton_Click);
             this.AdcReadButton.Click += new System.EventHandler(this.AdcReadButton_Click);
-            this.maximButton3.Click += new System.EventHandler(this.maximButton3_Click);
-            this.label42.Click += new System.EventHandler(this.label42_Click);
-            this.maximGroupBox6.Enter += new System.EventHandler(this.maximGroupBox6_Enter);
+            this.startStopButton.Click += new System.EventHandler(this.startStopButton_Click);
+            this.channelsLabel.Click += new System.EventHandler(this.channelsLabel_Click);
+            this.scopeGroupBox.Enter += new System.EventHandler(this.scopeGroupBox_Enter);
             // 
             // swOwTabPage
             // 
             flow = Flow(this.swOwTabPage);
             Row(flow, "AOS MSB / LSB", this.AosMsbNumericUpDown, this.AosLsbNumericUpDown);
             Row(flow, "High / low time", this.highTimeNumericUpDown, this.lowTimeNumericUpDown);
-            Row(flow, null, this.maximButton4);
+            Row(flow, null, this.initSequenceButton);
             Row(flow, "TX port / pin", this.txPortComboBox, this.txPinComboBox);
             Row(flow, "RX port / pin", this.rxPortComboBox, this.rxPinComboBox);
             Row(flow, "Speed", this.swOwSpeedComboBox, this.initSwOwModuleButton);
             Row(flow, "Read address", this.SwOwReadAddrNumericUpDown, this.swOWReadDataButton, this.SwOwReadDataTextBox);
             Row(flow, "Write address, data", this.SwOwWriteAddrNumericUpDown, this.SwOwWriteDataTextBox, this.swOWWriteDataButton);
-            this.maximButton4.Click += new System.EventHandler(this.maximButton4_Click_2);
+            this.initSequenceButton.Click += new System.EventHandler(this.initSequenceButton_Click);
             this.initSwOwModuleButton.Click += new System.EventHandler(this.initSwOwModuleButton_Click);
             this.swOWReadDataButton.Click += new System.EventHandler(this.swOWReadDataButton_Click);
             this.swOWWriteDataButton.Click += new System.EventHandler(this.swOWWriteDataButton_Click);
@@ -504,8 +504,8 @@ namespace MAX40109
             this.btnClearlog.Click += new System.EventHandler(this.btnClearlog_Click);
             this.btnSaveLog.Click += new System.EventHandler(this.btnSaveLog_Click);
             this.interfaceComboBox.SelectedIndexChanged += new System.EventHandler(this.interfaceComboBox_SelectedIndexChanged);
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            this.timer2.Tick += new System.EventHandler(this.timer2_Tick);
+            this.adcReadTimer.Tick += new System.EventHandler(this.adcReadTimer_Tick);
+            this.spsTimer.Tick += new System.EventHandler(this.spsTimer_Tick);
             this.scopeRefreshTimer.Tick += new System.EventHandler(this.scopeRefreshTimer_Tick);
             // 
             // FormMax40109
@@ -514,9 +514,9 @@ namespace MAX40109
             this.Controls.Add(this.tabControl);
             this.Controls.Add(top);
             this.Controls.Add(log);
-            this.Controls.Add(this.maximStatusStrip1);
-            this.Controls.Add(this.menuStrip1);
-            this.MainMenuStrip = this.menuStrip1;
+            this.Controls.Add(this.maximStatusStrip);
+            this.Controls.Add(this.menuStrip);
+            this.MainMenuStrip = this.menuStrip;
             this.Name = "FormMax40109";
             this.Text = "MAX40109 Evaluation Kit " + BuildInfo.Version;
             this.FormClosing += new FormClosingEventHandler(this.FormMax40109_FormClosing);
@@ -566,30 +566,30 @@ namespace MAX40109
 
         #endregion
 
-        private MenuStrip menuStrip1;
+        private MenuStrip menuStrip;
         private ToolStripMenuItem selectPortToolStripMenuItem, exitToolStripMenuItem, sendCommandToolStripMenuItem, serialSettingsToolStripMenuItem,
             vDDHV1WireSettingsToolStripMenuItem, datasheetToolStripMenuItem, aboutToolStripMenuItem;
-        private MaximStyle.MaximStatusStrip maximStatusStrip1;
-        private Timer timer1, timer2, scopeRefreshTimer;
+        private MaximStyle.MaximStatusStrip maximStatusStrip;
+        private Timer adcReadTimer, spsTimer, scopeRefreshTimer;
         private ADITabControl tabControl;
         private TabPage registerSettingsTabPage, ramTabPage, mtpTabPage, mtpConfigTabPage, programMtpTabPage, AdcTabPage, swOwTabPage;
         private RichTextBox rtbStatusLog, equationRichTextBox, exportRichTextBox;
-        private Label label2, label9, label42, pressPgaInput0, pressPgaInput1, speedLabel;
-        private Panel panel9;
-        private GroupBox maximGroupBox6;
+        private Label inputMuxLabel, statusLabel, channelsLabel, pressPgaInput0, pressPgaInput1, speedLabel;
+        private Panel statusIndicatorPanel;
+        private GroupBox scopeGroupBox;
         private Ixvotix.PlotLab.Scope scope_Scope;
-        private DataGridView RamTabDataGridView, MtpTabDataGridView, PMtpTabDataGridView2;
-        private ADIButton btnClearlog, btnSaveLog, readlAllRegisterButton, setAllRegisterButton1, inputMuxButton,
+        private DataGridView RamTabDataGridView, MtpTabDataGridView, PMtpTabDataGridView;
+        private ADIButton btnClearlog, btnSaveLog, readlAllRegisterButton, setAllRegisterButton, inputMuxButton,
             RamReadButton, RamWriteButton, RamTabHexToDecButton, btnSelAllRamTap, ramSaveToFileButton, ramReadFromFileButton,
             MtpReadButton, MtpWriteButton, MtpBurnButton, MtpTabHexToDecButton, btnSelAllMtpTap, MtpSaveToFileButton, MtpReadFromFileButton,
             MtpConfigReadButton, MtpConfigWriteButton, MtpConfigBurnButton, MtpInitButton, calibrationWriteButton, calibrationReadButton,
-            burnConfigButton, calibrationSaveToFileButton, PMtpDeselButton2, pmtpAdcReadButton, adcGetButton, adcSetButton, adcContReadButton,
-            clearScopeButton, exportMaximButton, AdcReadButton, maximButton3, maximButton4, initSwOwModuleButton, swOWReadDataButton, swOWWriteDataButton;
+            burnConfigButton, calibrationSaveToFileButton, PMtpDeselButton, pmtpAdcReadButton, adcGetButton, adcSetButton, adcContReadButton,
+            clearScopeButton, exportMaximButton, AdcReadButton, startStopButton, initSequenceButton, initSwOwModuleButton, swOWReadDataButton, swOWWriteDataButton;
         private ADICheckBox chkbxEnLogging, shutdownToggleButton, OvInpPlusCheckBox, UvInpPlusCheckBox, OvInpMinusCheckBox, UvInpMinusCheckBox,
             OvIntCheckBox, UvIntCheckBox, OvDrvCheckBox, UvDrvCheckBox, pressReadyCheckBox, tempReadyCheckBox,
             MtpLockCheckBox, ZpoEnabledCheckBox, sensorPolarityCheckBox, MtpDiagEnableCheckBox, MtpClipThresholdEnableCheckBox,
             pmtpAdcReadContCheckBox, adcPowerMaximToggleButton, adcReadContCheckBox, ucPressCheckBox, ucTempCheckBox, cPressCheckBox, cTempCheckBox, autoScale_Checkbox;
-        private ComboBox interfaceComboBox, alertModeComboBox1, tempCurrentComboBox, currSrcRefResComboBox, refInExtComboBox, digitalFilterComboBox,
+        private ComboBox interfaceComboBox, alertModeComboBox, tempCurrentComboBox, currSrcRefResComboBox, refInExtComboBox, digitalFilterComboBox,
             pressureCalBypassComboBox, tempCalBypassComboBox, mtpEnComboBox, pgaPressGainComboBox, bridgeDriveCurrentComboBox, sampleRateTempComboBox,
             sampleRatePressureComboBox, bridgeDriveModeComboBox, bridgeDriveVoltageComboBox, pgaTempGainComboBox, tempModeComboBox, voltageDividerComboBox,
             pgaModeComboBox, currentSourceComboBox, trimResistorComboBox, analogFilterBWComboBox, zpoOverrideComboBox, AOSComboBox,

@@ -470,7 +470,7 @@ namespace MAX40109
 
         }
 
-        private void label42_Click(object sender, EventArgs e)
+        private void channelsLabel_Click(object sender, EventArgs e)
         {
 
         }
@@ -701,7 +701,7 @@ namespace MAX40109
         /// Runs one read of the four ADC channels. The checkboxes tell the device which channels to
         /// read.
         /// </summary>
-        private void timer1_Tick(object sender, EventArgs e)
+        private void adcReadTimer_Tick(object sender, EventArgs e)
         {
             ushort[] data;
             bool retVal = selectedDevice.readAdcData( out data, ucPressCheckBox.Checked, ucTempCheckBox.Checked, cPressCheckBox.Checked, cTempCheckBox.Checked);
@@ -716,7 +716,7 @@ namespace MAX40109
             if (retVal == false)
             {
                 //Communication error
-                timer1.Enabled = false;
+                adcReadTimer.Enabled = false;
                 adcReadPeriodComboBox.Enabled = true;
                 adcContReadButton.Text = "Start";
 
@@ -850,7 +850,7 @@ namespace MAX40109
             //Start/Stop continious read
             if (adcContReadButton.Text == "Start")
             {
-                //Determine how often we will refresh the graph (try to set this faster than the timer1 value)
+                //Determine how often we will refresh the graph (try to set this faster than the adcReadTimer value)
                 if (refreshRateComboBox.SelectedIndex == 0)
                     scopeRefreshTimer.Interval = 100;
                 else if (refreshRateComboBox.SelectedIndex == 1)
@@ -862,26 +862,26 @@ namespace MAX40109
                 if (adcReadPeriodComboBox.SelectedIndex == 0)
                 {
                     //100ms
-                    timer1.Enabled = true;
-                    timer1.Interval = 100;
+                    adcReadTimer.Enabled = true;
+                    adcReadTimer.Interval = 100;
                 }
                 else if (adcReadPeriodComboBox.SelectedIndex == 1)
                 {
                     //250ms
-                    timer1.Enabled = true;
-                    timer1.Interval = 250;
+                    adcReadTimer.Enabled = true;
+                    adcReadTimer.Interval = 250;
                 }
                 else if (adcReadPeriodComboBox.SelectedIndex == 2)
                 {
                     //500ms
-                    timer1.Enabled = true;
-                    timer1.Interval = 500;
+                    adcReadTimer.Enabled = true;
+                    adcReadTimer.Interval = 500;
                 }
                 else if (adcReadPeriodComboBox.SelectedIndex == 3)
                 {
                     //1000ms
-                    timer1.Enabled = true;
-                    timer1.Interval = 1000;
+                    adcReadTimer.Enabled = true;
+                    adcReadTimer.Interval = 1000;
                 }
                 else if (adcReadPeriodComboBox.SelectedIndex == 4)
                 {
@@ -889,13 +889,13 @@ namespace MAX40109
                     fastAdcReadThread = new Thread(new ThreadStart(testReadFunc));
                     fastAdcReadThread.Start();
 
-                    timer2.Enabled = true;
-                    timer2.Interval = 1000; //Every second
+                    spsTimer.Enabled = true;
+                    spsTimer.Interval = 1000; //Every second
                 }
-                // The once-a-second timer2 is enabled for every read period, not only for the
+                // The once-a-second spsTimer is enabled for every read period, not only for the
                 // threaded one.
-                timer2.Enabled = true;
-                timer2.Interval = 1000; //Every second
+                spsTimer.Enabled = true;
+                spsTimer.Interval = 1000; //Every second
 
                 scopeRefreshTimer.Enabled = true;
 
@@ -909,8 +909,8 @@ namespace MAX40109
                 //Abort thread in case fast read fast is being used
                 fastAdcReadThread?.Abort();
 
-                timer1.Enabled = false;
-                timer2.Enabled = false;
+                adcReadTimer.Enabled = false;
+                spsTimer.Enabled = false;
                 scopeRefreshTimer.Enabled = false;
 
                 adcReadPeriodComboBox.Enabled = true;
@@ -922,7 +922,7 @@ namespace MAX40109
             else
             {
                 //Read only once
-                timer1_Tick(null, null);
+                adcReadTimer_Tick(null, null);
                 scopeRefreshTimer_Tick(null, null);
             }
         }

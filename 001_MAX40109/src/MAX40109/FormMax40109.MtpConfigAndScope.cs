@@ -280,7 +280,7 @@ namespace MAX40109
             }
         }
 
-        private void maximButton4_Click_2(object sender, EventArgs e)
+        private void initSequenceButton_Click(object sender, EventArgs e)
         {
             byte aosmsb = (byte)AosMsbNumericUpDown.Value;
             byte aoslsb = (byte)AosLsbNumericUpDown.Value;
@@ -357,7 +357,7 @@ namespace MAX40109
         {
         }
 
-        private void maximGroupBox6_Enter(object sender, EventArgs e)
+        private void scopeGroupBox_Enter(object sender, EventArgs e)
         {
 
         }

@@ -35,7 +35,7 @@ namespace MAX40109
 			AddTextToStatusLog("Saved log to " + filename);
 		}
 
-		private void setAllRegisterButton1_Click(object sender, EventArgs e)
+		private void setAllRegisterButton_Click(object sender, EventArgs e)
 		{
 			ushort registerValue = 0;
 			byte shortRegisterValue = 0;
@@ -62,7 +62,7 @@ namespace MAX40109
 				}
 
                 registerValue = (ushort)(registerValue & ~0x0E);//set bit1,2,3 to 0 
-				registerValue = (ushort)(registerValue | ((ushort)alertModeComboBox1.SelectedIndex<<1));//set bit1,2,3
+				registerValue = (ushort)(registerValue | ((ushort)alertModeComboBox.SelectedIndex<<1));//set bit1,2,3
 				registerValue = (ushort)(registerValue & ~0x30);//set bit4,5 to 0 
 				registerValue = (ushort)(registerValue | ((ushort)tempCurrentComboBox.SelectedIndex<<4));//set bit4,5
 				// This bit is inverted: a checked shutdown toggle clears bit 7, and an unchecked

@@ -241,18 +241,18 @@ namespace MAX40109
 				// and M3 is 0x26 and 0x27.
 				for (i = 0; i < 40; i++)
 				{
-					j = PMtpTabDataGridView2.Rows.Add();
-					PMtpTabDataGridView2.Rows[j].Cells[0].Value = "0x" + i.ToString("X2");
-					PMtpTabDataGridView2.Rows[j].Cells[0].ReadOnly = true;
-					PMtpTabDataGridView2.Rows[j].Cells[1].Value = "0x0000";
+					j = PMtpTabDataGridView.Rows.Add();
+					PMtpTabDataGridView.Rows[j].Cells[0].Value = "0x" + i.ToString("X2");
+					PMtpTabDataGridView.Rows[j].Cells[0].ReadOnly = true;
+					PMtpTabDataGridView.Rows[j].Cells[1].Value = "0x0000";
 					// Only the value column is editable in this grid.
-					PMtpTabDataGridView2.Rows[j].Cells[1].ReadOnly = false;
-					PMtpTabDataGridView2.Rows[j].Cells[2].Value = mtpCoefficientField[i];
-					PMtpTabDataGridView2.Rows[j].Cells[3].Value = true;
+					PMtpTabDataGridView.Rows[j].Cells[1].ReadOnly = false;
+					PMtpTabDataGridView.Rows[j].Cells[2].Value = mtpCoefficientField[i];
+					PMtpTabDataGridView.Rows[j].Cells[3].Value = true;
 
 					if ((j % 2) == 0)
 					{
-						PMtpTabDataGridView2.Rows[j].DefaultCellStyle.BackColor = Color.LightGray;
+						PMtpTabDataGridView.Rows[j].DefaultCellStyle.BackColor = Color.LightGray;
 					}
 				}
 			}
@@ -295,7 +295,7 @@ namespace MAX40109
 				bridge666FTHR = null;
 				OnDisconnection();
 				bridgePort = "";
-				maximStatusStrip1.SectionStatus.Text = "Disconnected";
+				maximStatusStrip.SectionStatus.Text = "Disconnected";
 
 			}
 		}
@@ -305,8 +305,8 @@ namespace MAX40109
 			timerOutSignal.Enabled = false;
 		}
 
-		private void label2_Click(object sender, EventArgs e) { }
-		private void label9_Click(object sender, EventArgs e) { }
+		private void inputMuxLabel_Click(object sender, EventArgs e) { }
+		private void statusLabel_Click(object sender, EventArgs e) { }
 		private void bridgeDriveModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (bridgeDriveModeComboBox.SelectedIndex == 0)
@@ -432,12 +432,12 @@ namespace MAX40109
 					return;
 				}
 				AddTextToStatusLog("Connected " + bridgePort + " device!");
-				maximStatusStrip1.SectionStatus.Text = "Connected";
+				maximStatusStrip.SectionStatus.Text = "Connected";
 			}
 			else if (result == System.Windows.Forms.DialogResult.Abort)
 			{
 				OnDisconnection();
-				maximStatusStrip1.SectionStatus.Text = "Disconnected";
+				maximStatusStrip.SectionStatus.Text = "Disconnected";
 			}
 			sBrdForm.Dispose();
 		}
@@ -536,7 +536,7 @@ namespace MAX40109
 				// temperature current, bit 7 shutdown, bit 8 reference resistor, bit 9 external
 				// reference, bits 12:10 digital filter, bit 13 pressure cal bypass, bit 14
 				// temperature cal bypass, bit 15 MTP enable. Bit 6 is not read.
-				alertModeComboBox1.SelectedIndex = (temp2 & 0x000E) >> 1;
+				alertModeComboBox.SelectedIndex = (temp2 & 0x000E) >> 1;
 				tempCurrentComboBox.SelectedIndex = (temp2 & 0x0030) >> 4;
 
 				// The sense is inverted: bit 7 set leaves the shutdown toggle unchecked.

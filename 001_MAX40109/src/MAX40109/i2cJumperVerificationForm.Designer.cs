@@ -30,7 +30,7 @@ namespace MAX40109
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(i2cJumperVerificationForm));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.maximTabControl1 = new LookAndFeel.ADITabControl();
+            this.jumperTabControl = new LookAndFeel.ADITabControl();
             this.i2cTabPage = new System.Windows.Forms.TabPage();
             this.j7_i2c_CheckBox = new LookAndFeel.ADICheckBox();
             this.j3_i2c_CheckBox = new LookAndFeel.ADICheckBox();
@@ -43,7 +43,7 @@ namespace MAX40109
             this.j12_ow_CheckBox = new LookAndFeel.ADICheckBox();
             this.OKButton = new LookAndFeel.ADIButton();
             this.panel1.SuspendLayout();
-            this.maximTabControl1.SuspendLayout();
+            this.jumperTabControl.SuspendLayout();
             this.i2cTabPage.SuspendLayout();
             this.spiTabPage.SuspendLayout();
             this.owTabPage.SuspendLayout();
@@ -51,24 +51,24 @@ namespace MAX40109
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.maximTabControl1);
+            this.panel1.Controls.Add(this.jumperTabControl);
             this.panel1.Controls.Add(this.OKButton);
             this.panel1.Location = new System.Drawing.Point(1, 3);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(198, 194);
             this.panel1.TabIndex = 0;
             // 
-            // maximTabControl1
+            // jumperTabControl
             // 
-            this.maximTabControl1.Controls.Add(this.i2cTabPage);
-            this.maximTabControl1.Controls.Add(this.spiTabPage);
-            this.maximTabControl1.Controls.Add(this.owTabPage);
-            this.maximTabControl1.Font = new System.Drawing.Font("Arial", 9F);
-            this.maximTabControl1.Location = new System.Drawing.Point(3, 3);
-            this.maximTabControl1.Name = "maximTabControl1";
-            this.maximTabControl1.SelectedIndex = 0;
-            this.maximTabControl1.Size = new System.Drawing.Size(188, 154);
-            this.maximTabControl1.TabIndex = 3;
+            this.jumperTabControl.Controls.Add(this.i2cTabPage);
+            this.jumperTabControl.Controls.Add(this.spiTabPage);
+            this.jumperTabControl.Controls.Add(this.owTabPage);
+            this.jumperTabControl.Font = new System.Drawing.Font("Arial", 9F);
+            this.jumperTabControl.Location = new System.Drawing.Point(3, 3);
+            this.jumperTabControl.Name = "jumperTabControl";
+            this.jumperTabControl.SelectedIndex = 0;
+            this.jumperTabControl.Size = new System.Drawing.Size(188, 154);
+            this.jumperTabControl.TabIndex = 3;
             // 
             // i2cTabPage
             // 
@@ -217,7 +217,7 @@ namespace MAX40109
             this.Text = "Jumper Verification";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.i2cJumperVerificationForm_FormClosed);
             this.panel1.ResumeLayout(false);
-            this.maximTabControl1.ResumeLayout(false);
+            this.jumperTabControl.ResumeLayout(false);
             this.i2cTabPage.ResumeLayout(false);
             this.i2cTabPage.PerformLayout();
             this.spiTabPage.ResumeLayout(false);
@@ -232,7 +232,7 @@ namespace MAX40109
 
         private System.Windows.Forms.Panel panel1;
         private LookAndFeel.ADIButton OKButton;
-        private LookAndFeel.ADITabControl maximTabControl1;
+        private LookAndFeel.ADITabControl jumperTabControl;
         private System.Windows.Forms.TabPage i2cTabPage;
         private LookAndFeel.ADICheckBox j7_i2c_CheckBox;
         private LookAndFeel.ADICheckBox j3_i2c_CheckBox;

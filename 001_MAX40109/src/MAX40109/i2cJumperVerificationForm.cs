@@ -19,18 +19,18 @@ namespace MAX40109
             // of the three interfaces leaves all three pages shown.
             if (selectedInterface == (int)MAX40109GUI.serialIF.ow)
             {
-                maximTabControl1.TabPages.Remove(i2cTabPage);
-                maximTabControl1.TabPages.Remove(spiTabPage);
+                jumperTabControl.TabPages.Remove(i2cTabPage);
+                jumperTabControl.TabPages.Remove(spiTabPage);
             }
             else if (selectedInterface == (int)MAX40109GUI.serialIF.spi)
             {
-                maximTabControl1.TabPages.Remove(i2cTabPage);
-                maximTabControl1.TabPages.Remove(owTabPage);
+                jumperTabControl.TabPages.Remove(i2cTabPage);
+                jumperTabControl.TabPages.Remove(owTabPage);
             }
             else if (selectedInterface == (int)MAX40109GUI.serialIF.i2c)
             {
-                maximTabControl1.TabPages.Remove(owTabPage);
-                maximTabControl1.TabPages.Remove(spiTabPage);
+                jumperTabControl.TabPages.Remove(owTabPage);
+                jumperTabControl.TabPages.Remove(spiTabPage);
             }
         }
 
