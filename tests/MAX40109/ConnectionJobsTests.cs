@@ -100,7 +100,7 @@ namespace Scientific.Tests.MAX40109Tests
                     Assert.Matches(logged[i] + "$", rig.Log);
                     Assert.Equal((INTERFACE)i, device.selectedInterface);
                     if (i == 3) Assert.Equal(new byte[] { 5, 8 }, rig.Board.LastRequest.Skip(14).Take(2));
-                    rig.Click("readlAllRegisterButton");
+                    rig.Click("readAllRegisterButton");
                     Assert.Empty(rig.Dialogs);
                     Assert.DoesNotContain("rror", rig.Log);
                 }

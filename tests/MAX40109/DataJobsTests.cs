@@ -48,7 +48,7 @@ namespace Scientific.Tests.MAX40109Tests
                 }
 
                 // Read All fills the controls from the chip's power-on values.
-                rig.Click("readlAllRegisterButton");
+                rig.Click("readAllRegisterButton");
                 Assert.Equal(new object[] { 0, 0, true, "0" }, new object[] { rig.Control<ComboBox>("AOSComboBox").SelectedIndex,
                     rig.Control<ComboBox>("bridgeDriveModeComboBox").SelectedIndex, rig.Control<CheckBox>("tempReadyCheckBox").Checked, rig.Control<Button>("inputMuxButton").Text });
 
@@ -64,7 +64,7 @@ namespace Scientific.Tests.MAX40109Tests
 
                 // Read All after the controls were cleared brings every field back, mirrored to the ADC tab.
                 Set(0, 0, true, 0);
-                rig.Click("readlAllRegisterButton");
+                rig.Click("readAllRegisterButton");
                 Assert.Equal(registerCombos.Select(c => c.Index), registerCombos.Select(c => rig.Control<ComboBox>(c.Name).SelectedIndex));
                 Assert.Equal(0x2A5, Enumerable.Range(0, 10).Sum(i => rig.Control<CheckBox>(interruptBoxes[i]).Checked ? 1 << i : 0));
                 Assert.Equal(new object[] { -1234m, false, "1", "-", 6, 6, 1 }, new object[] { zpo.Value, rig.Control<CheckBox>("shutdownToggleButton").Checked,
@@ -91,8 +91,8 @@ namespace Scientific.Tests.MAX40109Tests
                 Assert.InRange(Convert.ToInt32((string)Value(5), 16), 5000, 7000);
 
                 // Only the ticked rows are written; a read of them gives the values back.
-                rig.Click("btnSelAllRamTap");
-                Assert.True(grid.Rows.Cast<DataGridViewRow>().All(r => (bool)r.Cells[5].Value == false) && rig.Control<Button>("btnSelAllRamTap").Text == "Select All");
+                rig.Click("btnSelAllRamTab");
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().All(r => (bool)r.Cells[5].Value == false) && rig.Control<Button>("btnSelAllRamTab").Text == "Select All");
                 foreach (var (row, value) in new[] { (2, "0x05"), (12, "0x15"), (15, "0xFB2E") })
                 {
                     grid.Rows[row].Cells[4].Value = value;
@@ -104,7 +104,7 @@ namespace Scientific.Tests.MAX40109Tests
                 rig.Click("RamReadButton");
                 Assert.Equal(new object[] { "0x05", "0x15", "0xFB2E", "0x7" }, new[] { Value(2), Value(12), Value(15), Value(3) });
                 Assert.Equal(0, Read(rig.Control<MAX40109_Device>("selectedDevice"), RAM.CURRENT_SOURCE, 1));
-                rig.Click("btnSelAllRamTap");
+                rig.Click("btnSelAllRamTab");
                 Assert.True(grid.Rows.Cast<DataGridViewRow>().All(r => (bool)r.Cells[5].Value));
 
                 // Decimal display; the CSV file holds decimal address and value in either display.
@@ -166,8 +166,8 @@ namespace Scientific.Tests.MAX40109Tests
                 rig.Click("MtpWriteButton");
                 Tick((57, "0xABCD"));
                 rig.Click("MtpBurnButton");
-                rig.Click("btnSelAllMtpTap");
-                rig.Click("btnSelAllMtpTap");
+                rig.Click("btnSelAllMtpTab");
+                rig.Click("btnSelAllMtpTab");
                 Assert.True(grid.Rows.Cast<DataGridViewRow>().All(r => (bool)r.Cells[5].Value));
                 grid.Rows[60].Cells[4].Value = grid.Rows[40].Cells[4].Value = grid.Rows[57].Cells[4].Value = "0x0000";
                 rig.Click("MtpReadButton");

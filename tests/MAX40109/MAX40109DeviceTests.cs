@@ -44,7 +44,7 @@ namespace Scientific.Tests.MAX40109Tests
                 Assert.True(adc[1] > 4000 && adc[3] > 1000 && adc[0] == 0 && adc[2] == 0);
             }
             Assert.True(device.SwOwWriteData(RAM.AOS, 0x05));
-            Assert.True(device.SwOwreadData(RAM.ANALOG_OUTPUT_STAGE, out byte aos));
+            Assert.True(device.SwOwReadData(RAM.ANALOG_OUTPUT_STAGE, out byte aos));
             Assert.Equal(5, aos);
         }
 

@@ -719,7 +719,7 @@ namespace MAX40109
             ConcurrentQueue<Packet> rxQueue = new ConcurrentQueue<Packet>();
 
 
-            byte i2cSlaveAddress = selectedDevice.I2CslaveAddres;
+            byte i2cSlaveAddress = selectedDevice.I2CSlaveAddress;
             Packet rxPacket;
 
             byte[] temp = new byte[1];

@@ -60,7 +60,7 @@ namespace MAX40109
             this.btnClearlog = Btn("Clear Log");
             this.btnSaveLog = Btn("Save Log");
             // register settings
-            this.readlAllRegisterButton = Btn("Read All");
+            this.readAllRegisterButton = Btn("Read All");
             this.setAllRegisterButton = Btn("Set All");
             this.inputMuxLabel = new Label { Text = "Input mux", Width = 130 };
             this.inputMuxButton = Btn("0");
@@ -121,7 +121,7 @@ namespace MAX40109
             this.RamReadButton = Btn("Read");
             this.RamWriteButton = Btn("Write");
             this.RamTabHexToDecButton = Btn("Hexadecimal");
-            this.btnSelAllRamTap = Btn("Desel All");
+            this.btnSelAllRamTab = Btn("Desel All");
             this.ramSaveToFileButton = Btn("Save to File");
             this.ramReadFromFileButton = Btn("Read from File");
             this.MtpTabDataGridView = Grid("Register", "Address", "Bits", "Access", "Value");
@@ -129,7 +129,7 @@ namespace MAX40109
             this.MtpWriteButton = Btn("Write");
             this.MtpBurnButton = Btn("Burn");
             this.MtpTabHexToDecButton = Btn("Hexadecimal");
-            this.btnSelAllMtpTap = Btn("Desel All");
+            this.btnSelAllMtpTab = Btn("Desel All");
             this.MtpSaveToFileButton = Btn("Save to File");
             this.MtpReadFromFileButton = Btn("Read from File");
             // MTP configuration words
@@ -284,7 +284,7 @@ namespace MAX40109
             // registerSettingsTabPage
             // 
             FlowLayoutPanel flow = Flow(this.registerSettingsTabPage);
-            Row(flow, null, this.readlAllRegisterButton, this.setAllRegisterButton);
+            Row(flow, null, this.readAllRegisterButton, this.setAllRegisterButton);
             Row(flow, "Configuration (0x00)");
             Row(flow, null, this.inputMuxLabel, this.inputMuxButton, this.pressPgaInput0, this.pressPgaInput1);
             Row(flow, "Alert mode", this.alertModeComboBox);
@@ -335,7 +335,7 @@ namespace MAX40109
             this.inputMuxLabel.Click += new System.EventHandler(this.inputMuxLabel_Click);
             this.statusLabel.Click += new System.EventHandler(this.statusLabel_Click);
             this.statusIndicatorPanel.Paint += new PaintEventHandler(this.statusIndicatorPanel_Paint);
-            this.readlAllRegisterButton.Click += new System.EventHandler(this.readlAllRegisterButton_Click);
+            this.readAllRegisterButton.Click += new System.EventHandler(this.readAllRegisterButton_Click);
             this.setAllRegisterButton.Click += new System.EventHandler(this.setAllRegisterButton_Click);
             this.inputMuxButton.Click += new System.EventHandler(this.inputMuxButton_Click);
             this.shutdownToggleButton.CheckedChanged += new System.EventHandler(this.shutdownToggleButton_CheckedChanged);
@@ -346,19 +346,19 @@ namespace MAX40109
             // 
             // ramTabPage, mtpTabPage
             // 
-            GridPage(this.ramTabPage, this.RamTabDataGridView, this.RamReadButton, this.RamWriteButton, this.RamTabHexToDecButton, this.btnSelAllRamTap, this.ramSaveToFileButton, this.ramReadFromFileButton);
-            GridPage(this.mtpTabPage, this.MtpTabDataGridView, this.MtpReadButton, this.MtpWriteButton, this.MtpBurnButton, this.MtpTabHexToDecButton, this.btnSelAllMtpTap, this.MtpSaveToFileButton, this.MtpReadFromFileButton);
+            GridPage(this.ramTabPage, this.RamTabDataGridView, this.RamReadButton, this.RamWriteButton, this.RamTabHexToDecButton, this.btnSelAllRamTab, this.ramSaveToFileButton, this.ramReadFromFileButton);
+            GridPage(this.mtpTabPage, this.MtpTabDataGridView, this.MtpReadButton, this.MtpWriteButton, this.MtpBurnButton, this.MtpTabHexToDecButton, this.btnSelAllMtpTab, this.MtpSaveToFileButton, this.MtpReadFromFileButton);
             this.RamReadButton.Click += new System.EventHandler(this.RamReadButton_Click);
             this.RamWriteButton.Click += new System.EventHandler(this.RamWriteButton_Click);
             this.RamTabHexToDecButton.Click += new System.EventHandler(this.RamTabHexToDecButton_Click);
-            this.btnSelAllRamTap.Click += new System.EventHandler(this.btnSelAllRamTap_Click);
+            this.btnSelAllRamTab.Click += new System.EventHandler(this.btnSelAllRamTab_Click);
             this.ramSaveToFileButton.Click += new System.EventHandler(this.saveToFileButton_Click);
             this.ramReadFromFileButton.Click += new System.EventHandler(this.readFromFileButton_Click);
             this.MtpReadButton.Click += new System.EventHandler(this.MtpReadButton_Click);
             this.MtpWriteButton.Click += new System.EventHandler(this.MtpWriteButton_Click);
             this.MtpBurnButton.Click += new System.EventHandler(this.MtpBurnButton_Click);
             this.MtpTabHexToDecButton.Click += new System.EventHandler(this.MtpTabHexToDecButton_Click);
-            this.btnSelAllMtpTap.Click += new System.EventHandler(this.btnSelAllMtpTap_Click);
+            this.btnSelAllMtpTab.Click += new System.EventHandler(this.btnSelAllMtpTab_Click);
             this.MtpSaveToFileButton.Click += new System.EventHandler(this.saveToFileButton_Click);
             this.MtpReadFromFileButton.Click += new System.EventHandler(this.readFromFileButton_Click);
             // 
@@ -579,9 +579,9 @@ namespace MAX40109
         private GroupBox scopeGroupBox;
         private Ixvotix.PlotLab.Scope scope_Scope;
         private DataGridView RamTabDataGridView, MtpTabDataGridView, PMtpTabDataGridView;
-        private ADIButton btnClearlog, btnSaveLog, readlAllRegisterButton, setAllRegisterButton, inputMuxButton,
-            RamReadButton, RamWriteButton, RamTabHexToDecButton, btnSelAllRamTap, ramSaveToFileButton, ramReadFromFileButton,
-            MtpReadButton, MtpWriteButton, MtpBurnButton, MtpTabHexToDecButton, btnSelAllMtpTap, MtpSaveToFileButton, MtpReadFromFileButton,
+        private ADIButton btnClearlog, btnSaveLog, readAllRegisterButton, setAllRegisterButton, inputMuxButton,
+            RamReadButton, RamWriteButton, RamTabHexToDecButton, btnSelAllRamTab, ramSaveToFileButton, ramReadFromFileButton,
+            MtpReadButton, MtpWriteButton, MtpBurnButton, MtpTabHexToDecButton, btnSelAllMtpTab, MtpSaveToFileButton, MtpReadFromFileButton,
             MtpConfigReadButton, MtpConfigWriteButton, MtpConfigBurnButton, MtpInitButton, calibrationWriteButton, calibrationReadButton,
             burnConfigButton, calibrationSaveToFileButton, PMtpDeselButton, pmtpAdcReadButton, adcGetButton, adcSetButton, adcContReadButton,
             clearScopeButton, exportMaximButton, AdcReadButton, startStopButton, initSequenceButton, initSwOwModuleButton, swOWReadDataButton, swOWWriteDataButton;

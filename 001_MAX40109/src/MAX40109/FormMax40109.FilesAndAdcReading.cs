@@ -328,7 +328,7 @@ namespace MAX40109
             {
                 AddTextToStatusLog("I2C Selected");
                 if (selectedDevice != null)
-                    AddTextToStatusLog("Slave Address: 0x" + selectedDevice.I2CslaveAddres.ToString("X2"));
+                    AddTextToStatusLog("Slave Address: 0x" + selectedDevice.I2CSlaveAddress.ToString("X2"));
             }
             else if (interfaceComboBox.SelectedIndex == 3)
             {

@@ -311,7 +311,7 @@ namespace MAX40109
             byte readAddr = (byte)SwOwReadAddrNumericUpDown.Value;
             // The address value is cast directly to a RAM enum member, so the numeric up-down
             // range determines which members can be reached.
-            if (selectedDevice.SwOwreadData((MAX40109_Device.RAM)readAddr, out readData))
+            if (selectedDevice.SwOwReadData((MAX40109_Device.RAM)readAddr, out readData))
             {
                 SwOwReadDataTextBox.Text = "0x" + readData.ToString("X2");
                 AddTextToStatusLog(readData.ToString("X2") + "readed from 0x" + readAddr.ToString("X2"));

@@ -452,13 +452,13 @@ namespace MAX40109
             myFileDialog.Dispose();
         }
 
-        private void btnSelAllRamTap_Click(object sender, EventArgs e)
+        private void btnSelAllRamTab_Click(object sender, EventArgs e)
         {
             // The button text holds the toggle state. "Desel All" clears the checkbox in column 5
             // on every row, and any other text sets it on every row.
-            if(btnSelAllRamTap.Text == "Desel All")
+            if(btnSelAllRamTab.Text == "Desel All")
             {
-                btnSelAllRamTap.Text = "Select All";
+                btnSelAllRamTab.Text = "Select All";
                 for (int i = 0; i < RamTabDataGridView.RowCount; i++)
                 {
                     RamTabDataGridView.Rows[i].Cells[5].Value = false;
@@ -466,19 +466,19 @@ namespace MAX40109
                 return;
             }
 
-            btnSelAllRamTap.Text = "Desel All";
+            btnSelAllRamTab.Text = "Desel All";
             for (int i = 0; i < RamTabDataGridView.RowCount; i++)
             {
                 RamTabDataGridView.Rows[i].Cells[5].Value = true;
             }
         }
 
-        private void btnSelAllMtpTap_Click(object sender, EventArgs e)
+        private void btnSelAllMtpTab_Click(object sender, EventArgs e)
         {
             // Same toggle as the RAM table, applied to column 5 of the MTP table.
-            if (btnSelAllMtpTap.Text == "Desel All")
+            if (btnSelAllMtpTab.Text == "Desel All")
             {
-                btnSelAllMtpTap.Text = "Select All";
+                btnSelAllMtpTab.Text = "Select All";
                 for (int i = 0; i < MtpTabDataGridView.RowCount; i++)
                 {
                     MtpTabDataGridView.Rows[i].Cells[5].Value = false;
@@ -486,7 +486,7 @@ namespace MAX40109
                 return;
             }
 
-            btnSelAllMtpTap.Text = "Desel All";
+            btnSelAllMtpTab.Text = "Desel All";
             for (int i = 0; i < MtpTabDataGridView.RowCount; i++)
             {
                 MtpTabDataGridView.Rows[i].Cells[5].Value = true;

@@ -497,7 +497,7 @@ namespace MAX40109
 				return false;
 			return true;
 		}
-		private void readlAllRegisterButton_Click(object sender, EventArgs e)
+		private void readAllRegisterButton_Click(object sender, EventArgs e)
 		{
 			if (!isConnected())
 			{

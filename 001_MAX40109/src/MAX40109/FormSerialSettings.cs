@@ -14,9 +14,9 @@ namespace MAX40109
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            NumericUpDown address = new NumericUpDown { Maximum = 0x7F, Hexadecimal = true, Width = 60, Value = device.I2CslaveAddres };
+            NumericUpDown address = new NumericUpDown { Maximum = 0x7F, Hexadecimal = true, Width = 60, Value = device.I2CSlaveAddress };
             Button apply = new Button { Text = "Apply" };
-            apply.Click += (s, e) => { device.I2CslaveAddres = (byte)address.Value; Close(); };
+            apply.Click += (s, e) => { device.I2CSlaveAddress = (byte)address.Value; Close(); };
             FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true };
             panel.Controls.AddRange(new Control[] { new Label { Text = "I2C slave address 0x", AutoSize = true }, address, apply });
             Controls.Add(panel);

@@ -65,7 +65,7 @@ namespace MAX40109
         // 0 after a good transfer, ERR_TIMEOUT without a reply, else the bridge's error code.
         public int errNo;
         public INTERFACE selectedInterface;
-        public byte I2CslaveAddres = 0x40;
+        public byte I2CSlaveAddress = 0x40;
         // Replayed by the bridge on each ALERT edge; its reply carries the pin level in bit 0.
         public Packet gpioReadPacket;
         // Raw register 0x04 value of each pgaPressGainComboBox item.
@@ -169,7 +169,7 @@ namespace MAX40109
             return ok;
         }
 
-        public bool SwOwreadData(RAM reg, out byte value)
+        public bool SwOwReadData(RAM reg, out byte value)
         {
             return read(INTERFACE.VDDHV_OW, reg, out value);
         }
@@ -194,8 +194,8 @@ namespace MAX40109
             switch (iface)
             {
                 case INTERFACE.I2C:
-                    if (rxLen == 0) return send(Command.I2CWrite(0, I2CslaveAddres, frame.GetRange(1, frame.Count - 1).ToArray()));
-                    return send(Command.I2CWrite(0, I2CslaveAddres, new byte[] { reg }, 1), Command.I2CRead(0, I2CslaveAddres, (ushort)rxLen, 0));
+                    if (rxLen == 0) return send(Command.I2CWrite(0, I2CSlaveAddress, frame.GetRange(1, frame.Count - 1).ToArray()));
+                    return send(Command.I2CWrite(0, I2CSlaveAddress, new byte[] { reg }, 1), Command.I2CRead(0, I2CSlaveAddress, (ushort)rxLen, 0));
                 case INTERFACE.SPI:
                     if (rxLen == 0) return send(Command.SPITransaction(0, frame.ToArray()));
                     frame.AddRange(new byte[rxLen]);
