@@ -392,7 +392,7 @@ namespace Scientific.Tests.MAX40109Tests
                 // The demo plot feeds counter ramps: channel 0 C temperature 2n, 1 C pressure n,
                 // 2 UC temperature 2n+1, 3 UC pressure n+1.
                 rig.Click("clearScopeButton");
-                for (int i = 0; i < 3; i++) rig.Click("AdcReadButton");
+                for (int i = 0; i < 3; i++) rig.Click("demoPlotButton");
                 Assert.Equal(new[] { 0.0, 2, 4, 0, 1, 2, 1, 3, 5, 1, 2, 3 }, Enumerable.Range(0, 4).SelectMany(Plot));
                 Assert.Empty(rig.Dialogs);
             }
@@ -405,13 +405,13 @@ namespace Scientific.Tests.MAX40109Tests
             {
                 Ixvotix.PlotLab.Scope scope = rig.Control<Ixvotix.PlotLab.Scope>("scope_Scope");
                 double[] Plot(int channel) => FormRig.Field<double[]>(scope.Channels[channel].Data, "Y");
-                for (int i = 0; i < 16384; i++) rig.Click("AdcReadButton");
+                for (int i = 0; i < 16384; i++) rig.Click("demoPlotButton");
                 // With channel 0 unticked and a wider window it plots nothing, so sample 16385 takes
                 // the not-yet-full branch.
                 rig.Control<CheckBox>("cTempCheckBox").Checked = false;
                 rig.Control<ComboBox>("cbNumSamples").SelectedIndex = 1;
                 Assert.Equal(new[] { 0, 250 }, new[] { Plot(0).Length, Plot(3).Length });
-                rig.Click("AdcReadButton");
+                rig.Click("demoPlotButton");
                 Assert.Equal(new[] { 2.0 * 16384, 16384, 2 * 16384 + 1, 16385 }, Enumerable.Range(0, 4).Select(c => Plot(c).Last()));
                 Assert.Equal(new[] { 2.0, 3 }, new[] { Plot(0)[0], Plot(2)[0] });
                 Assert.Equal("16385 Samples", rig.Control<RichTextBox>("exportRichTextBox").Text);

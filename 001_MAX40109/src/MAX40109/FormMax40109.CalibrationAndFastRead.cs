@@ -265,17 +265,17 @@ namespace MAX40109
 
 
                 //update TextBox
-                string textRegName = ((TextBox)sender).Name.ToString();
-                textRegName = textRegName.Replace("Reg", "Coef");
-                TextBox regTextBoxCntrl = Controls.Find(textRegName, true)[0] as TextBox;
+                string textCoefName = ((TextBox)sender).Name.ToString();
+                textCoefName = textCoefName.Replace("Reg", "Coef");
+                TextBox coefTextBoxCntrl = Controls.Find(textCoefName, true)[0] as TextBox;
 
-                if (regTextBoxCntrl != null)
+                if (coefTextBoxCntrl != null)
                 {
                     // The handler is detached for the same reason as in the Coef handler, so the
                     // two boxes do not keep updating each other.
-                    regTextBoxCntrl.TextChanged -= mtpProgCoefTextBox_TextChanged;
-                    regTextBoxCntrl.Text = floatValue.ToString();
-                    regTextBoxCntrl.TextChanged += mtpProgCoefTextBox_TextChanged;
+                    coefTextBoxCntrl.TextChanged -= mtpProgCoefTextBox_TextChanged;
+                    coefTextBoxCntrl.Text = floatValue.ToString();
+                    coefTextBoxCntrl.TextChanged += mtpProgCoefTextBox_TextChanged;
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace MAX40109
                 }
 
                 //update Datagridview
-                textRegName = textRegName.Remove(2);
+                textCoefName = textCoefName.Remove(2);
 
                 for (int i = 0; i < 40; i++)
                 {
@@ -295,7 +295,7 @@ namespace MAX40109
                     else
                     {
                         string gridRowRegType = PMtpTabDataGridView.Rows[i].Cells[2].Value.ToString().Remove(2);
-                        int res = string.Compare(textRegName, gridRowRegType, true);
+                        int res = string.Compare(textCoefName, gridRowRegType, true);
 
                         if (res == 0)
                         {
@@ -654,34 +654,34 @@ namespace MAX40109
                         }
                         else if ((bool)MtpTabDataGridView.Rows[i].Cells[5].Value == true)
                         {
-                            UInt16 uIntRegType;
+                            UInt16 mtpAddress;
                             int intRegValue;
-                            UInt16 uIntMtpType = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), System.Globalization.NumberStyles.Integer);
+                            UInt16 numBits = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), System.Globalization.NumberStyles.Integer);
 
                             // The button text sets how the cells are parsed. When it reads
                             // "Decimal", cells are parsed as decimal integers; otherwise they are
                             // parsed as hex, with any 0x prefix allowed.
                             if (MtpTabHexToDecButton.Text == "Decimal")
                             {
-                                uIntRegType = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer);
+                                mtpAddress = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer);
                                 intRegValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString(), System.Globalization.NumberStyles.Integer);
                             }
                             else
                             {
-                                uIntRegType = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                                mtpAddress = UInt16.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
                                 intRegValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
                             }
 
                             // Each row uses the same select, address and data write sequence as
                             // the calibration write. It stops at the first failing row.
                             noErr &= selectedDevice.writeData((byte)0xA2, (byte)0x10);
-                            noErr &= selectedDevice.writeData((byte)0xA4, (byte)uIntRegType);
+                            noErr &= selectedDevice.writeData((byte)0xA4, (byte)mtpAddress);
                             // Only the low 16 bits of the cell value are written.
                             noErr &= selectedDevice.writeData((byte)0xA5, (ushort)intRegValue);
 
                             if (noErr == false)
                             {
-                                AddTextToStatusLog("MTP, Failed to write to address 0x" + uIntRegType.ToString("X2"));
+                                AddTextToStatusLog("MTP, Failed to write to address 0x" + mtpAddress.ToString("X2"));
                                 return;
                             }
                         }
@@ -707,7 +707,7 @@ namespace MAX40109
         }
 
 
-        private void testReadFunc()
+        private void fastAdcReadLoop()
         {
             // Builds one composite bridge command. For each checked reading it writes the register
             // pointer and then reads 2 bytes. The reply payload holds the readings in this same

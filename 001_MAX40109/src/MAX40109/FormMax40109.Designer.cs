@@ -224,7 +224,7 @@ namespace MAX40109
             this.clearScopeButton = Btn("Clear");
             this.exportMaximButton = Btn("Export");
             this.exportRichTextBox = new RichTextBox { Width = 120, Height = 23, ReadOnly = true };
-            this.AdcReadButton = Btn("Demo Plot");
+            this.demoPlotButton = Btn("Demo Plot");
             this.startStopButton = Btn("Start");
             this.channelsLabel = new Label { Text = "Channels: 0 C temp., 1 C press., 2 UC temp., 3 UC press.", AutoSize = true };
             this.scopeGroupBox = new GroupBox { Text = "Scope", Dock = DockStyle.Fill };
@@ -448,7 +448,7 @@ namespace MAX40109
             Row(flow, "Samples shown", this.cbNumSamples);
             Row(flow, null, this.autoScale_Checkbox, this.clearScopeButton);
             Row(flow, null, this.exportMaximButton, this.exportRichTextBox);
-            Row(flow, null, this.AdcReadButton, this.startStopButton);
+            Row(flow, null, this.demoPlotButton, this.startStopButton);
             flow.Controls.Add(this.channelsLabel);
             this.adcGetButton.Click += new System.EventHandler(this.adcGetButton_Click);
             this.adcSetButton.Click += new System.EventHandler(this.adcSetButton_Click);
@@ -468,7 +468,7 @@ namespace MAX40109
             this.autoScale_Checkbox.CheckedChanged += new System.EventHandler(this.autoScale_Checkbox_CheckedChanged);
             this.clearScopeButton.Click += new System.EventHandler(this.clearScopeButton_Click);
             this.exportMaximButton.Click += new System.EventHandler(this.exportMaximButton_Click);
-            this.AdcReadButton.Click += new System.EventHandler(this.AdcReadButton_Click);
+            this.demoPlotButton.Click += new System.EventHandler(this.demoPlotButton_Click);
             this.startStopButton.Click += new System.EventHandler(this.startStopButton_Click);
             this.channelsLabel.Click += new System.EventHandler(this.channelsLabel_Click);
             this.scopeGroupBox.Enter += new System.EventHandler(this.scopeGroupBox_Enter);
@@ -584,7 +584,7 @@ namespace MAX40109
             MtpReadButton, MtpWriteButton, MtpBurnButton, MtpTabHexToDecButton, btnSelAllMtpTab, MtpSaveToFileButton, MtpReadFromFileButton,
             MtpConfigReadButton, MtpConfigWriteButton, MtpConfigBurnButton, MtpInitButton, calibrationWriteButton, calibrationReadButton,
             burnConfigButton, calibrationSaveToFileButton, PMtpDeselButton, pmtpAdcReadButton, adcGetButton, adcSetButton, adcContReadButton,
-            clearScopeButton, exportMaximButton, AdcReadButton, startStopButton, initSequenceButton, initSwOwModuleButton, swOWReadDataButton, swOWWriteDataButton;
+            clearScopeButton, exportMaximButton, demoPlotButton, startStopButton, initSequenceButton, initSwOwModuleButton, swOWReadDataButton, swOWWriteDataButton;
         private ADICheckBox chkbxEnLogging, shutdownToggleButton, OvInpPlusCheckBox, UvInpPlusCheckBox, OvInpMinusCheckBox, UvInpMinusCheckBox,
             OvIntCheckBox, UvIntCheckBox, OvDrvCheckBox, UvDrvCheckBox, pressReadyCheckBox, tempReadyCheckBox,
             MtpLockCheckBox, ZpoEnabledCheckBox, sensorPolarityCheckBox, MtpDiagEnableCheckBox, MtpClipThresholdEnableCheckBox,

@@ -21,7 +21,7 @@ namespace MAX40109
         /// </summary>
         private void saveToFileButton_Click(object sender, EventArgs e)
         {
-            int intValue;
+            int addressValue;
             string headerName;
             string fileName;
 
@@ -88,10 +88,10 @@ namespace MAX40109
                     // HexNumber parsing does not accept a "0x" prefix. Swapping the prefix for
                     // "00" keeps the digits and adds harmless leading zeros, so "0x1F" becomes
                     // "001F", which parses as 31.
-                    intValue = int.Parse(dataGrid.Rows[row].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
-                    int intValue2 = int.Parse(dataGrid.Rows[row].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
-                    textWriter.WriteLine(dataGrid.Rows[row].Cells[0].Value + "," + intValue + "," +
-                                        dataGrid.Rows[row].Cells[2].Value + "," + dataGrid.Rows[row].Cells[3].Value + "," + intValue2);
+                    addressValue = int.Parse(dataGrid.Rows[row].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                    int cellValue = int.Parse(dataGrid.Rows[row].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                    textWriter.WriteLine(dataGrid.Rows[row].Cells[0].Value + "," + addressValue + "," +
+                                        dataGrid.Rows[row].Cells[2].Value + "," + dataGrid.Rows[row].Cells[3].Value + "," + cellValue);
                 }
             }
 
@@ -116,7 +116,7 @@ namespace MAX40109
         /// </summary>
         private void readFromFileButton_Click(object sender, EventArgs e)
         {
-            int regValue, value1, value2;
+            int regValue, numBits, fileValue;
             string headerName;
 
             //Define tabs
@@ -176,8 +176,8 @@ namespace MAX40109
                 // with the next line.
                 try
                 {
-                    string aaa = textReader.ReadLine();
-                    string[] lineElements = aaa.Split(',');
+                    string line = textReader.ReadLine();
+                    string[] lineElements = line.Split(',');
 
                     //Check through registers to find matching and update accordingly
                     for (var row = 0; row < dataGrid.RowCount; row++)
@@ -212,21 +212,21 @@ namespace MAX40109
                             else
                             {
                                 //Save the value from the file
-                                value1 = (ushort)Convert.ToUInt32(lineElements[2]);
+                                numBits = (ushort)Convert.ToUInt32(lineElements[2]);
                                 // In hex mode the number of digits follows the Num of Bits column,
                                 // one hex digit per 4 bits. For example, 12 bits with value 58 is
                                 // shown as "0x03A". Widths above 16 bits leave the cell unchanged.
-                                value2 = (ushort)Convert.ToUInt32(lineElements[4]);
+                                fileValue = (ushort)Convert.ToUInt32(lineElements[4]);
 
                                 // Convert back to hex
-                                if (value1 <= 4)
-                                    dataGrid.Rows[row].Cells[4].Value = "0x" + value2.ToString("X1");
-                                else if (value1 <= 8)
-                                    dataGrid.Rows[row].Cells[4].Value = "0x" + value2.ToString("X2");
-                                else if (value1 <= 12)
-                                    dataGrid.Rows[row].Cells[4].Value = "0x" + value2.ToString("X3");
-                                else if (value1 <= 16)
-                                    dataGrid.Rows[row].Cells[4].Value = "0x" + value2.ToString("X4");
+                                if (numBits <= 4)
+                                    dataGrid.Rows[row].Cells[4].Value = "0x" + fileValue.ToString("X1");
+                                else if (numBits <= 8)
+                                    dataGrid.Rows[row].Cells[4].Value = "0x" + fileValue.ToString("X2");
+                                else if (numBits <= 12)
+                                    dataGrid.Rows[row].Cells[4].Value = "0x" + fileValue.ToString("X3");
+                                else if (numBits <= 16)
+                                    dataGrid.Rows[row].Cells[4].Value = "0x" + fileValue.ToString("X4");
                             }
                         }
                     }
@@ -354,7 +354,7 @@ namespace MAX40109
         /// from read_call_cnt. For example, with read_call_cnt at 5 the samples are UC pressure 6,
         /// UC temperature 11, C pressure 5 and C temperature 10.
         /// </summary>
-        private void AdcReadButton_Click(object sender, EventArgs e)
+        private void demoPlotButton_Click(object sender, EventArgs e)
         {
             ushort UC_Pressure = (ushort)(read_call_cnt + 1);
             ushort UC_Temperature = (ushort)(read_call_cnt * 2 + 1);
@@ -536,9 +536,9 @@ namespace MAX40109
         /// </summary>
         private void MtpBurnButton_Click(object sender, EventArgs e)
         {
-            // Despite its name, this flag stays true only while every write has succeeded. The &=
-            // below keeps it false after the first failure.
-            bool isError = true;
+            // This flag stays true only while every write has succeeded. The &= below keeps it
+            // false after the first failure.
+            bool allWritten = true;
             int value;
             ushort regValue;
 
@@ -574,7 +574,7 @@ namespace MAX40109
                     }
 
                     //Write to the registers
-                    ushort intValue = UInt16.Parse(MtpTabDataGridView.Rows[index].Cells[2].Value.ToString(), System.Globalization.NumberStyles.Integer);
+                    ushort numBits = UInt16.Parse(MtpTabDataGridView.Rows[index].Cells[2].Value.ToString(), System.Globalization.NumberStyles.Integer);
 
                     //Don't read the MTP addresses to save accesses
                     if (MtpTabHexToDecButton.Text == "Decimal")
@@ -589,12 +589,12 @@ namespace MAX40109
                     }
 
                     //Write to the device
-                    isError &= selectedDevice.writeData((byte)0xB1, (byte)regValue);
-                    isError &= selectedDevice.writeData((byte)0xAF, (ushort)value);
-                    isError &= selectedDevice.writeData((byte)0xA2, (byte)0x01);
+                    allWritten &= selectedDevice.writeData((byte)0xB1, (byte)regValue);
+                    allWritten &= selectedDevice.writeData((byte)0xAF, (ushort)value);
+                    allWritten &= selectedDevice.writeData((byte)0xA2, (byte)0x01);
 
                     //Check for errors
-                    if (isError == false)
+                    if (allWritten == false)
                     {
                         AddTextToStatusLog("MTP, Failed to write to address 0x" + regValue.ToString("X2"));
                         return;
@@ -886,7 +886,7 @@ namespace MAX40109
                 else if (adcReadPeriodComboBox.SelectedIndex == 4)
                 {
                     //fast read used thread instead of timer
-                    fastAdcReadThread = new Thread(new ThreadStart(testReadFunc));
+                    fastAdcReadThread = new Thread(new ThreadStart(fastAdcReadLoop));
                     fastAdcReadThread.Start();
 
                     spsTimer.Enabled = true;

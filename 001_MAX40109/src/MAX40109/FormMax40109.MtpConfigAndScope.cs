@@ -223,11 +223,11 @@ namespace MAX40109
         {
             try
             {
-                string[] arr1 = new string[5] { "k0RegTextBox", "h0RegTextBox", "g0RegTextBox", "n0RegTextBox", "m0RegTextBox" }; //first register text box of each coefficient group
-                string index;
+                string[] firstRegTextBoxNames = new string[5] { "k0RegTextBox", "h0RegTextBox", "g0RegTextBox", "n0RegTextBox", "m0RegTextBox" }; //first register text box of each coefficient group
+                string regTextBoxName;
                 // Data index of the word being programmed. It runs 0..39 across all 20 registers,
                 // two per register, so the register order here fixes each value's position.
-                byte mptDataCounter = 0;
+                byte mtpDataCounter = 0;
                 if (selectedDevice == null)
                 {
                     return;
@@ -235,34 +235,34 @@ namespace MAX40109
 
                 for (int i = 0; i < 5; i++)     //for all k0...k3 | h0-h3 | g0-g3 | n0-n3 | m0-m3
                 {
-                    index = arr1[i];
+                    regTextBoxName = firstRegTextBoxNames[i];
                     // The text box name is advanced by replacing digit j with j+1. Example:
                     // "k0RegTextBox" becomes "k1RegTextBox". This rename runs on both the skip
                     // path and the success path.
                     for (int j = 0; j < 4; j++) //for each register of the group
                     {
-                        TextBox currentRegTextBox = this.Controls.Find(index, true)[0] as TextBox;
+                        TextBox currentRegTextBox = this.Controls.Find(regTextBoxName, true)[0] as TextBox;
                         if (currentRegTextBox == null)
                         {
-                            index = index.Replace(j.ToString(), (j + 1).ToString());
+                            regTextBoxName = regTextBoxName.Replace(j.ToString(), (j + 1).ToString());
                             continue;
                         }
 
                         // "0x" is replaced by "00", so the prefix turns into harmless leading
                         // zeros before the hex parse. Example: "0x1A2B" becomes "001A2B", which is
                         // 6699.
-                        int mptValue = int.Parse(currentRegTextBox.Text.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);     //accepts a 0x prefix
+                        int mtpValue = int.Parse(currentRegTextBox.Text.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);     //accepts a 0x prefix
 
                         // The non-short-circuit & makes all six writes run even when an earlier
                         // one fails. The result is true only if every write succeeded.
-                        if (selectedDevice.writeData((byte)0xB1, mptDataCounter++) &                          //data index, lower word
-                            selectedDevice.writeData((byte)0xAF, (ushort)(mptValue & 0xffff)) &              //lower 16 bits
+                        if (selectedDevice.writeData((byte)0xB1, mtpDataCounter++) &                          //data index, lower word
+                            selectedDevice.writeData((byte)0xAF, (ushort)(mtpValue & 0xffff)) &              //lower 16 bits
                             selectedDevice.writeData((byte)0xA2, (byte)0x01) &                             //program command
-                            selectedDevice.writeData((byte)0xB1, mptDataCounter++) &                         //data index, upper word
-                            selectedDevice.writeData((byte)0xAF, (ushort)((mptValue >> 16) & 0xffff)) &      //upper 16 bits
+                            selectedDevice.writeData((byte)0xB1, mtpDataCounter++) &                         //data index, upper word
+                            selectedDevice.writeData((byte)0xAF, (ushort)((mtpValue >> 16) & 0xffff)) &      //upper 16 bits
                             selectedDevice.writeData((byte)0xA2, (byte)0x01))                              //program command
                         {
-                            index = index.Replace(j.ToString(), (j + 1).ToString());
+                            regTextBoxName = regTextBoxName.Replace(j.ToString(), (j + 1).ToString());
                             continue;
                         }
                         else
@@ -766,28 +766,28 @@ namespace MAX40109
         /// </summary>
         private void calibrationSaveToFileButton_Click(object sender, EventArgs e)
         {
-            string name, filepath;
+            string title, fileName;
 
-            string [] arr1 = new string [5]{ "k", "h", "g", "n", "m" };
-            string index;
+            string [] coefNames = new string [5]{ "k", "h", "g", "n", "m" };
+            string regTextBoxName;
             TextBox currentRegTextBox;
 
 
             TextWriter tw = null;
-            name = "MAX40109Calibration";
-            filepath = "MAX40109_Calibration.csv";
+            title = "MAX40109Calibration";
+            fileName = "MAX40109_Calibration.csv";
             try
             {
                 ClassFileIO classFileIO = new ClassFileIO();
-                string tmp = Directory.GetCurrentDirectory() + filepath;
-                // tmp is replaced by the path chosen in the dialog. If the dialog is cancelled, no
+                string savePath = Directory.GetCurrentDirectory() + fileName;
+                // savePath is replaced by the path chosen in the dialog. If the dialog is cancelled, no
                 // file is created.
-                DialogResult dialogResult = classFileIO.ShowDialogGetSaveFileName(out tmp, "Comma Seperated Values |*.CSV");
+                DialogResult dialogResult = classFileIO.ShowDialogGetSaveFileName(out savePath, "Comma Seperated Values |*.CSV");
                 if (dialogResult != DialogResult.OK)
                     return;
 
-                tw = File.CreateText(tmp);
-                tw.WriteLine(name);
+                tw = File.CreateText(savePath);
+                tw.WriteLine(title);
                 tw.Flush();
                 tw.WriteLine("Reg,Value");
                 for (int i = 0; i < 5; i++)
@@ -796,10 +796,10 @@ namespace MAX40109
                     {
                         // Builds names such as "k0RegTextBox" and "m3RegTextBox", matching the
                         // controls used by burnConfigButton_Click.
-                        index = arr1[i];
-                        index += j.ToString();
-                        index += "RegTextBox";
-                        currentRegTextBox = this.Controls.Find(index, true)[0] as TextBox;
+                        regTextBoxName = coefNames[i];
+                        regTextBoxName += j.ToString();
+                        regTextBoxName += "RegTextBox";
+                        currentRegTextBox = this.Controls.Find(regTextBoxName, true)[0] as TextBox;
                         // A register whose text box is missing is logged and left out of the file,
                         // so the file can have fewer than 20 rows.
                         if (currentRegTextBox == null)
@@ -813,11 +813,11 @@ namespace MAX40109
                         }
                         tw.Flush();
                         if (currentRegTextBox != null)
-                            tw.WriteLine(index + "," + currentRegTextBox.Text);
+                            tw.WriteLine(regTextBoxName + "," + currentRegTextBox.Text);
                     }
                 }
                 tw.Close();
-                AddTextToStatusLog("Saved Calibration to " + tmp);
+                AddTextToStatusLog("Saved Calibration to " + savePath);
             }
             catch (IOException ex)
             {

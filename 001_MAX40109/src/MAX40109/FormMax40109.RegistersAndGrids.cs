@@ -38,7 +38,7 @@ namespace MAX40109
 		private void setAllRegisterButton_Click(object sender, EventArgs e)
 		{
 			ushort registerValue = 0;
-			byte shortRegisterValue = 0;
+			byte byteRegisterValue = 0;
 			if (!isConnected())
 			{
 				AddTextToStatusLog("EV Kit not found.");
@@ -96,17 +96,17 @@ namespace MAX40109
 
 				//------------------------------CAL_CONFIG_2 -----------
 
-				shortRegisterValue = (byte)selectedDevice.pgaPressureGainRegisterSettings[pgaPressGainComboBox.SelectedIndex];
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_2, shortRegisterValue))//CAL_CONFIG_2 
+				byteRegisterValue = (byte)selectedDevice.pgaPressureGainRegisterSettings[pgaPressGainComboBox.SelectedIndex];
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_2, byteRegisterValue))//CAL_CONFIG_2 
 					goto exception;
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_3, (byte)bridgeDriveCurrentComboBox.SelectedIndex))
 					goto exception;
 
 				// Pressure sample rate goes in bit 1 and up, and temperature rate in bit 0. For
 				// example, pressure index 2 and temperature index 1 give 0x05.
-				shortRegisterValue = (byte)(sampleRatePressureComboBox.SelectedIndex<<1);
-				shortRegisterValue |= (byte)sampleRateTempComboBox.SelectedIndex;
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CONV_CTRL, (byte)shortRegisterValue))
+				byteRegisterValue = (byte)(sampleRatePressureComboBox.SelectedIndex<<1);
+				byteRegisterValue |= (byte)sampleRateTempComboBox.SelectedIndex;
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CONV_CTRL, (byte)byteRegisterValue))
 					goto exception;
 
 				//------------------------------INTR_CFG-----------
@@ -169,20 +169,20 @@ namespace MAX40109
 
 				//-------------TEMP_PRESS_MODE_CONFIG--------------
 
-				shortRegisterValue = (byte)tempModeComboBox.SelectedIndex;
+				byteRegisterValue = (byte)tempModeComboBox.SelectedIndex;
 				// Temperature mode sits in the low bits and the voltage divider starts at bit 3.
 				// For example, mode 2 with divider 1 gives 0x0A.
-				shortRegisterValue |= (byte)(voltageDividerComboBox.SelectedIndex << 3);
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.TMP_PRESSURE_MODE, shortRegisterValue))
+				byteRegisterValue |= (byte)(voltageDividerComboBox.SelectedIndex << 3);
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.TMP_PRESSURE_MODE, byteRegisterValue))
 					goto exception;
 
 				//-------------PRESSURE_MODE------------
-				shortRegisterValue = (byte)pgaModeComboBox.SelectedIndex;
+				byteRegisterValue = (byte)pgaModeComboBox.SelectedIndex;
 				// The PGA mode is bit 0, the current source is bit 1, and the trim resistor starts
 				// at bit 2.
-				shortRegisterValue |= (byte)(currentSourceComboBox.SelectedIndex << 1);
-				shortRegisterValue |= (byte)(trimResistorComboBox.SelectedIndex << 2);
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.PRESSURE_MODE, (byte)shortRegisterValue))
+				byteRegisterValue |= (byte)(currentSourceComboBox.SelectedIndex << 1);
+				byteRegisterValue |= (byte)(trimResistorComboBox.SelectedIndex << 2);
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.PRESSURE_MODE, (byte)byteRegisterValue))
 					goto exception;
 				//----------------TEMP_ADC_SAMPLING----------------
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.TMP_DLPF, (byte)analogFilterBWComboBox.SelectedIndex))
@@ -200,8 +200,8 @@ namespace MAX40109
 				{
 					// The item text is parsed as a decimal number, so the list must hold plain
 					// integers from 0 to 255. If nothing is selected, AOS is not written.
-					shortRegisterValue = byte.Parse(this.AOSComboBox.SelectedItem.ToString(), System.Globalization.NumberStyles.Integer);
-					if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.AOS, shortRegisterValue))
+					byteRegisterValue = byte.Parse(this.AOSComboBox.SelectedItem.ToString(), System.Globalization.NumberStyles.Integer);
+					if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.AOS, byteRegisterValue))
 						goto exception;
 				}
 
@@ -220,7 +220,7 @@ namespace MAX40109
 
 		private void RamTabHexToDecButton_Click(object sender, EventArgs e)
 		{
-			int tempRegBits = 0;
+			int cellValue = 0;
 			int i = 0;
 			try
 			{
@@ -238,39 +238,39 @@ namespace MAX40109
 						// Hex text cannot be parsed with a "0x" prefix, so it is swapped for "00".
 						// The leading zeros leave the value unchanged, e.g. "0x1F" becomes "001F".
 						// Here the table is in decimal, so the cell is read as an integer.
-						tempRegBits = int.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), NumberStyles.Integer);
-						RamTabDataGridView.Rows[i].Cells[1].Value = "0x" + tempRegBits.ToString("X2");
+						cellValue = int.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), NumberStyles.Integer);
+						RamTabDataGridView.Rows[i].Cells[1].Value = "0x" + cellValue.ToString("X2");
 
-						tempRegBits = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), NumberStyles.Integer);
+						cellValue = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), NumberStyles.Integer);
 
-						int byteNumber = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+						int numBits = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
 						// Column 2 holds the field width in bits. The largest value allowed is
 						// 2^bits - 1; for example, 12 bits allow 4096 - 1 = 0xFFF.
-						int byteMaxSize = ((int)Math.Pow(2, byteNumber));
+						int valueRange = ((int)Math.Pow(2, numBits));
 						// An out-of-range value resets the cell to "0" and stops the pass. Rows
 						// before this one are already converted, and the button text has already
 						// changed.
-						if(tempRegBits < 0 || tempRegBits > (byteMaxSize-1))
+						if(cellValue < 0 || cellValue > (valueRange-1))
 						{
 							RamTabDataGridView.Rows[i].Cells[4].Value = "0";
 							if(RamTabDataGridView.Rows[i].Cells[0].Value !=null)
-								MessageBox.Show("Value for " + RamTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (byteMaxSize-1).ToString("X4"));
+								MessageBox.Show("Value for " + RamTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (valueRange-1).ToString("X4"));
 							return;
 						}
 
-						byteNumber = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+						numBits = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
 						// The hex digit count follows the bit width, one digit per 4 bits. For
 						// example, 10 bits gives X3, so 0x3FF. A field wider than 16 bits gets X6.
-						if (byteNumber <= 4)
-							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X1");
-						else if (byteNumber <= 8)
-							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X2");
-						else if (byteNumber <= 12)
-							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X3");
-						else if (byteNumber <= 16)
-							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X4");
+						if (numBits <= 4)
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X1");
+						else if (numBits <= 8)
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X2");
+						else if (numBits <= 12)
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X3");
+						else if (numBits <= 16)
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X4");
 						else
-							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X6");
+							RamTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X6");
 					}
 				}
 				else
@@ -286,22 +286,22 @@ namespace MAX40109
 						
 						// The same "0x" to "00" swap lets the HexNumber parse read "0x1F" as
 						// "001F", which gives 31.
-						tempRegBits = int.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
-						RamTabDataGridView.Rows[i].Cells[1].Value = tempRegBits.ToString();
+						cellValue = int.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+						RamTabDataGridView.Rows[i].Cells[1].Value = cellValue.ToString();
 
-						tempRegBits = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+						cellValue = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
 
-						int byteNumber = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
-						int byteMaxSize = ((int)Math.Pow(2, byteNumber));
-						if (tempRegBits < 0 || tempRegBits > (byteMaxSize - 1))
+						int numBits = int.Parse(RamTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+						int valueRange = ((int)Math.Pow(2, numBits));
+						if (cellValue < 0 || cellValue > (valueRange - 1))
 						{
 							RamTabDataGridView.Rows[i].Cells[4].Value = "0";
 							if (RamTabDataGridView.Rows[i].Cells[0].Value != null)
-								MessageBox.Show("Value for " + RamTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (byteMaxSize-1).ToString("X4"));
+								MessageBox.Show("Value for " + RamTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (valueRange-1).ToString("X4"));
 							return;
 						}
 
-						RamTabDataGridView.Rows[i].Cells[4].Value = tempRegBits.ToString();
+						RamTabDataGridView.Rows[i].Cells[4].Value = cellValue.ToString();
 					}
 				}
 
@@ -320,7 +320,7 @@ namespace MAX40109
         {
 
             
-            int tempRegBits = 0;
+            int cellValue = 0;
             int i = 0;
 
             try
@@ -339,30 +339,30 @@ namespace MAX40109
                         // The Text of MtpTabHexToDecButton names the format the table shows now.
                         // "Decimal" means the cells hold decimal text, which is converted to hex
                         // here, and the button text was flipped just above.
-                        tempRegBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.Integer);
-                        MtpTabDataGridView.Rows[i].Cells[1].Value = "0x" + tempRegBits.ToString("X2");
+                        cellValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.Integer);
+                        MtpTabDataGridView.Rows[i].Cells[1].Value = "0x" + cellValue.ToString("X2");
 
-                        tempRegBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.Integer);
+                        cellValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.Integer);
 
-                        int byteNumber = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
-                        int byteMaxSize = ((int)Math.Pow(2, byteNumber));
-                        if (tempRegBits < 0 || tempRegBits > (byteMaxSize - 1))
+                        int numBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+                        int valueRange = ((int)Math.Pow(2, numBits));
+                        if (cellValue < 0 || cellValue > (valueRange - 1))
                         {
                             MtpTabDataGridView.Rows[i].Cells[4].Value = "0";
                             if (MtpTabDataGridView.Rows[i].Cells[0].Value != null)
-                                MessageBox.Show("Value for " + MtpTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (byteMaxSize - 1).ToString("X4"));
+                                MessageBox.Show("Value for " + MtpTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (valueRange - 1).ToString("X4"));
                             return;
                         }
 
-                        byteNumber = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
-                        if (byteNumber <= 4)
-                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X1");
-                        else if (byteNumber <= 8)
-                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X2");
-                        else if (byteNumber <= 12)
-                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X3");
-                        else if (byteNumber <= 16)
-                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + tempRegBits.ToString("X4");
+                        numBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+                        if (numBits <= 4)
+                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X1");
+                        else if (numBits <= 8)
+                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X2");
+                        else if (numBits <= 12)
+                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X3");
+                        else if (numBits <= 16)
+                            MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + cellValue.ToString("X4");
                     }
                 }
                 else
@@ -376,22 +376,22 @@ namespace MAX40109
                             return;
                         }
 
-                        tempRegBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
-                        MtpTabDataGridView.Rows[i].Cells[1].Value = tempRegBits.ToString();
+                        cellValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                        MtpTabDataGridView.Rows[i].Cells[1].Value = cellValue.ToString();
 
-                        tempRegBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                        cellValue = int.Parse(MtpTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
 
-                        int byteNumber = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
-                        int byteMaxSize = ((int)Math.Pow(2, byteNumber));
-                        if (tempRegBits < 0 || tempRegBits > (byteMaxSize - 1))
+                        int numBits = int.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+                        int valueRange = ((int)Math.Pow(2, numBits));
+                        if (cellValue < 0 || cellValue > (valueRange - 1))
                         {
                             MtpTabDataGridView.Rows[i].Cells[4].Value = "0";
                             if (MtpTabDataGridView.Rows[i].Cells[0].Value != null)
-                                MessageBox.Show("Value for " + MtpTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (byteMaxSize - 1).ToString("X4"));
+                                MessageBox.Show("Value for " + MtpTabDataGridView.Rows[i].Cells[0].Value.ToString() + " should be between 0x0000 and 0x" + (valueRange - 1).ToString("X4"));
                             return;
                         }
 
-                        MtpTabDataGridView.Rows[i].Cells[4].Value = tempRegBits.ToString();
+                        MtpTabDataGridView.Rows[i].Cells[4].Value = cellValue.ToString();
                     }
                 }
 
@@ -496,7 +496,7 @@ namespace MAX40109
         private void RamReadButton_Click(object sender, EventArgs e)
         {
             bool success = true;
-            byte shortRegisterValue = 0;
+            byte byteRegisterValue = 0;
             ushort registerValue = 0;
             int intRegisterValue = 0;
             ushort NumBitsValue, RamAddrValue;
@@ -538,8 +538,8 @@ namespace MAX40109
                         // to 16 bits reads a ushort, and anything wider reads 3 bytes.
                         if (NumBitsValue <= 8)
                         {
-                            success &= selectedDevice.readData((MAX40109_Device.RAM)RamAddrValue, out shortRegisterValue);
-                            intRegisterValue = shortRegisterValue;
+                            success &= selectedDevice.readData((MAX40109_Device.RAM)RamAddrValue, out byteRegisterValue);
+                            intRegisterValue = byteRegisterValue;
                         }
                         else if (NumBitsValue <= 16)
                         {

@@ -342,10 +342,10 @@ namespace MAX40109
 			}
 		}
 
-		private void FormSelectBridge_SetPortEvent(String Text)
+		private void FormSelectBridge_SetPortEvent(String port)
 		{
-			bridgePort = Text;
-			if (Text == "")
+			bridgePort = port;
+			if (port == "")
 			{
 				selectedDevice.disconnectBridge();
 			}
@@ -360,7 +360,7 @@ namespace MAX40109
 			AddTextToStatusLog("Disconnected " + bridgePort + " device!");
 		}
 
-		delegate void DELEGATE(String text);
+		delegate void StatusLogDelegate(String text);
 		private void AddTextToStatusLog(String text)
 		{
 			// When logging is unchecked the message is dropped before any thread marshalling
@@ -369,7 +369,7 @@ namespace MAX40109
 			{
 				if (InvokeRequired)
 				{
-					Invoke(new DELEGATE(AddTextToStatusLog), new object[] { text });
+					Invoke(new StatusLogDelegate(AddTextToStatusLog), new object[] { text });
 				}
 				else
 				{
@@ -393,14 +393,14 @@ namespace MAX40109
 
 		private void selectPortToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			FormSelectBridge sBrdForm = new FormSelectBridge(bridgePort);
-			sBrdForm.SetPortEvent += new FormSelectBridge.SetPortEventDelegate(FormSelectBridge_SetPortEvent);
-			DialogResult result = sBrdForm.ShowDialog();
+			FormSelectBridge selectBridgeForm = new FormSelectBridge(bridgePort);
+			selectBridgeForm.SetPortEvent += new FormSelectBridge.SetPortEventDelegate(FormSelectBridge_SetPortEvent);
+			DialogResult result = selectBridgeForm.ShowDialog();
 			if (result == System.Windows.Forms.DialogResult.OK)
 			{
 				// Any earlier bridge is closed before a new one is opened on the chosen port.
 				if (bridge666FTHR != null) { bridge666FTHR.close(); bridge666FTHR = null; }
-				bridgePort = sBrdForm.SelectedPort;
+				bridgePort = selectBridgeForm.SelectedPort;
 				try
 				{
 					bridge666FTHR = new UsbGate(bridgePort);
@@ -415,7 +415,7 @@ namespace MAX40109
 						bridge666FTHR.close();
 						bridge666FTHR = null;
 						bridgePort = "";
-						sBrdForm.Dispose();
+						selectBridgeForm.Dispose();
 						return;
 					}
 					selectedDevice.statusLogEvent += new MAX40109_Device.statusLogEventDelegate(SelectedDevice_statusLog);
@@ -427,7 +427,7 @@ namespace MAX40109
 					bridge666FTHR = null;
 					OnDisconnection();
 					bridgePort = "";
-					sBrdForm.Dispose();
+					selectBridgeForm.Dispose();
 					AddTextToStatusLog("Cannot communicate with the device!");
 					return;
 				}
@@ -439,7 +439,7 @@ namespace MAX40109
 				OnDisconnection();
 				maximStatusStrip.SectionStatus.Text = "Disconnected";
 			}
-			sBrdForm.Dispose();
+			selectBridgeForm.Dispose();
 		}
 
 
@@ -508,9 +508,9 @@ namespace MAX40109
 			bool success = true;
 			try
 			{
-				byte temp;
-				ushort temp2;
-				success = selectedDevice.readData(MAX40109_Device.RAM.CONFIGURATION, out temp2);
+				byte regByte;
+				ushort regWord;
+				success = selectedDevice.readData(MAX40109_Device.RAM.CONFIGURATION, out regWord);
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");
@@ -519,7 +519,7 @@ namespace MAX40109
 				}
 				// Bit 0 selects the input mux. The polarity labels are set the same way
 				// inputMuxButton_Click toggles them.
-				if ((temp2 & 0x0001) == 0)
+				if ((regWord & 0x0001) == 0)
 				{
 					inputMuxButton.Text = "0";
 					pressPgaInput0.Text = "+";
@@ -536,24 +536,24 @@ namespace MAX40109
 				// temperature current, bit 7 shutdown, bit 8 reference resistor, bit 9 external
 				// reference, bits 12:10 digital filter, bit 13 pressure cal bypass, bit 14
 				// temperature cal bypass, bit 15 MTP enable. Bit 6 is not read.
-				alertModeComboBox.SelectedIndex = (temp2 & 0x000E) >> 1;
-				tempCurrentComboBox.SelectedIndex = (temp2 & 0x0030) >> 4;
+				alertModeComboBox.SelectedIndex = (regWord & 0x000E) >> 1;
+				tempCurrentComboBox.SelectedIndex = (regWord & 0x0030) >> 4;
 
 				// The sense is inverted: bit 7 set leaves the shutdown toggle unchecked.
-				if (((temp2 & 0x0080) >> 7) == 1)
+				if (((regWord & 0x0080) >> 7) == 1)
 					shutdownToggleButton.Checked = false;
 				else
 					shutdownToggleButton.Checked = true;
 
-				currSrcRefResComboBox.SelectedIndex = (temp2 & 0x0100) >> 8;
-				refInExtComboBox.SelectedIndex = (temp2 & 0x0200) >> 9;
-				digitalFilterComboBox.SelectedIndex = (temp2 & 0x1C00) >> 10;
-				pressureCalBypassComboBox.SelectedIndex = (temp2 & 0x2000) >> 13;
-				tempCalBypassComboBox.SelectedIndex = (temp2 & 0x4000) >> 14;
-				mtpEnComboBox.SelectedIndex = (temp2 & 0x8000) >> 15;
+				currSrcRefResComboBox.SelectedIndex = (regWord & 0x0100) >> 8;
+				refInExtComboBox.SelectedIndex = (regWord & 0x0200) >> 9;
+				digitalFilterComboBox.SelectedIndex = (regWord & 0x1C00) >> 10;
+				pressureCalBypassComboBox.SelectedIndex = (regWord & 0x2000) >> 13;
+				tempCalBypassComboBox.SelectedIndex = (regWord & 0x4000) >> 14;
+				mtpEnComboBox.SelectedIndex = (regWord & 0x8000) >> 15;
 				adcDigitalFilterComboBox.SelectedIndex = digitalFilterComboBox.SelectedIndex;
 
-				success = selectedDevice.readData(MAX40109_Device.RAM.STATUS, out temp2);
+				success = selectedDevice.readData(MAX40109_Device.RAM.STATUS, out regWord);
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");
@@ -562,20 +562,20 @@ namespace MAX40109
 				}
 				// Each status bit from 11 down to 0 drives one indicator. A set bit shows green
 				// and a clear bit shows red.
-				drvFaultStatusIndicator.IndicatorColor = ((temp2 & 0x0800) >> 11) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				intFaultStatusIndicator.IndicatorColor = ((temp2 & 0x0400) >> 10) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				tempReadyStatusIndicator.IndicatorColor = ((temp2 & 0x0200) >> 9) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				pressReadyStatusIndicator.IndicatorColor = ((temp2 & 0x0100) >> 8) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				uvDrvStatusIndicator.IndicatorColor = ((temp2 & 0x0080) >> 7) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				ovDrvStatusIndicator.IndicatorColor = ((temp2 & 0x0040) >> 6) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				uvIntStatusIndicator.IndicatorColor = ((temp2 & 0x0020) >> 5) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				ovIntStatusIndicator.IndicatorColor = ((temp2 & 0x0010) >> 4) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				uvInpNegativeStatusIndicator.IndicatorColor = ((temp2 & 0x0008) >> 3) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				ovInpNegativeStatusIndicator.IndicatorColor = ((temp2 & 0x0004) >> 2) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				uvInpPositiveStatusIndicator.IndicatorColor = ((temp2 & 0x0002) >> 1) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
-				ovInpPositiveStatusIndicator.IndicatorColor = ((temp2 & 0x0001) == 1) ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				drvFaultStatusIndicator.IndicatorColor = ((regWord & 0x0800) >> 11) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				intFaultStatusIndicator.IndicatorColor = ((regWord & 0x0400) >> 10) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				tempReadyStatusIndicator.IndicatorColor = ((regWord & 0x0200) >> 9) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				pressReadyStatusIndicator.IndicatorColor = ((regWord & 0x0100) >> 8) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				uvDrvStatusIndicator.IndicatorColor = ((regWord & 0x0080) >> 7) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				ovDrvStatusIndicator.IndicatorColor = ((regWord & 0x0040) >> 6) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				uvIntStatusIndicator.IndicatorColor = ((regWord & 0x0020) >> 5) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				ovIntStatusIndicator.IndicatorColor = ((regWord & 0x0010) >> 4) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				uvInpNegativeStatusIndicator.IndicatorColor = ((regWord & 0x0008) >> 3) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				ovInpNegativeStatusIndicator.IndicatorColor = ((regWord & 0x0004) >> 2) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				uvInpPositiveStatusIndicator.IndicatorColor = ((regWord & 0x0002) >> 1) == 1 ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
+				ovInpPositiveStatusIndicator.IndicatorColor = ((regWord & 0x0001) == 1) ? LookAndFeel.StatusIndicatorColor.Green : LookAndFeel.StatusIndicatorColor.Red;
 
-				success = selectedDevice.readData(MAX40109_Device.RAM.PGA_PRESSURE_GAIN, out temp);
+				success = selectedDevice.readData(MAX40109_Device.RAM.PGA_PRESSURE_GAIN, out regByte);
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");
@@ -587,7 +587,7 @@ namespace MAX40109
 				// nothing matches, the combo box keeps its previous selection.
 				for (int i = 0; i < selectedDevice.pgaPressureGainRegisterSettings.Length; i++)
 				{
-					if (selectedDevice.pgaPressureGainRegisterSettings[i] == temp)
+					if (selectedDevice.pgaPressureGainRegisterSettings[i] == regByte)
 					{
 						pgaPressGainComboBox.SelectedIndex = i;
 					}
@@ -595,95 +595,95 @@ namespace MAX40109
 
 				// The non-short-circuit & still runs each read even after an earlier one has
 				// failed.
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.CURRENT_SOURCE, out temp);
-				bridgeDriveCurrentComboBox.SelectedIndex = temp;
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.CURRENT_SOURCE, out regByte);
+				bridgeDriveCurrentComboBox.SelectedIndex = regByte;
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.ADC_SAMPLE_RATE, out temp);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.ADC_SAMPLE_RATE, out regByte);
 				// Bit 0 holds the temperature rate and bits 3:1 the pressure rate. Both are
 				// mirrored into the ADC tab's combo boxes.
-				sampleRateTempComboBox.SelectedIndex = (temp & 0x0001);
-				sampleRatePressureComboBox.SelectedIndex = (temp & 0x000E) >> 1;
+				sampleRateTempComboBox.SelectedIndex = (regByte & 0x0001);
+				sampleRatePressureComboBox.SelectedIndex = (regByte & 0x000E) >> 1;
 				AdcSampleRatePressureComboBox.SelectedIndex = sampleRatePressureComboBox.SelectedIndex;
 				AdcSampleRateTempComboBox.SelectedIndex = sampleRateTempComboBox.SelectedIndex;
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.INTERRUPT_ENABLE, out temp2);
-				OvInpPlusCheckBox.Checked = (((temp2 & 0x0001) == 1) ? true : false);
-				UvInpPlusCheckBox.Checked = (((temp2 & 0x0002) == 2) ? true : false);
-				OvInpMinusCheckBox.Checked = (((temp2 & 0x0004) == 4) ? true : false);
-				UvInpMinusCheckBox.Checked = (((temp2 & 0x0008) == 8) ? true : false);
-				OvIntCheckBox.Checked = (((temp2 & 0x0010) == 16) ? true : false);
-				UvIntCheckBox.Checked = (((temp2 & 0x0020) == 32) ? true : false);
-				OvDrvCheckBox.Checked = (((temp2 & 0x0040) == 64) ? true : false);
-				UvDrvCheckBox.Checked = (((temp2 & 0x0080) == 128) ? true : false);
-				pressReadyCheckBox.Checked = (((temp2 & 0x0100) == 256) ? true : false);
-				tempReadyCheckBox.Checked = (((temp2 & 0x0200) == 512) ? true : false);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.INTERRUPT_ENABLE, out regWord);
+				OvInpPlusCheckBox.Checked = (((regWord & 0x0001) == 1) ? true : false);
+				UvInpPlusCheckBox.Checked = (((regWord & 0x0002) == 2) ? true : false);
+				OvInpMinusCheckBox.Checked = (((regWord & 0x0004) == 4) ? true : false);
+				UvInpMinusCheckBox.Checked = (((regWord & 0x0008) == 8) ? true : false);
+				OvIntCheckBox.Checked = (((regWord & 0x0010) == 16) ? true : false);
+				UvIntCheckBox.Checked = (((regWord & 0x0020) == 32) ? true : false);
+				OvDrvCheckBox.Checked = (((regWord & 0x0040) == 64) ? true : false);
+				UvDrvCheckBox.Checked = (((regWord & 0x0080) == 128) ? true : false);
+				pressReadyCheckBox.Checked = (((regWord & 0x0100) == 256) ? true : false);
+				tempReadyCheckBox.Checked = (((regWord & 0x0200) == 512) ? true : false);
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.BRIDGE_DRIVE, out temp);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.BRIDGE_DRIVE, out regByte);
 				// Drive code 0 maps to mode 0, and code 1 maps to mode index 2, which enables the
 				// current box. Codes 2 to 5 map to voltage mode with voltage indexes 3, 2, 0 and
 				// 1. Any other code leaves both boxes unchanged.
-				if (temp == 0)
+				if (regByte == 0)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 0;
 				}
-				else if (temp == 1)
+				else if (regByte == 1)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 2;
 				}
-				else if (temp == 2)
+				else if (regByte == 2)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 1;
 					bridgeDriveVoltageComboBox.SelectedIndex = 3;
 				}
-				else if (temp == 3)
+				else if (regByte == 3)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 1;
 					bridgeDriveVoltageComboBox.SelectedIndex = 2;
 				}
-				else if (temp == 4)
+				else if (regByte == 4)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 1;
 					bridgeDriveVoltageComboBox.SelectedIndex = 0;
 				}
-				else if (temp == 5)
+				else if (regByte == 5)
 				{
 					bridgeDriveModeComboBox.SelectedIndex = 1;
 					bridgeDriveVoltageComboBox.SelectedIndex = 1;
 				}
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.PGA_TEMPERATURE_GAIN, out temp);
-				pgaTempGainComboBox.SelectedIndex = temp;
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.PGA_TEMPERATURE_GAIN, out regByte);
+				pgaTempGainComboBox.SelectedIndex = regByte;
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.TEMP_MODE, out temp);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.TEMP_MODE, out regByte);
 				// Bits 2:0 hold the temperature mode and bits 4:3 the voltage divider.
-				tempModeComboBox.SelectedIndex = (temp & 0x0007);
-				voltageDividerComboBox.SelectedIndex = ((temp & 0x0018) >> 3);
+				tempModeComboBox.SelectedIndex = (regByte & 0x0007);
+				voltageDividerComboBox.SelectedIndex = ((regByte & 0x0018) >> 3);
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.SENSOR_OFFSET_CAL_CONFIG, out temp);
-				pgaModeComboBox.SelectedIndex = (temp & 0x0001);
-				currentSourceComboBox.SelectedIndex = ((temp & 0x0002) >> 1);
-				trimResistorComboBox.SelectedIndex = ((temp & 0x0004) >> 2);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.SENSOR_OFFSET_CAL_CONFIG, out regByte);
+				pgaModeComboBox.SelectedIndex = (regByte & 0x0001);
+				currentSourceComboBox.SelectedIndex = ((regByte & 0x0002) >> 1);
+				trimResistorComboBox.SelectedIndex = ((regByte & 0x0004) >> 2);
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.ANALOG_FILTER_BW, out temp);
-				analogFilterBWComboBox.SelectedIndex = temp;
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_RAM_OVERRIDE, out temp2);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.ANALOG_FILTER_BW, out regByte);
+				analogFilterBWComboBox.SelectedIndex = regByte;
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_RAM_OVERRIDE, out regWord);
 				// The 16-bit value is read as two's complement: 0x7FFF gives 32767, 0x8000 gives
 				// -32768 and 0xFFFF gives -1.
-				zeroPressureRamOverrideValueNumericUpDown.Value = ((temp2 < 32768) ? temp2 : (temp2 - 65536));
+				zeroPressureRamOverrideValueNumericUpDown.Value = ((regWord < 32768) ? regWord : (regWord - 65536));
 
-				success = success & selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_SELECT, out temp);
+				success = success & selectedDevice.readData(MAX40109_Device.RAM.ZERO_PRESSURE_OFFSET_SELECT, out regByte);
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");
 					AddTextToStatusLog("Communication Error!");
 					return;
 				}
-				zpoOverrideComboBox.SelectedIndex = (temp & 0x0001);
+				zpoOverrideComboBox.SelectedIndex = (regByte & 0x0001);
 
 				// bits [7:4] are reserved
-				success = selectedDevice.readData(MAX40109_Device.RAM.ANALOG_OUTPUT_STAGE, out temp);
+				success = selectedDevice.readData(MAX40109_Device.RAM.ANALOG_OUTPUT_STAGE, out regByte);
 				// The mask clears bits 7:4 so only the low nibble picks the output stage.
-				temp &= 0x0F;
+				regByte &= 0x0F;
 				if (success == false)
 				{
 					MessageBox.Show("Communication Error!");
@@ -692,7 +692,7 @@ namespace MAX40109
 				}
 				// Codes 0 and 1 both select the first entry, and any higher code n selects entry
 				// n-1. A code of 2 selects entry 1.
-				AOSComboBox.SelectedIndex = (temp == 0) ? 0 : temp - 1;
+				AOSComboBox.SelectedIndex = (regByte == 0) ? 0 : regByte - 1;
 			}
 			catch (Exception exception)
 			{

@@ -6,7 +6,7 @@ namespace MAX40109
 {
     public partial class i2cJumperVerificationForm : Form
     {
-        bool okButton = false;
+        bool okClicked = false;
         int selectedInterface;
 
         public i2cJumperVerificationForm(int selectedInterfaceIdx)
@@ -50,7 +50,7 @@ namespace MAX40109
         /// </summary>
         private void i2cJumperVerificationForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (okButton)
+            if (okClicked)
             {
                 this.DialogResult = DialogResult.OK;
             }
@@ -104,7 +104,7 @@ namespace MAX40109
         private void OKButton_Click(object sender, EventArgs e)
         {
             // Must be set before Close, because Close raises FormClosed, which reads this flag.
-            okButton = true;
+            okClicked = true;
             this.Close();
         }
     }
