@@ -18,7 +18,7 @@ namespace MAX40109
     {
         private void adcReadContCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)adcReadContCheckBox).Checked)
+            if (adcReadContCheckBox.Checked)
             {
                 adcReadPeriodComboBox.SelectedIndex = 0;
 
@@ -558,7 +558,7 @@ namespace MAX40109
 
         private void pmtpAdcReadContCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            if ((pmtpAdcReadContCheckBox).Checked)
+            if (pmtpAdcReadContCheckBox.Checked)
             {
                 pmtpAdcReadPeriodComboBox.SelectedIndex = 0;
                 pmtpAdcReadPeriodComboBox.Enabled = true;
@@ -746,7 +746,7 @@ namespace MAX40109
             if (ucPressCheckBox.Checked)
             {
                 command = FenriTra.Command.I2CWrite(0x00, i2cSlaveAddress, press, 0x01);
-                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, (ushort)2, 0x00);
+                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, 2, 0x00);
                 command.Append(addCommand.getBytes());
             }
 
@@ -760,7 +760,7 @@ namespace MAX40109
                     addCommand = FenriTra.Command.I2CWrite(0x00, i2cSlaveAddress, temp, 0x01);
                     command.Append(addCommand.getBytes());
                 }
-                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, (ushort)2, 0x00);
+                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, 2, 0x00);
                 command.Append(addCommand.getBytes());
             }
 
@@ -774,7 +774,7 @@ namespace MAX40109
                     addCommand = FenriTra.Command.I2CWrite(0x00, i2cSlaveAddress, cpress, 0x01);
                     command.Append(addCommand.getBytes());
                 }
-                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, (ushort)2, 0x00);
+                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, 2, 0x00);
                 command.Append(addCommand.getBytes());
             }
 
@@ -788,7 +788,7 @@ namespace MAX40109
                     addCommand = FenriTra.Command.I2CWrite(0x00, i2cSlaveAddress, ctemp, 0x01);
                     command.Append(addCommand.getBytes());
                 }
-                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, (ushort)2, 0x00);
+                addCommand = FenriTra.Command.I2CRead(0x00, i2cSlaveAddress, 2, 0x00);
                 command.Append(addCommand.getBytes());
             }
 

@@ -823,8 +823,6 @@ namespace MAX40109
             }
             else
             {
-                int c = Convert.ToInt32(cbNumSamples.Text);
-
                 MAX40109_UC_pressure_sample_history[dataValueCounter - 1] = uncal_pressure;
                 MAX40109_UC_temperature_sample_history[dataValueCounter - 1] = uncal_temp;
                 MAX40109_C_pressure_sample_history[dataValueCounter - 1] = cal_pressure;

@@ -71,7 +71,7 @@ namespace MAX40109
                 scope_Scope.XAxis.Max.Tick.Value = (channelDataCount - 1);
             }
             // A full screen is available, so only the newest noOfSamples entries are plotted.
-            if ((uint)channelDataCount >= noOfSamples)//full screen of data
+            if (channelDataCount >= noOfSamples)//full screen of data
             {
                 
                 // Past MAX_SAMPLES the window is the last noOfSamples entries of the buffer,
@@ -292,16 +292,11 @@ namespace MAX40109
         }
 
         /// <summary>
-        /// The port and pin selections are read, but the only action is logging that the function
-        /// is disabled.
+        /// The only action is logging that the function is disabled; the port, pin and speed
+        /// selections are not used.
         /// </summary>
         private void initSwOwModuleButton_Click(object sender, EventArgs e)
         {
-            int pt = txPortComboBox.SelectedIndex;
-            int pn = txPinComboBox.SelectedIndex;
-            int rt = rxPortComboBox.SelectedIndex;
-            int rn = rxPinComboBox.SelectedIndex;
-            int sp = swOwSpeedComboBox.SelectedIndex;
             AddTextToStatusLog("Error: Function Disabled");
         }
 
@@ -532,12 +527,12 @@ namespace MAX40109
                 data = 0x0000;
                 // Each combo index is shifted to its field with no masking, so the index range of
                 // each list must fit its field width.
-                data |= ((int)MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
-                data |= ((int)MtpMiscTempModeComboBox.SelectedIndex << 10);
-                data |= ((int)MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
-                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
-                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
-                data |= (int)MtpMiscBridgeDriveCurComboBox.SelectedIndex;
+                data |= (MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
+                data |= (MtpMiscTempModeComboBox.SelectedIndex << 10);
+                data |= (MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
+                data |= (MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
+                data |= (MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
+                data |= MtpMiscBridgeDriveCurComboBox.SelectedIndex;
                 if (!selectedDevice.MtpWrite(MAX40109_Device.MTP.MISCELLANEOUS, (UInt16)data))
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -655,12 +650,12 @@ namespace MAX40109
 
 
                 data = 0x0000;
-                data |= ((int)MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
-                data |= ((int)MtpMiscTempModeComboBox.SelectedIndex << 10);
-                data |= ((int)MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
-                data |= ((int)MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
-                data |= ((int)MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
-                data |= (int)MtpMiscBridgeDriveCurComboBox.SelectedIndex;
+                data |= (MtpMiscVoltageDividerComboBox.SelectedIndex << 13);
+                data |= (MtpMiscTempModeComboBox.SelectedIndex << 10);
+                data |= (MtpMiscBridgeDriveComboBox.SelectedIndex << 7);
+                data |= (MtpMiscAdcTempSampleRateComboBox.SelectedIndex << 3);
+                data |= (MtpMiscAdcPressSampleRateComboBox.SelectedIndex << 4);
+                data |= MtpMiscBridgeDriveCurComboBox.SelectedIndex;
                 if (!selectedDevice.MtpBurn(MAX40109_Device.MTP.MISCELLANEOUS, (UInt16)data))
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.Default;

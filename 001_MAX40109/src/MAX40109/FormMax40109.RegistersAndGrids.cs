@@ -90,13 +90,13 @@ namespace MAX40109
 
 				// If any write fails, control jumps to the message, and the registers after it are
 				// not written. Registers already written keep their new values.
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_1, (ushort)registerValue))//CAL_CONFIG_1
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_1, registerValue))//CAL_CONFIG_1
 					goto exception;
 
 
 				//------------------------------CAL_CONFIG_2 -----------
 
-				byteRegisterValue = (byte)selectedDevice.pgaPressureGainRegisterSettings[pgaPressGainComboBox.SelectedIndex];
+				byteRegisterValue = selectedDevice.pgaPressureGainRegisterSettings[pgaPressGainComboBox.SelectedIndex];
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_2, byteRegisterValue))//CAL_CONFIG_2 
 					goto exception;
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CAL_CONFIG_3, (byte)bridgeDriveCurrentComboBox.SelectedIndex))
@@ -106,7 +106,7 @@ namespace MAX40109
 				// example, pressure index 2 and temperature index 1 give 0x05.
 				byteRegisterValue = (byte)(sampleRatePressureComboBox.SelectedIndex<<1);
 				byteRegisterValue |= (byte)sampleRateTempComboBox.SelectedIndex;
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CONV_CTRL, (byte)byteRegisterValue))
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CONV_CTRL, byteRegisterValue))
 					goto exception;
 
 				//------------------------------INTR_CFG-----------
@@ -123,7 +123,7 @@ namespace MAX40109
 				registerValue |= (ushort)(this.UvDrvCheckBox.Checked ? 0x0080 : 0);
 				registerValue |= (ushort)(this.pressReadyCheckBox.Checked ? 0x0100 : 0);
 				registerValue |= (ushort)(this.tempReadyCheckBox.Checked ? 0x0200 : 0);
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.INTR_CFG, (ushort)registerValue))
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.INTR_CFG, registerValue))
 					goto exception;
 
 				//------------------------------DRIVE_CTRL-----------
@@ -182,7 +182,7 @@ namespace MAX40109
 				// at bit 2.
 				byteRegisterValue |= (byte)(currentSourceComboBox.SelectedIndex << 1);
 				byteRegisterValue |= (byte)(trimResistorComboBox.SelectedIndex << 2);
-				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.PRESSURE_MODE, (byte)byteRegisterValue))
+				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.PRESSURE_MODE, byteRegisterValue))
 					goto exception;
 				//----------------TEMP_ADC_SAMPLING----------------
 				if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.TMP_DLPF, (byte)analogFilterBWComboBox.SelectedIndex))
@@ -558,7 +558,7 @@ namespace MAX40109
                             {
                                 // Three received bytes are combined most significant first. For
                                 // example, 12 34 56 gives 0x123456.
-                                intRegisterValue = ((int)rx_data[0] << 16) + ((int)rx_data[1] << 8) + ((int)rx_data[2] << 0);
+                                intRegisterValue = (rx_data[0] << 16) + (rx_data[1] << 8) + (rx_data[2] << 0);
                                 success = true;
                             }
                         }
@@ -639,12 +639,12 @@ namespace MAX40109
                         if (RamTabHexToDecButton.Text == "Decimal")
                         {
                             RamAddrValue = ushort.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer);
-                            intRegisterValue = (int)int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString(), System.Globalization.NumberStyles.Integer);
+                            intRegisterValue = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString(), System.Globalization.NumberStyles.Integer);
                         }
                         else
                         {
                             RamAddrValue = ushort.Parse(RamTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
-                            intRegisterValue = (int)int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                            intRegisterValue = int.Parse(RamTabDataGridView.Rows[i].Cells[4].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
                         }
 
                         if (NumBitsValue <= 8)
@@ -697,38 +697,34 @@ namespace MAX40109
             }
 
             ushort registerValue, RegisterOffset;
-            // These locals only alias the form's MTP controls; the loop below works on the same
-            // grid.
-            LookAndFeel.ADIButton HexToDecMtpButton = MtpTabHexToDecButton;
-            DataGridView MtpRamTab = MtpTabDataGridView;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                for (int i = 0; i < MtpRamTab.RowCount; i++)
+                for (int i = 0; i < MtpTabDataGridView.RowCount; i++)
                 {
                     // A row is read only when its selection cell is set and true. A missing
                     // address or width skips the row with a message.
-                    if (MtpRamTab.Rows[i].Cells[5].Value != null )
+                    if (MtpTabDataGridView.Rows[i].Cells[5].Value != null )
                     {
-                        if (MtpRamTab.Rows[i].Cells[1].Value == null)
+                        if (MtpTabDataGridView.Rows[i].Cells[1].Value == null)
                         {
                             System.Windows.Forms.MessageBox.Show("Mpt Read button error, value is null. index. row: " + i.ToString() + "column: 1");
                             continue;
                         }
-                        if (MtpRamTab.Rows[i].Cells[2].Value == null)
+                        if (MtpTabDataGridView.Rows[i].Cells[2].Value == null)
                         {
                             System.Windows.Forms.MessageBox.Show("Mpt Read button error, value is null. index. row: " + i.ToString() + "column: 2");
                             continue;
                         }
 
-                        if ((bool)MtpRamTab.Rows[i].Cells[5].Value)
+                        if ((bool)MtpTabDataGridView.Rows[i].Cells[5].Value)
                         {
-                            ushort NumBitsValue = ushort.Parse(MtpRamTab.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
+                            ushort NumBitsValue = ushort.Parse(MtpTabDataGridView.Rows[i].Cells[2].Value.ToString(), NumberStyles.Integer);
                             
-                            if (HexToDecMtpButton.Text == "Decimal")
-                                RegisterOffset = ushort.Parse(MtpRamTab.Rows[i].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer);
+                            if (MtpTabHexToDecButton.Text == "Decimal")
+                                RegisterOffset = ushort.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer);
                             else
-                                RegisterOffset = ushort.Parse(MtpRamTab.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
+                                RegisterOffset = ushort.Parse(MtpTabDataGridView.Rows[i].Cells[1].Value.ToString().Replace("0x", "00").Replace("0X", "00"), System.Globalization.NumberStyles.HexNumber);
                             
                             // Each MTP read is three steps in this order. First 0x10 goes to
                             // MTP_PROT_MODE_WDATA, then the offset goes to MTP_PROT_MODE_ADDR, and
@@ -749,18 +745,18 @@ namespace MAX40109
                             // The value is masked to the field width. A 16-bit field keeps all of
                             // it, since 2^16 - 1 = 0xFFFF.
                             registerValue &= (ushort)(Math.Pow(2, NumBitsValue) - 1);
-                            if (HexToDecMtpButton.Text == "Decimal")
-                                MtpRamTab.Rows[i].Cells[4].Value = registerValue.ToString();
+                            if (MtpTabHexToDecButton.Text == "Decimal")
+                                MtpTabDataGridView.Rows[i].Cells[4].Value = registerValue.ToString();
                             else
                             {
                                 if (NumBitsValue <= 4)
-                                    MtpRamTab.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X1");
+                                    MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X1");
                                 else if (NumBitsValue <= 8)
-                                    MtpRamTab.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X2");
+                                    MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X2");
                                 else if (NumBitsValue <= 12)
-                                    MtpRamTab.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X3");
+                                    MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X3");
                                 else if (NumBitsValue <= 16)
-                                    MtpRamTab.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X4");
+                                    MtpTabDataGridView.Rows[i].Cells[4].Value = "0x" + registerValue.ToString("X4");
                             }
 
                         }
