@@ -87,7 +87,7 @@ namespace MAX40109
             cfg |= (ushort)(adcDigitalFilterComboBox.SelectedIndex << 10);
 
 
-            if (!selectedDevice.writeData((byte)0x00, cfg))
+            if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.CONFIGURATION, cfg))
             {
                 MessageBox.Show("Communication Error!");
                 AddTextToStatusLog("Communication Error!");
@@ -102,7 +102,7 @@ namespace MAX40109
             adcGain = (byte)(AdcSampleRatePressureComboBox.SelectedIndex << 1);
             adcGain |= (byte)(AdcSampleRateTempComboBox.SelectedIndex);
 
-            if (!selectedDevice.writeData((byte)0x0A, adcGain))
+            if (!selectedDevice.writeData((byte)MAX40109_Device.RAM.ADC_SAMPLE_RATE, adcGain))
             {
                 MessageBox.Show("Communication Error!");
                 AddTextToStatusLog("Communication Error!");
@@ -360,12 +360,12 @@ namespace MAX40109
                         // the address with 0xA4, and write the data with 0xA5. The
                         // non-short-circuit & makes all six writes run before the combined result
                         // is checked.
-                        bool noErr = selectedDevice.writeData((byte)0xA2, (byte)0x10) &
-                            selectedDevice.writeData((byte)0xA4, mtpOffsetAddr++) &
-                            selectedDevice.writeData((byte)0xA5, (ushort)(hexValue & 0xFFFF)) &
-                            selectedDevice.writeData((byte)0xA2, (byte)0x10) &
-                            selectedDevice.writeData((byte)0xA4, mtpOffsetAddr++) &
-                            selectedDevice.writeData((byte)0xA5, (ushort)((hexValue >> 16) & 0xFFFF));
+                        bool noErr = selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, mtpOffsetAddr++) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_WDATA, (ushort)(hexValue & 0xFFFF)) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, mtpOffsetAddr++) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_WDATA, (ushort)((hexValue >> 16) & 0xFFFF));
 
                         regTextBoxName = regTextBoxName.Replace(cntr.ToString(), (cntr + 1).ToString());
 
@@ -415,8 +415,8 @@ namespace MAX40109
 
                         // Reading a word uses the same select and address steps as writing,
                         // followed by a read of MTP_PROT_RDATA.
-                        selectedDevice.writeData((byte)0xA2, (byte)0x10);
-                        selectedDevice.writeData((byte)0xA4, mtpOffsetAddr++);
+                        selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE);
+                        selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, mtpOffsetAddr++);
 
                         ushort regValue;
                         int hexValue;
@@ -424,8 +424,8 @@ namespace MAX40109
                         bool noErr = selectedDevice.readData(MAX40109_Device.RAM.MTP_PROT_RDATA, out regValue);
                         hexValue = regValue;
 
-                        noErr &= selectedDevice.writeData((byte)0xA2, (byte)0x10) &
-                            selectedDevice.writeData((byte)0xA4, mtpOffsetAddr++) &
+                        noErr &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE) &
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, mtpOffsetAddr++) &
                             selectedDevice.readData(MAX40109_Device.RAM.MTP_PROT_RDATA, out regValue);
                         // The second word read is the high half. Shifting it by 16 may give a
                         // negative int, but X8 still prints all 32 bits.
@@ -674,10 +674,10 @@ namespace MAX40109
 
                             // Each row uses the same select, address and data write sequence as
                             // the calibration write. It stops at the first failing row.
-                            noErr &= selectedDevice.writeData((byte)0xA2, (byte)0x10);
-                            noErr &= selectedDevice.writeData((byte)0xA4, (byte)mtpAddress);
+                            noErr &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE);
+                            noErr &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, (byte)mtpAddress);
                             // Only the low 16 bits of the cell value are written.
-                            noErr &= selectedDevice.writeData((byte)0xA5, (ushort)intRegValue);
+                            noErr &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_WDATA, (ushort)intRegValue);
 
                             if (noErr == false)
                             {
@@ -737,10 +737,10 @@ namespace MAX40109
 
             // These are the register addresses for raw pressure, raw temperature, compensated
             // pressure and compensated temperature.
-            press[0] = 0x06;
-            temp[0] = 0x08;
-            cpress[0] = 0x0F;
-            ctemp[0] = 0x11;
+            press[0] = (byte)MAX40109_Device.RAM.UNCALIBRATED_PRESSURE;
+            temp[0] = (byte)MAX40109_Device.RAM.UNCALIBRATED_TEMPERATURE;
+            cpress[0] = (byte)MAX40109_Device.RAM.CALIBRATED_PRESSURE;
+            ctemp[0] = (byte)MAX40109_Device.RAM.CALIBRATED_TEMPERATURE;
 
             // adding UC pressure Read
             if (ucPressCheckBox.Checked)

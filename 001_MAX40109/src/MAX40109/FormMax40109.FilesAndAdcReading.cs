@@ -395,24 +395,24 @@ namespace MAX40109
                 scope_Scope.XAxis.Max.Tick.Value = numDataPlots - 1;
             }
 
-            if (numDataPlots >= numSamples || dataValueCounter > 16384)
+            if (numDataPlots >= numSamples || dataValueCounter > MAX_SAMPLES)
             {
                 // Each history holds 16384 entries. Once the counter passes that, every entry
                 // shifts left by one and the new sample goes into the last slot, 16383, so the
                 // oldest sample is dropped.
-                if (dataValueCounter > 16384)
+                if (dataValueCounter > MAX_SAMPLES)
                 {
-                    for (int i = 0; i < 16383; i++)
+                    for (int i = 0; i < MAX_SAMPLES - 1; i++)
                     {
                         MAX40109_UC_pressure_sample_history[i] = MAX40109_UC_pressure_sample_history[i + 1];
                         MAX40109_UC_temperature_sample_history[i] = MAX40109_UC_temperature_sample_history[i + 1];
                         MAX40109_C_pressure_sample_history[i] = MAX40109_C_pressure_sample_history[i + 1];
                         MAX40109_C_temperature_sample_history[i] = MAX40109_C_temperature_sample_history[i + 1];
                     }
-                    MAX40109_UC_pressure_sample_history[16383] = UC_Pressure;
-                    MAX40109_UC_temperature_sample_history[16383] = UC_Temperature;
-                    MAX40109_C_pressure_sample_history[16383] = C_Pressure;
-                    MAX40109_C_temperature_sample_history[16383] = C_Temperature;
+                    MAX40109_UC_pressure_sample_history[MAX_SAMPLES - 1] = UC_Pressure;
+                    MAX40109_UC_temperature_sample_history[MAX_SAMPLES - 1] = UC_Temperature;
+                    MAX40109_C_pressure_sample_history[MAX_SAMPLES - 1] = C_Pressure;
+                    MAX40109_C_temperature_sample_history[MAX_SAMPLES - 1] = C_Temperature;
 
                     scope_Scope.Channels[0].Data.Clear();
                     scope_Scope.Channels[0].Data.SetYData(MAX40109_C_temperature_sample_history);
@@ -589,9 +589,9 @@ namespace MAX40109
                     }
 
                     //Write to the device
-                    allWritten &= selectedDevice.writeData((byte)0xB1, (byte)regValue);
-                    allWritten &= selectedDevice.writeData((byte)0xAF, (ushort)value);
-                    allWritten &= selectedDevice.writeData((byte)0xA2, (byte)0x01);
+                    allWritten &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_ADDR, (byte)regValue);
+                    allWritten &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_DATA0, (ushort)value);
+                    allWritten &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_CONTROL, MAX40109_Device.MTP_PROGRAM);
 
                     //Check for errors
                     if (allWritten == false)
@@ -639,7 +639,7 @@ namespace MAX40109
 
             if (dataValueCounter >= numSamples)
             {
-                if (dataValueCounter > 16384)
+                if (dataValueCounter > MAX_SAMPLES)
                 {
                     // After the buffers have wrapped, the newest sample sits at the end of the
                     // buffer, so the window is taken counting back from MAX_SAMPLES.
@@ -797,21 +797,21 @@ namespace MAX40109
 
             dataValueCounter++; // increment the x axis counter
 
-            if (numDataPlots >= numSamples || dataValueCounter > 16384)
+            if (numDataPlots >= numSamples || dataValueCounter > MAX_SAMPLES)
             {
-                if (dataValueCounter > 16384)
+                if (dataValueCounter > MAX_SAMPLES)
                 {
-                    for (int i = 0; i < 16383; i++)
+                    for (int i = 0; i < MAX_SAMPLES - 1; i++)
                     {
                         MAX40109_UC_pressure_sample_history[i] = MAX40109_UC_pressure_sample_history[i + 1];
                         MAX40109_UC_temperature_sample_history[i] = MAX40109_UC_temperature_sample_history[i + 1];
                         MAX40109_C_pressure_sample_history[i] = MAX40109_C_pressure_sample_history[i + 1];
                         MAX40109_C_temperature_sample_history[i] = MAX40109_C_temperature_sample_history[i + 1];
                     }
-                    MAX40109_UC_pressure_sample_history[16383] = uncal_pressure;
-                    MAX40109_UC_temperature_sample_history[16383] = uncal_temp;
-                    MAX40109_C_pressure_sample_history[16383] = cal_pressure;
-                    MAX40109_C_temperature_sample_history[16383] = cal_temp;
+                    MAX40109_UC_pressure_sample_history[MAX_SAMPLES - 1] = uncal_pressure;
+                    MAX40109_UC_temperature_sample_history[MAX_SAMPLES - 1] = uncal_temp;
+                    MAX40109_C_pressure_sample_history[MAX_SAMPLES - 1] = cal_pressure;
+                    MAX40109_C_temperature_sample_history[MAX_SAMPLES - 1] = cal_temp;
                 }
                 else
                 {

@@ -255,12 +255,12 @@ namespace MAX40109
 
                         // The non-short-circuit & makes all six writes run even when an earlier
                         // one fails. The result is true only if every write succeeded.
-                        if (selectedDevice.writeData((byte)0xB1, mtpDataCounter++) &                          //data index, lower word
-                            selectedDevice.writeData((byte)0xAF, (ushort)(mtpValue & 0xffff)) &              //lower 16 bits
-                            selectedDevice.writeData((byte)0xA2, (byte)0x01) &                             //program command
-                            selectedDevice.writeData((byte)0xB1, mtpDataCounter++) &                         //data index, upper word
-                            selectedDevice.writeData((byte)0xAF, (ushort)((mtpValue >> 16) & 0xffff)) &      //upper 16 bits
-                            selectedDevice.writeData((byte)0xA2, (byte)0x01))                              //program command
+                        if (selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_ADDR, mtpDataCounter++) &                          //data index, lower word
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_DATA0, (ushort)(mtpValue & 0xffff)) &              //lower 16 bits
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_CONTROL, MAX40109_Device.MTP_PROGRAM) &                             //program command
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_ADDR, mtpDataCounter++) &                         //data index, upper word
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_DATA0, (ushort)((mtpValue >> 16) & 0xffff)) &      //upper 16 bits
+                            selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_CONTROL, MAX40109_Device.MTP_PROGRAM))                              //program command
                         {
                             regTextBoxName = regTextBoxName.Replace(j.ToString(), (j + 1).ToString());
                             continue;
@@ -377,7 +377,7 @@ namespace MAX40109
                 ushort regVal;
                 // address is used only in the failure message text. The read itself is selected by
                 // the MTP enum member.
-                address = 0x44;
+                address = (byte)MAX40109_Device.MTP.CONFIG_MTP;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.CONFIG_MTP, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -391,7 +391,7 @@ namespace MAX40109
                 sensorPolarityCheckBox.Checked = (regVal & 0x2000) == 0x2000;
                 analogOutputStageNumericUpDown.Value = (regVal & 0x1E00) >> 9;
 
-                address = 0x43;
+                address = (byte)MAX40109_Device.MTP.MISCELLANEOUS;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.MISCELLANEOUS, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -408,7 +408,7 @@ namespace MAX40109
                 MtpMiscAdcPressSampleRateComboBox.SelectedIndex = (regVal & 0x78) >> 4;
                 MtpMiscBridgeDriveCurComboBox.SelectedIndex = regVal & 0x07;
 
-                address = 0x40;
+                address = (byte)MAX40109_Device.MTP.DIAGNOSTIC_RANGE;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.DIAGNOSTIC_RANGE, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -421,7 +421,7 @@ namespace MAX40109
                 MtpDiagUpperBitsNumericUpDown.Value = (regVal & 0xF0) >> 4;
                 MtpDiagLowerBitsNumericUpDown.Value = (regVal & 0x0F);
 
-                address = 0x3F;
+                address = (byte)MAX40109_Device.MTP.CLIPPING_THRESHOLD;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.CLIPPING_THRESHOLD, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -434,7 +434,7 @@ namespace MAX40109
                 MtpClippingUpperBitsNumericUpDown.Value = (regVal & 0x3E0) >> 5;
                 MtpClippingLowerBitsNumericUpDown.Value = (regVal & 0x1F);
 
-                address = 0x3C;
+                address = (byte)MAX40109_Device.MTP.PRESSURE_THRESOLD;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.PRESSURE_THRESOLD, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -447,7 +447,7 @@ namespace MAX40109
                 MtpPresshysteresisThresholdNumericUpDown.Value = (regVal & 0xFF);
 
 
-                address = 0x3B;
+                address = (byte)MAX40109_Device.MTP.DIAG_DATA3;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.DIAG_DATA3, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -457,7 +457,7 @@ namespace MAX40109
                 MtpDiagOverVoltDriveNumericUpDown.Value = (regVal & 0xFF00) >> 8;
                 MtpDiagUnderVoltDriveNumericUpDown.Value = (regVal & 0xFF);
 
-                address = 0x3A;
+                address = (byte)MAX40109_Device.MTP.DIAG_DATA2;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.DIAG_DATA2, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -467,7 +467,7 @@ namespace MAX40109
                 MtpDiagOverVoltTempNumericUpDown.Value = (regVal & 0xFF00) >> 8;
                 MtpDiagUnderVoltTempNumericUpDown.Value = (regVal & 0xFF);
 
-                address = 0x39;
+                address = (byte)MAX40109_Device.MTP.DIAG_DATA1;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.DIAG_DATA1, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");
@@ -477,7 +477,7 @@ namespace MAX40109
                 MtpDiagOverPressMinusNumericUpDown.Value = (regVal & 0xFF00) >> 8;
                 MtpDiagUnderPressMinusNumericUpDown.Value = (regVal & 0xFF);
 
-                address = 0x38;
+                address = (byte)MAX40109_Device.MTP.DIAG_DATA0;
                 if (!(selectedDevice.MtpRead(MAX40109_Device.MTP.DIAG_DATA0, out regVal)))
                 {
                     AddTextToStatusLog("MTP, Read from 0x" + address.ToString("X2") + " failed");

@@ -729,7 +729,7 @@ namespace MAX40109
                             // Each MTP read is three steps in this order. First 0x10 goes to
                             // MTP_PROT_MODE_WDATA, then the offset goes to MTP_PROT_MODE_ADDR, and
                             // only then is MTP_PROT_RDATA read.
-                            success &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, (byte)(0x10));
+                            success &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_WDATA, MAX40109_Device.MTP_PROT_MODE);
                             // Only the low 8 bits of the offset are sent.
                             success &= selectedDevice.writeData((byte)MAX40109_Device.RAM.MTP_PROT_MODE_ADDR, (byte)RegisterOffset);
                             // success is ANDed across the three steps, so any one failure stops

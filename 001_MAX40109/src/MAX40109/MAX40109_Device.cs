@@ -57,7 +57,7 @@ namespace MAX40109
         public const int ERR_TIMEOUT = -1;
         public const byte FRAME_WRITE = 0x02, FRAME_READ = 0x03;
         public const byte ALERT_PORT = 0, ALERT_PIN = 2;
-        const byte MTP_PROT_MODE = 0x10, MTP_PROGRAM = 0x01;
+        public const byte MTP_PROT_MODE = 0x10, MTP_PROGRAM = 0x01;
 
         public delegate void statusLogEventDelegate(string text);
         public event statusLogEventDelegate statusLogEvent;
