@@ -11,7 +11,7 @@ namespace Scientific.Tests.MAX40109Tests
 {
     // The register, RAM, MTP, coefficient and ADC tabs run through the form's own handlers
     // against the simulated board, one board and window per test.
-    public class DataJobsTests
+    public class DataTests
     {
         static string TempCsv() => Path.Combine(Path.GetTempPath(), "max40109-" + Guid.NewGuid().ToString("N") + ".csv");
 

@@ -11,8 +11,8 @@ using INTERFACE = MAX40109.MAX40109_Device.INTERFACE;
 
 namespace Scientific.Tests.MAX40109Tests
 {
-    // Jobs G2, G3 and G10-G15: the main window's menus, buttons and dialogs against the simulated board.
-    public class ConnectionJobsTests
+    // The main window's menus, buttons and dialogs against the simulated board.
+    public class ConnectionTests
     {
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
 
