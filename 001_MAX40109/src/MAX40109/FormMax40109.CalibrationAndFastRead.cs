@@ -922,8 +922,8 @@ namespace MAX40109
         private void spsTimer_Tick(object sender, EventArgs e)
         {
             speedLabel.Text = sps_cnt.ToString() + " sps";
-            // The counter is reset on every tick, so the label shows replies per spsTimer interval.
-            // That equals samples per second only if the interval is 1 s.
+            // The counter is reset on every tick, so the label shows replies per spsTimer
+            // interval. That equals samples per second only if the interval is 1 s.
             sps_cnt = 0;
         }
     }

@@ -775,8 +775,8 @@ namespace MAX40109
             {
                 ClassFileIO classFileIO = new ClassFileIO();
                 string savePath = Directory.GetCurrentDirectory() + fileName;
-                // savePath is replaced by the path chosen in the dialog. If the dialog is cancelled, no
-                // file is created.
+                // savePath is replaced by the path chosen in the dialog. If the dialog is cancelled,
+                // no file is created.
                 DialogResult dialogResult = classFileIO.ShowDialogGetSaveFileName(out savePath, "Comma Seperated Values |*.CSV");
                 if (dialogResult != DialogResult.OK)
                     return;
