@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S8: NoiseStats, RMSMeter, Mean and MinMax on buffers made here.
+	// NoiseStats, RMSMeter, Mean and MinMax on buffers made here.
 	public class AnalysisTests
 	{
 		// A tone of amplitude 10000 on bin 50 of 1024 and Gaussian noise of deviation 10 (SNR 10*log10(5e7/100) = 57 dB),
@@ -51,7 +51,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S8_NoiseStatsFindsTheToneAndItsNoise()
+		public void NoiseStatsFindsTheToneAndItsNoise()
 		{
 			var data = Tone( false );
 			double noise = Enumerable.Range( 0, 1024 ).Select( n => data[ n ] - 10000 * Math.Sin( 2 * Math.PI * 50 * n / 1024 ) ).Select( v => v * v ).Average();
@@ -75,7 +75,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S8_BinMaskTakesBinsOutOfTheNoise()
+		public void BinMaskTakesBinsOutOfTheNoise()
 		{
 			var data = Tone( true );
 			var spur = Stats( data );
@@ -91,7 +91,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S8_MetersGiveRmsMeanAndExtremes()
+		public void MetersGiveRmsMeanAndExtremes()
 		{
 			using var rig = new Rig();
 			// 10 periods of a sine of amplitude 1000 around 250

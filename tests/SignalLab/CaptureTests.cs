@@ -8,14 +8,14 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S9: SnippetTrigger, PatternDetector and Snapshot on buffers made here.
+	// SnippetTrigger, PatternDetector and Snapshot on buffers made here.
 	public class CaptureTests
 	{
 		// Pulses of one sample (1000) at 200, 500, 800... in buffers of 256 samples.
 		static int[][] Pulses( int buffers ) { return Enumerable.Range( 0, buffers ).Select( b => Enumerable.Range( b * 256, 256 ).Select( i => i % 300 == 200 ? 1000 : 0 ).ToArray() ).ToArray(); }
 
 		[Fact]
-		public void S9_TriggerCutsSnippetsAroundCrossings()
+		public void TriggerCutsSnippetsAroundCrossings()
 		{
 			using var rig = new Rig();
 			var toReal = rig.Add( new IntToReal() );
@@ -49,7 +49,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S9_TriggerPinAndSnapshots()
+		public void TriggerPinAndSnapshots()
 		{
 			using var rig = new Rig();
 			var toReal = rig.Add( new IntToReal() );
@@ -93,7 +93,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S9_PatternDetectorSortsBuffers()
+		public void PatternDetectorSortsBuffers()
 		{
 			using var rig = new Rig();
 			var toReal = rig.Add( new IntToReal() );

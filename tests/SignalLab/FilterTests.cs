@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S6 and the rules under it: the filters run on buffers made here (sampled at the rig's 1 MHz).
+	// The filters run on buffers made here (sampled at the rig's 1 MHz).
 	public class FilterTests
 	{
 		internal static double[] Tone( int n, double hz, double amplitude = 1, double phase = 0 )
@@ -38,7 +38,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S6_FiltersPassStopAndApplyTheirTaps()
+		public void FiltersPassStopAndApplyTheirTaps()
 		{
 			using var rig = new Rig();
 			var two = Tone( 4000, 10e3 ).Zip( Tone( 4000, 300e3 ), ( a, b ) => a + b ).ToArray();

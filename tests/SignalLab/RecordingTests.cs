@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S10: Logger writes a stream to a file, Player plays it back.
+	// Logger writes a stream to a file, Player plays it back.
 	public class RecordingTests
 	{
 		static readonly int[][] Ramp = Enumerable.Range( 0, 5 ).Select( b => Enumerable.Range( b * 100, 100 ).ToArray() ).ToArray();
@@ -51,7 +51,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S10_LoggedStreamPlaysBack()
+		public void LoggedStreamPlaysBack()
 		{
 			var (file, logged, events) = Log( true );
 			try
@@ -70,7 +70,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S10_CeilingModesAndErrors()
+		public void CeilingModesAndErrors()
 		{
 			var (file, logged, events) = Log( false, 250 );
 			try

@@ -7,12 +7,12 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S11 and the rules under it: values set before the native part exists are stored and applied when it is
+	// Values set before the native part exists are stored and applied when it is
 	// made (as designer code does between BeginInit and EndInit); enum data and InternalData carry the settings.
 	public class SettingsTests
 	{
 		[Fact]
-		public void S11_SettingsBeforeTheNativePartTakeEffectAndRoundTrip()
+		public void SettingsBeforeTheNativePartTakeEffectAndRoundTrip()
 		{
 			using var parts = new Container();
 			using var rig = new Rig();
@@ -57,7 +57,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S11_PropertyObjectSettingsBeforeTheNativePartTakeEffect()
+		public void PropertyObjectSettingsBeforeTheNativePartTakeEffect()
 		{
 			using var parts = new Container();
 			using var rig = new Rig();

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Jobs S1-S5: streams built from the wrappers run through the native package stand-in.
+	// Streams built from the wrappers run through the native package stand-in.
 	public class StreamTests
 	{
 		static void Near( double[] expected, double[] actual ) { FilterTests.Near( expected, actual, 1e-9 ); }
@@ -21,7 +21,7 @@ namespace Scientific.Tests.SignalLabTests
 		static Complex C( double re, double im ) { return new Complex( re, im ); }
 
 		[Fact]
-		public void S1_GeneratorsMakeTheirSignals()
+		public void GeneratorsMakeTheirSignals()
 		{
 			using var rig = new Rig();
 			// 125 Hz at 1 kHz: 8 samples a period, amplitude 2 around offset 1.
@@ -66,7 +66,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S2_UserCodeGeneratesAndProcesses()
+		public void UserCodeGeneratesAndProcesses()
 		{
 			using var rig = new Rig();
 			var doubler = rig.Add( new GenericInt() );
@@ -101,7 +101,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S3_RealArithmetic()
+		public void RealArithmetic()
 		{
 			using var rig = new Rig();
 			double[] a = { 1, -2, 3, -4 }, b = { 2, 4, -1, 0.5 };
@@ -147,7 +147,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S4_ComplexAndIntegerArithmetic()
+		public void ComplexAndIntegerArithmetic()
 		{
 			using var rig = new Rig();
 			Complex[] a = { C( 1, 2 ), C( 3, -1 ) }, b = { C( 0, 1 ), C( 2, 2 ) };
@@ -199,7 +199,7 @@ namespace Scientific.Tests.SignalLabTests
 		}
 
 		[Fact]
-		public void S5_ConversionsAndRouting()
+		public void ConversionsAndRouting()
 		{
 			using var rig = new Rig();
 			double[] a = { 2, -0.5, 100, 0.26 }, b = { 0, Math.PI / 2, Math.PI, 1 };

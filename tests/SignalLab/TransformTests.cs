@@ -8,7 +8,7 @@ using static Scientific.Tests.SignalLabTests.FilterTests;
 
 namespace Scientific.Tests.SignalLabTests
 {
-	// Job S7 and the rules under it: the transforms run on buffers made here (sampled at the rig's 1 MHz).
+	// The transforms run on buffers made here (sampled at the rig's 1 MHz).
 	public class TransformTests
 	{
 		const double Bin5 = 5 * 1e6 / 64; // bin 5 of a 64-point transform
@@ -17,7 +17,7 @@ namespace Scientific.Tests.SignalLabTests
 		static double[] Im( Complex[] c ) { return c.Select( v => v.Imaginary ).ToArray(); }
 
 		[Fact]
-		public void S7_TransformsFindTheToneAndRoundTrip()
+		public void TransformsFindTheToneAndRoundTrip()
 		{
 			using var rig = new Rig();
 			var tone = Tone( 64, Bin5 );
