@@ -30,7 +30,7 @@ namespace Ixvotix.SignalLab
 
 		public override bool Get_Has_Storage()
 		{
-			return( (Object)__VCL_TMP_Storage__ != null );
+			return( __VCL_TMP_Storage__ != null );
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace Ixvotix.SignalLab
 		/// </summary>
 		public override void VCL_PopulateStorage(bool InvalidateHandle)
 		{
-			if( (Object)__VCL_TMP_Storage__ == null )
+			if( __VCL_TMP_Storage__ == null )
 			{
 				__VCL_TMP_Storage__ = new Ixvotix.SignalLab.BasicAnalysis.__T_VCL_TMP_STORAGE__();
 				if( Get_Own_Handle() != IntPtr.Zero )
@@ -58,7 +58,7 @@ namespace Ixvotix.SignalLab
 		{
 			IntPtr VCLHandle = Get_Own_Handle();
 			if( VCLHandle != IntPtr.Zero )
-			if( (Object)__VCL_TMP_Storage__ != null )
+			if( __VCL_TMP_Storage__ != null )
 			{
 				Ixvotix.SignalLab.BasicAnalysis.__T_VCL_TMP_STORAGE__ VCLStorage = __VCL_TMP_Storage__;
 				__VCL_TMP_Storage__ = null;
@@ -86,7 +86,7 @@ namespace Ixvotix.SignalLab
 				IntPtr Handle = Get_Own_Handle();
 				if( Handle == IntPtr.Zero )
 				{
-					if( (Object)__VCL_TMP_Storage__ == null )
+					if( __VCL_TMP_Storage__ == null )
 						__VCL_TMP_Storage__ = new Ixvotix.SignalLab.BasicAnalysis.__T_VCL_TMP_STORAGE__();
 				}
 

@@ -33,7 +33,7 @@ public class Dct : Ixvotix.BasicLab.CommonRealFilter
     {
       _VCL_InitializeDefaults(false,false);
       if( !FromAddRange )
-        ( (VclComponent)( this ) ).VCL_DestroyIntStorage();
+        VCL_DestroyIntStorage();
     }
   }
 
@@ -41,11 +41,11 @@ public class Dct : Ixvotix.BasicLab.CommonRealFilter
   /// The parameterless constructor passes true for from_default and initialises with no form init
   /// section.
   /// </summary>
-  public Dct() : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true)
+  public Dct() : base(null, null, true)
   {
     _VCL_InitializeDefaults(false,false);
   }
-  public Dct(System.ComponentModel.IComponent root) : base((System.ComponentModel.IContainer)null, root, false)
+  public Dct(System.ComponentModel.IComponent root) : base(null, root, false)
   {
     // The counter is raised around initialisation so that OpenVcl receives false for its third
     // argument unless the component is in design mode; it is restored afterwards so later
@@ -54,17 +54,17 @@ public class Dct : Ixvotix.BasicLab.CommonRealFilter
     _VCL_InitializeDefaults(root!=null,false);
     m_InUpdate--;
   }
-  public Dct(System.ComponentModel.IContainer container) : base(container, (System.ComponentModel.IComponent)null, false)
+  public Dct(System.ComponentModel.IContainer container) : base(container, null, false)
   {
     m_InUpdate++;
     _VCL_InitializeDefaults(container!=null,false);
     m_InUpdate--;
   }
-  public Dct(bool FormInitSection) : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false)
+  public Dct(bool FormInitSection) : base(null, null, false)
   {
     _VCL_InitializeDefaults(FormInitSection,false);
   }
-  public Dct(System.ComponentModel.IComponent root, bool FormInitSection) : base((System.ComponentModel.IContainer)null, root, false)
+  public Dct(System.ComponentModel.IComponent root, bool FormInitSection) : base(null, root, false)
   {
     // This overload raises the layer counter instead of m_InUpdate, so OpenVcl still sees
     // m_InUpdate as zero and gets true for its third argument.
@@ -114,32 +114,32 @@ public class InverseDct : Ixvotix.BasicLab.CommonRealFilter
     {
       _VCL_InitializeDefaults(false,false);
       if( !FromAddRange )
-        ( (VclComponent)( this ) ).VCL_DestroyIntStorage();
+        VCL_DestroyIntStorage();
     }
   }
 
 
-  public InverseDct() : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true)
+  public InverseDct() : base(null, null, true)
   {
     _VCL_InitializeDefaults(false,false);
   }
-  public InverseDct(System.ComponentModel.IComponent root) : base((System.ComponentModel.IContainer)null, root, false)
+  public InverseDct(System.ComponentModel.IComponent root) : base(null, root, false)
   {
     m_InUpdate++;
     _VCL_InitializeDefaults(root!=null,false);
     m_InUpdate--;
   }
-  public InverseDct(System.ComponentModel.IContainer container) : base(container, (System.ComponentModel.IComponent)null, false)
+  public InverseDct(System.ComponentModel.IContainer container) : base(container, null, false)
   {
     m_InUpdate++;
     _VCL_InitializeDefaults(container!=null,false);
     m_InUpdate--;
   }
-  public InverseDct(bool FormInitSection) : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false)
+  public InverseDct(bool FormInitSection) : base(null, null, false)
   {
     _VCL_InitializeDefaults(FormInitSection,false);
   }
-  public InverseDct(System.ComponentModel.IComponent root, bool FormInitSection) : base((System.ComponentModel.IContainer)null, root, false)
+  public InverseDct(System.ComponentModel.IComponent root, bool FormInitSection) : base(null, root, false)
   {
     m_InLayerUpdate++;
     _VCL_InitializeDefaults(root!=null,false);
@@ -197,7 +197,7 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
 
    OpenWire.Proxy.SourcePin tmp = OutputPin;
    VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>(ref __m_VCL_OutputPin);
-   __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( (Vcl.IPinContainer) this, "OutputPin", value );
+   __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( this, "OutputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_OutputPin );
    // DisposeElement has already released the old pin; disposing the saved reference again after
    // registration is allowed by Dispose.
@@ -220,7 +220,7 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
 
    OpenWire.Proxy.SinkPin tmp = InputPin;
    VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>(ref __m_VCL_InputPin);
-   __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( (Vcl.IPinContainer) this, "InputPin", value );
+   __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin );
    // The same second Dispose of the pin DisposeElement released, as for OutputPin.
    tmp.Dispose();
@@ -243,7 +243,7 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
    // The old DelayValue is detached from the child list before the new one is created under the
    // same name, so two children never share the name "DelayValue".
    Remove_VCL_Child(__m_VCL_DelayValue);
-   __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( (Vcl.IVclContainer)this, "DelayValue",  value);
+   __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( this, "DelayValue",  value);
    VclProperty.DisposeElement<IDisposable>( ref tmp );
    // The incoming value is consumed: its settings are copied into a new DelayValue owned by this
    // component and the caller's object is disposed, so callers must not reuse the instance they
@@ -284,32 +284,32 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
     {
       _VCL_InitializeDefaults(false,false);
       if( !FromAddRange )
-        ( (VclComponent)( this ) ).VCL_DestroyIntStorage();
+        VCL_DestroyIntStorage();
     }
   }
 
 
-  public DelayLine() : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true)
+  public DelayLine() : base(null, null, true)
   {
     _VCL_InitializeDefaults(false,false);
   }
-  public DelayLine(System.ComponentModel.IComponent root) : base((System.ComponentModel.IContainer)null, root, false)
+  public DelayLine(System.ComponentModel.IComponent root) : base(null, root, false)
   {
     m_InUpdate++;
     _VCL_InitializeDefaults(root!=null,false);
     m_InUpdate--;
   }
-  public DelayLine(System.ComponentModel.IContainer container) : base(container, (System.ComponentModel.IComponent)null, false)
+  public DelayLine(System.ComponentModel.IContainer container) : base(container, null, false)
   {
     m_InUpdate++;
     _VCL_InitializeDefaults(container!=null,false);
     m_InUpdate--;
   }
-  public DelayLine(bool FormInitSection) : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false)
+  public DelayLine(bool FormInitSection) : base(null, null, false)
   {
     _VCL_InitializeDefaults(FormInitSection,false);
   }
-  public DelayLine(System.ComponentModel.IComponent root, bool FormInitSection) : base((System.ComponentModel.IContainer)null, root, false)
+  public DelayLine(System.ComponentModel.IComponent root, bool FormInitSection) : base(null, root, false)
   {
     m_InLayerUpdate++;
     _VCL_InitializeDefaults(root!=null,false);
@@ -333,17 +333,17 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
      // Pins are recreated only after the base defaults run with Opened set to true, so the native
      // instance opened just above exists when the new pins attach to this container.
      VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>( ref __m_VCL_OutputPin );
-     __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( (Vcl.IPinContainer) this, "OutputPin" );
+     __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( this, "OutputPin" );
      OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_OutputPin );
      VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>( ref __m_VCL_InputPin );
-     __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( (Vcl.IPinContainer) this, "InputPin" );
+     __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin" );
      OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin );
      // The old DelayValue is held in tmp and disposed only after its replacement exists; on the
      // first call the field is still null, so this step relies on Remove_VCL_Child and
      // DisposeElement accepting null.
      IDisposable tmp = __m_VCL_DelayValue;
      Remove_VCL_Child(__m_VCL_DelayValue);
-     __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( (Vcl.IVclContainer)this, "DelayValue" );
+     __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( this, "DelayValue" );
      VclProperty.DisposeElement<IDisposable>( ref tmp );
   }
   /// <summary>
@@ -418,27 +418,27 @@ namespace Ixvotix.SignalLab {
  {
  }
 
- public FourierComponent() : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true)
+ public FourierComponent() : base(null, null, true)
  {
   _VCL_InitializeDefaults(false,false);
  }
- public FourierComponent(System.ComponentModel.IComponent root) : base((System.ComponentModel.IContainer)null, root, false)
+ public FourierComponent(System.ComponentModel.IComponent root) : base(null, root, false)
  {
    m_InUpdate++;
    _VCL_InitializeDefaults(root!=null,false);
    m_InUpdate--;
  }
- public FourierComponent(System.ComponentModel.IContainer container) : base(container, (System.ComponentModel.IComponent)null, false)
+ public FourierComponent(System.ComponentModel.IContainer container) : base(container, null, false)
  {
    m_InUpdate++;
    _VCL_InitializeDefaults(container!=null,false);
    m_InUpdate--;
  }
- public FourierComponent(bool FormInitSection) : base((System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false)
+ public FourierComponent(bool FormInitSection) : base(null, null, false)
  {
    _VCL_InitializeDefaults(FormInitSection,false);
  }
- public FourierComponent(System.ComponentModel.IComponent root, bool FormInitSection) : base((System.ComponentModel.IContainer)null, root, false)
+ public FourierComponent(System.ComponentModel.IComponent root, bool FormInitSection) : base(null, root, false)
  {
    m_InLayerUpdate++;
    _VCL_InitializeDefaults(root!=null,false);

@@ -53,7 +53,7 @@ namespace Ixvotix.SignalLab
 			_TSLPatternDetectedEvent_EventHandler_ Inst = (_TSLPatternDetectedEvent_EventHandler_)System.Runtime.InteropServices.GCHandle.FromIntPtr( __Instance__ ).Target;
 			// A new DetectedPattern wrapper is created per call over the native pointer P2; it
 			// does not own that memory.
-			Inst.Dispatch((Object)P1, new DetectedPattern( P2 ));
+			Inst.Dispatch(P1, new DetectedPattern( P2 ));
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace Ixvotix.SignalLab
 		/// </summary>
 		internal void Dispatch( Object P1, Double P2, Double P3)
 		{
-			mCallBack((Object)mOwner, new FrequencyEventArgs( P2, P3 ) );
+			mCallBack(mOwner, new FrequencyEventArgs( P2, P3 ) );
 		}
 
 		protected delegate void CallbackDelegateType( IntPtr __Handler__Instance__, IntPtr	__Instance__, IntPtr P1, Double P2, Double P3 );
@@ -70,7 +70,7 @@ namespace Ixvotix.SignalLab
 		/// </summary>
 		static internal void StaticDispatch( IntPtr __Handler__Instance__, IntPtr __Instance__, IntPtr P1, Double P2, Double P3)
 		{
-			((_TSLFrequencyEvent_EventHandler_)System.Runtime.InteropServices.GCHandle.FromIntPtr(__Instance__).Target).Dispatch( (Object)P1, P2, P3 ); 
+			((_TSLFrequencyEvent_EventHandler_)System.Runtime.InteropServices.GCHandle.FromIntPtr(__Instance__).Target).Dispatch( P1, P2, P3 ); 
 		}
 
 		protected abstract void RegisterDelegate( IntPtr	aVCLHandle, CallbackDelegateType	aDelegate, IntPtr	aInstance );

@@ -53,7 +53,7 @@ namespace Ixvotix.SignalLab
 		{
 			ProcessComplexNotifyArgs aArgs = new ProcessComplexNotifyArgs( P2, P3, P4 );
 
-			mCallBack( (Object)( mOwner ), aArgs );
+			mCallBack( mOwner, aArgs );
 
 			P3 = aArgs.OutBuffer;
 			P4 = aArgs.SendOutputData;
@@ -76,7 +76,7 @@ namespace Ixvotix.SignalLab
 
 			GCHandle handle = GCHandle.FromIntPtr( __Instance__ );
 			_TSLProcessComplexNotify_EventHandler_ This = (_TSLProcessComplexNotify_EventHandler_)( handle.Target );
-			This.Dispatch( (Object)( P1 ), vP2, ref vP3, ref P4 );
+			This.Dispatch( P1, vP2, ref vP3, ref P4 );
 
 			// Hands back the proxy instance of whatever buffer the handler left in OutBuffer, even
 			// if it was replaced.

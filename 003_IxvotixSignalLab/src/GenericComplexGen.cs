@@ -81,7 +81,7 @@ namespace Ixvotix.SignalLab
 		{
 			ComplexBufferGenEventArgs aArgs = new ComplexBufferGenEventArgs( P2, P3, P4 );
 
-			mCallBack( (Object)( mOwner ), aArgs );
+			mCallBack( mOwner, aArgs );
 
 			P2 = aArgs.OutBuffer;
 			P3 = aArgs.Populated;
@@ -104,7 +104,7 @@ namespace Ixvotix.SignalLab
 
 			GCHandle handle = GCHandle.FromIntPtr( __Instance__ );
 			_TSLComplexBufferGenEvent_EventHandler_ This = (_TSLComplexBufferGenEvent_EventHandler_)( handle.Target );
-			This.Dispatch( (Object)( P1 ), ref vP2, ref P3, ref P4 );
+			This.Dispatch( P1, ref vP2, ref P3, ref P4 );
 
 			PR2 = vP2.GetDelphiProxy().GetInstance();
 			P_IsUsed_2 = false;

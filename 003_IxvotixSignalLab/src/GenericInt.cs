@@ -53,7 +53,7 @@ namespace Ixvotix.SignalLab
 		{
 			ProcessIntegerNotifyArgs aArgs = new ProcessIntegerNotifyArgs( P2, P3, P4 );
 
-			mCallBack( (Object)( mOwner ), aArgs );
+			mCallBack( mOwner, aArgs );
 
 			P3 = aArgs.OutBuffer;
 			P4 = aArgs.SendOutputData;
@@ -76,7 +76,7 @@ namespace Ixvotix.SignalLab
 
 			GCHandle handle = GCHandle.FromIntPtr( __Instance__ );
 			_TSLProcessIntegerNotify_EventHandler_ This = (_TSLProcessIntegerNotify_EventHandler_)( handle.Target );
-			This.Dispatch( (Object)( P1 ), vP2, ref vP3, ref P4 );
+			This.Dispatch( P1, vP2, ref vP3, ref P4 );
 
 			PR3 = vP3.GetDelphiProxy().GetInstance();
 			P_IsUsed_3 = false;

@@ -75,7 +75,7 @@ namespace Ixvotix.SignalLab
             _VCL_InitializeDefaults( false, false );
             // Internal storage is dropped only when not called from AddRange.
             if( !FromAddRange )
-                ((VclComponent)(this)).VCL_DestroyIntStorage();
+                VCL_DestroyIntStorage();
         }
         
         public Iir() : 

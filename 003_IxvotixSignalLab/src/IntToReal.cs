@@ -97,7 +97,7 @@ namespace Ixvotix.SignalLab
             _VCL_InitializeDefaults( false, false );
             // Internal storage is dropped only when the call does not come from AddRange.
             if( !FromAddRange )
-                ((VclComponent)(this)).VCL_DestroyIntStorage();
+                VCL_DestroyIntStorage();
         }
         
         static IntToReal()

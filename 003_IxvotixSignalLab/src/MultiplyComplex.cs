@@ -109,8 +109,8 @@ namespace Ixvotix.SignalLab
 			}
 		}
 
-		public MultiplyComplex() : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)(null), true ) { _VCL_InitializeDefaults( false, false ); }
-		public MultiplyComplex( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer)null, root, false )
+		public MultiplyComplex() : base( null, null, true ) { _VCL_InitializeDefaults( false, false ); }
+		public MultiplyComplex( System.ComponentModel.IComponent root ) : base( null, root, false )
 		{
 			// Raising m_InUpdate makes OpenVcl get false for its design-mode argument unless
 			// m_FromDesignMode is set.
@@ -119,15 +119,15 @@ namespace Ixvotix.SignalLab
 			--m_InUpdate;
 		}
 
-		public MultiplyComplex( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent)(null), false )
+		public MultiplyComplex( System.ComponentModel.IContainer container ) : base( container, null, false )
 		{
 			++m_InUpdate;
 			_VCL_InitializeDefaults( container != null, false );
 			--m_InUpdate;
 		}
 
-		public MultiplyComplex( bool FormInitSection ) : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)(null), false ) { _VCL_InitializeDefaults( FormInitSection, false ); }
-		public MultiplyComplex( System.ComponentModel.IComponent root, bool FormInitSection ) : base((System.ComponentModel.IContainer)null, root, false )
+		public MultiplyComplex( bool FormInitSection ) : base( null, null, false ) { _VCL_InitializeDefaults( FormInitSection, false ); }
+		public MultiplyComplex( System.ComponentModel.IComponent root, bool FormInitSection ) : base(null, root, false )
 		{
 			
 			// This overload raises m_InLayerUpdate instead of m_InUpdate, and it ignores its

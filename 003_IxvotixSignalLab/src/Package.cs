@@ -143,12 +143,12 @@ public class GenericIntGen : Ixvotix.BasicLab.CommonIntGen
 	}
 
 	#region Default Create implementations
-	public GenericIntGen() : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, /* DefaultConstructor = */ true )
+	public GenericIntGen() : base( null, null, /* DefaultConstructor = */ true )
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
-	public GenericIntGen( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public GenericIntGen( System.ComponentModel.IComponent root ) : base( null, root, false )
 	{
 		// The counter is raised around setup so OpenVcl receives false for its third argument
 		// unless m_FromDesignMode is set.
@@ -157,7 +157,7 @@ public class GenericIntGen : Ixvotix.BasicLab.CommonIntGen
 		m_InUpdate --;
 	}
 
-	public GenericIntGen( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent) null, false )
+	public GenericIntGen( System.ComponentModel.IContainer container ) : base( container, null, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( container != null ), false );
@@ -166,12 +166,12 @@ public class GenericIntGen : Ixvotix.BasicLab.CommonIntGen
 	#endregion
 
 	#region FromDesignMode implementations
-	public GenericIntGen( bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, false )
+	public GenericIntGen( bool FormInitSection ) : base( null, null, false )
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 
-	public GenericIntGen( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public GenericIntGen( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 	{
 		// This overload raises m_InLayerUpdate, not m_InUpdate, so OpenVcl still gets true for its
 		// third argument here when m_InUpdate is zero.
@@ -384,19 +384,19 @@ public class Abs : Ixvotix.BasicLab.CommonRealFilter
 	}
 
 	#region Default Create implementations
-	public Abs() : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, /* DefaultConstructor = */ true )
+	public Abs() : base( null, null, /* DefaultConstructor = */ true )
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
-	public Abs( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public Abs( System.ComponentModel.IComponent root ) : base( null, root, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );
 		m_InUpdate --;
 	}
 
-	public Abs( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent) null, false )
+	public Abs( System.ComponentModel.IContainer container ) : base( container, null, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( container != null ), false );
@@ -405,12 +405,12 @@ public class Abs : Ixvotix.BasicLab.CommonRealFilter
 	#endregion
 
 	#region FromDesignMode implementations
-	public Abs( bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, false )
+	public Abs( bool FormInitSection ) : base( null, null, false )
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 
-	public Abs( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public Abs( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 	{
 		m_InLayerUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );
@@ -527,19 +527,19 @@ public class Add : Ixvotix.BasicLab.RealMultiInput
 	}
 
 	#region Default Create implementations
-	public Add() : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, /* DefaultConstructor = */ true )
+	public Add() : base( null, null, /* DefaultConstructor = */ true )
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
-	public Add( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public Add( System.ComponentModel.IComponent root ) : base( null, root, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );
 		m_InUpdate --;
 	}
 
-	public Add( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent) null, false )
+	public Add( System.ComponentModel.IContainer container ) : base( container, null, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( container != null ), false );
@@ -548,12 +548,12 @@ public class Add : Ixvotix.BasicLab.RealMultiInput
 	#endregion
 
 	#region FromDesignMode implementations
-	public Add( bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, false )
+	public Add( bool FormInitSection ) : base( null, null, false )
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 
-	public Add( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public Add( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 	{
 		m_InLayerUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );
@@ -687,19 +687,19 @@ public class AddComplex : Ixvotix.BasicLab.ComplexMultiInput
 	}
 
 	#region Default Create implementations
-	public AddComplex() : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, /* DefaultConstructor = */ true )
+	public AddComplex() : base( null, null, /* DefaultConstructor = */ true )
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
-	public AddComplex( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public AddComplex( System.ComponentModel.IComponent root ) : base( null, root, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );
 		m_InUpdate --;
 	}
 
-	public AddComplex( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent) null, false )
+	public AddComplex( System.ComponentModel.IContainer container ) : base( container, null, false )
 	{
 		m_InUpdate ++;
 		_VCL_InitializeDefaults( ( container != null ), false );
@@ -708,12 +708,12 @@ public class AddComplex : Ixvotix.BasicLab.ComplexMultiInput
 	#endregion
 
 	#region FromDesignMode implementations
-	public AddComplex( bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, (System.ComponentModel.IComponent) null, false )
+	public AddComplex( bool FormInitSection ) : base( null, null, false )
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 
-	public AddComplex( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer) null, root, false )
+	public AddComplex( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 	{
 		m_InLayerUpdate ++;
 		_VCL_InitializeDefaults( ( root != null ), false );

@@ -130,7 +130,7 @@ namespace Ixvotix.SignalLab
 			}
 		}
 
-		public PolarToCart() : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true )
+		public PolarToCart() : base( null, null, true )
 		{
 			_VCL_InitializeDefaults( false, false );
 		}
@@ -139,14 +139,14 @@ namespace Ixvotix.SignalLab
 		/// The update counter stays raised while defaults initialize. With the counter above zero,
 		/// OpenVcl receives false for its third argument unless m_FromDesignMode is set.
 		/// </summary>
-		public PolarToCart( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer)null, root, false )
+		public PolarToCart( System.ComponentModel.IComponent root ) : base( null, root, false )
 		{
 			++m_InUpdate;
 			_VCL_InitializeDefaults( root != null ? true : false, false );
 			--m_InUpdate;
 		}
 
-		public PolarToCart( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent)null, false )
+		public PolarToCart( System.ComponentModel.IContainer container ) : base( container, null, false )
 		{
 			++m_InUpdate;
 			_VCL_InitializeDefaults( container != null ? true : false, false );
@@ -156,7 +156,7 @@ namespace Ixvotix.SignalLab
 		/// <summary>
 		/// The caller decides FormInitSection directly, and m_InUpdate is left as it is.
 		/// </summary>
-		public PolarToCart( bool FormInitSection ) : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false )
+		public PolarToCart( bool FormInitSection ) : base( null, null, false )
 		{
 			_VCL_InitializeDefaults( FormInitSection, false );
 		}
@@ -165,7 +165,7 @@ namespace Ixvotix.SignalLab
 		/// The FormInitSection argument is not used; root != null is passed instead. Only
 		/// m_InLayerUpdate is raised here, not m_InUpdate.
 		/// </summary>
-		public PolarToCart( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer)null, root, false )
+		public PolarToCart( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 		{
 			++m_InLayerUpdate;
 			_VCL_InitializeDefaults( root != null ? true : false, false );

@@ -262,7 +262,7 @@ namespace Ixvotix.SignalLab
 			}
 		}
 
-		public PowerSpectrum() : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, true )
+		public PowerSpectrum() : base( null, null, true )
 		{
 			_VCL_InitializeDefaults( false, false );
 		}
@@ -271,21 +271,21 @@ namespace Ixvotix.SignalLab
 		/// Defaults initialize inside a raised m_InUpdate, which changes OpenVcl's third argument
 		/// unless in design mode.
 		/// </summary>
-		public PowerSpectrum( System.ComponentModel.IComponent root ) : base( (System.ComponentModel.IContainer)null, root, false )
+		public PowerSpectrum( System.ComponentModel.IComponent root ) : base( null, root, false )
 		{
 			++m_InUpdate;
 			_VCL_InitializeDefaults( root != null ? true : false, false );
 			--m_InUpdate;
 		}
 
-		public PowerSpectrum( System.ComponentModel.IContainer container ) : base( container, (System.ComponentModel.IComponent)null, false )
+		public PowerSpectrum( System.ComponentModel.IContainer container ) : base( container, null, false )
 		{
 			++m_InUpdate;
 			_VCL_InitializeDefaults( container != null ? true : false, false );
 			--m_InUpdate;
 		}
 
-		public PowerSpectrum( bool FormInitSection ) : base( (System.ComponentModel.IContainer)null, (System.ComponentModel.IComponent)null, false )
+		public PowerSpectrum( bool FormInitSection ) : base( null, null, false )
 		{
 			_VCL_InitializeDefaults( FormInitSection, false );
 		}
@@ -293,7 +293,7 @@ namespace Ixvotix.SignalLab
 		/// <summary>
 		/// FormInitSection is ignored; root != null decides it. Only m_InLayerUpdate is raised.
 		/// </summary>
-		public PowerSpectrum( System.ComponentModel.IComponent root, bool FormInitSection ) : base( (System.ComponentModel.IContainer)null, root, false )
+		public PowerSpectrum( System.ComponentModel.IComponent root, bool FormInitSection ) : base( null, root, false )
 		{
 			++m_InLayerUpdate;
 			_VCL_InitializeDefaults( root != null ? true : false, false );

@@ -87,13 +87,13 @@ public class RealToInt : Ixvotix.BasicLab.BasicThreadedFilter
 	{
 		get
 		{
-			return (OpenWire.Proxy.SinkPin) __m_VCL_InputPin;
+			return __m_VCL_InputPin;
 		}
 		set
 		{
 			// The old pin is read before the field is replaced, so it can be disposed after the
 			// new pin wrapping the value has been registered.
-			OpenWire.Proxy.SinkPin prev = (OpenWire.Proxy.SinkPin) InputPin;
+			OpenWire.Proxy.SinkPin prev = InputPin;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_InputPin );
 			__m_VCL_InputPin = new  OpenWire.Proxy.SinkPin( this, "InputPin", value ); OpenWire.Proxy.Pin.OWPinRegister(__m_VCL_InputPin);
 
@@ -109,11 +109,11 @@ public class RealToInt : Ixvotix.BasicLab.BasicThreadedFilter
 	{
 		get
 		{
-			return (OpenWire.Proxy.SourcePin) __m_VCL_OutputPin;
+			return __m_VCL_OutputPin;
 		}
 		set
 		{
-			OpenWire.Proxy.SourcePin prev = (OpenWire.Proxy.SourcePin) OutputPin;
+			OpenWire.Proxy.SourcePin prev = OutputPin;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_OutputPin );
 			__m_VCL_OutputPin = new  OpenWire.Proxy.SourcePin( this, "OutputPin", value ); OpenWire.Proxy.Pin.OWPinRegister(__m_VCL_OutputPin);
 

@@ -85,13 +85,13 @@ public class Repack : Ixvotix.BasicLab.CommonFilter
 	{
 		get
 		{
-			return (OpenWire.Proxy.SourcePin) __m_VCL_OutputPin;
+			return __m_VCL_OutputPin;
 		}
 		set
 		{
 			// The previous pin is kept so it can be disposed after its replacement, which wraps
 			// the value, has been registered.
-			OpenWire.Proxy.SourcePin prev = (OpenWire.Proxy.SourcePin) OutputPin;
+			OpenWire.Proxy.SourcePin prev = OutputPin;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_OutputPin );
 			__m_VCL_OutputPin = new  OpenWire.Proxy.SourcePin( this, "OutputPin", value ); OpenWire.Proxy.Pin.OWPinRegister(__m_VCL_OutputPin);
 
@@ -107,11 +107,11 @@ public class Repack : Ixvotix.BasicLab.CommonFilter
 	{
 		get
 		{
-			return (OpenWire.Proxy.SinkPin) __m_VCL_InputPin;
+			return __m_VCL_InputPin;
 		}
 		set
 		{
-			OpenWire.Proxy.SinkPin prev = (OpenWire.Proxy.SinkPin) InputPin;
+			OpenWire.Proxy.SinkPin prev = InputPin;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_InputPin );
 			__m_VCL_InputPin = new  OpenWire.Proxy.SinkPin( this, "InputPin", value ); OpenWire.Proxy.Pin.OWPinRegister(__m_VCL_InputPin);
 

@@ -105,13 +105,13 @@ public class SubtractComplex : ComplexMultiInput
 	}
 
 	public SubtractComplex() : 
-			base((IContainer) null, null, true)
+			base(null, null, true)
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
 	public SubtractComplex(IComponent root) : 
-			base((IContainer) null, root, false)
+			base(null, root, false)
 	{
 		// Raising m_InUpdate here makes "m_FromDesignMode || m_InUpdate == 0" false in OpenVcl
 		// unless in design mode. It is restored to its previous value afterwards.
@@ -129,12 +129,12 @@ public class SubtractComplex : ComplexMultiInput
 	}
 
 	public SubtractComplex(bool FormInitSection) : 
-			base((IContainer) null, null, false)
+			base(null, null, false)
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 	public SubtractComplex(IComponent root, bool FormInitSection) : 
-			base((IContainer) null, root, false)
+			base(null, root, false)
 	{
 		// This constructor raises m_InLayerUpdate instead, so m_InUpdate stays unchanged and the
 		// OpenVcl flag behaves as in the parameterless case.

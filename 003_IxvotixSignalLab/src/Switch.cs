@@ -232,13 +232,13 @@ public class Switch : VclComponent
 	}
 
 	public Switch() : 
-			base((IContainer) null, null, true)
+			base(null, null, true)
 	{
 		_VCL_InitializeDefaults( false, false );
 	}
 
 	public Switch(IComponent root) : 
-			base((IContainer) null, root, false)
+			base(null, root, false)
 	{
 		m_InUpdate++;
 		_VCL_InitializeDefaults( root != null, false );
@@ -254,12 +254,12 @@ public class Switch : VclComponent
 	}
 
 	public Switch(bool FormInitSection) : 
-			base((IContainer) null, null, false)
+			base(null, null, false)
 	{
 		_VCL_InitializeDefaults( FormInitSection, false );
 	}
 	public Switch(IComponent root, bool FormInitSection) : 
-			base((IContainer) null, root, false)
+			base(null, root, false)
 	{
 		m_InLayerUpdate++;
 		_VCL_InitializeDefaults( root != null, false );

@@ -19,7 +19,7 @@ public abstract class _TSLSnapshotEvent_EventHandler_ : _VCLBasicEventHandler_<S
 	}
 	void Dispatch( object P1, GenericBuffer P2)
 	{
-		this.mCallBack( ((VCLBasicEventHandler)this).mOwner, new SnapshotEventArgs( P2 ));
+		this.mCallBack( mOwner, new SnapshotEventArgs( P2 ));
 	}
 	/// <summary>
 	/// Native entry point. __Instance__ is the GCHandle registered in AddReffInt, which lets one
