@@ -346,7 +346,7 @@ namespace Ixvotix.SignalLab
 		protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 		{
 			// Loading Component Library
-			IntPtr ComponentLib = _LoadVCLLibrary_();
+			_LoadVCLLibrary_();
 			if( ! Opened )
 				OpenVcl( "TSLApplyRealConst", FormInitSection, ( m_FromDesignMode || ( m_InUpdate == 0 ) ), false );
 			base._VCL_InitializeDefaults( FormInitSection, true );

@@ -415,7 +415,7 @@ namespace Ixvotix.SignalLab
 		protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 		{
 			// Loading Component Library
-			IntPtr ComponentLib = _LoadVCLLibrary_();
+			_LoadVCLLibrary_();
 			if( ! Opened )
 				OpenVcl( "TSLApplyWindow", FormInitSection, ( m_FromDesignMode || ( m_InUpdate == 0 ) ), false );
 			base._VCL_InitializeDefaults( FormInitSection, true );

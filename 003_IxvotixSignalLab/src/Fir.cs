@@ -167,7 +167,7 @@ namespace Ixvotix.SignalLab
 
 		protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 		{
-			IntPtr HandlerPackage = _LoadVCLLibrary_();
+			_LoadVCLLibrary_();
 
 			// Opened is true when a derived class has already opened the native object, so only
 			// the most derived class opens it.

@@ -260,7 +260,7 @@ private static IntPtr _LoadVCLLibrary_()
 }
 protected void _VCL_InitializeDefaults(bool FormInitSection, bool Opened)
 {
-	IntPtr Package = _LoadVCLLibrary_();
+	_LoadVCLLibrary_();
 	if (!Opened)
 	{
 		OpenVcl("TSLHilbert", FormInitSection, m_FromDesignMode || m_InUpdate == 0, false);

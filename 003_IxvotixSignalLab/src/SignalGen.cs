@@ -479,7 +479,7 @@ public class SignalGen : Ixvotix.BasicLab.CommonRealGen
 	{
 		// Makes sure the native package is loaded before OpenVcl; the returned handle is not used
 		// here.
-		IntPtr lib = _LoadVCLLibrary_();
+		_LoadVCLLibrary_();
 		if( !Opened )
 			OpenVcl( "TSLSignalGen", FormInitSection, m_FromDesignMode || (m_InUpdate==0), false );
 		base._VCL_InitializeDefaults( FormInitSection, true );

@@ -155,7 +155,7 @@ public class SubtractComplex : ComplexMultiInput
 
 	protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 	{
-		var LInstance = _LoadVCLLibrary_();
+		_LoadVCLLibrary_();
 		// Passing Opened as true skips OpenVcl. The base call always passes true, so the native
 		// object is opened at most once per call.
 		if( ! Opened )

@@ -278,7 +278,7 @@ public class Switch : VclComponent
 
 	protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 	{
-		var LInstance = _LoadVCLLibrary_();
+		_LoadVCLLibrary_();
 		if( ! Opened )
 			OpenVcl( "TSLSwitch", FormInitSection, m_FromDesignMode || m_InUpdate == 0, false);
 		base._VCL_InitializeDefaults( FormInitSection, true );
