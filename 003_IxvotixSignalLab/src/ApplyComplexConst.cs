@@ -53,15 +53,15 @@ namespace Ixvotix.SignalLab
 		{
 			if( __VCL_TMP_Storage__ == null )
 			{
-				__T_VCL_TMP_STORAGE__ a = new __T_VCL_TMP_STORAGE__();
+				__T_VCL_TMP_STORAGE__ TmpStorage = new __T_VCL_TMP_STORAGE__();
 				if( Get_Own_Handle() != System.IntPtr.Zero )
 				{
-					a.RealValue.Set( RealValue );
-					a.ImagValue.Set( ImagValue );
-					a.ApplyOperation.Set( ApplyOperation );
+					TmpStorage.RealValue.Set( RealValue );
+					TmpStorage.ImagValue.Set( ImagValue );
+					TmpStorage.ApplyOperation.Set( ApplyOperation );
 				}
 
-				__VCL_TMP_Storage__ = a;
+				__VCL_TMP_Storage__ = TmpStorage;
 			}
 
 			base.VCL_PopulateStorage( InvalidateHandle );
@@ -77,17 +77,17 @@ namespace Ixvotix.SignalLab
 			System.IntPtr iOwnHandle = Get_Own_Handle();
 			if( ( iOwnHandle != System.IntPtr.Zero )	&& ( __VCL_TMP_Storage__ != null ) )
 			{
-				__T_VCL_TMP_STORAGE__ a = __VCL_TMP_Storage__;
+				__T_VCL_TMP_STORAGE__ TmpStorage = __VCL_TMP_Storage__;
 				__VCL_TMP_Storage__ = null;
 
-				if( a.RealValue.IsAssigned() )
-					RealValue = a.RealValue.Get();
+				if( TmpStorage.RealValue.IsAssigned() )
+					RealValue = TmpStorage.RealValue.Get();
 
-				if( a.ImagValue.IsAssigned() )
-					ImagValue = a.ImagValue.Get();
+				if( TmpStorage.ImagValue.IsAssigned() )
+					ImagValue = TmpStorage.ImagValue.Get();
 
-				if( a.ApplyOperation.IsAssigned() )
-					ApplyOperation = a.ApplyOperation.Get();
+				if( TmpStorage.ApplyOperation.IsAssigned() )
+					ApplyOperation = TmpStorage.ApplyOperation.Get();
 			}
 
 			base.VCL_PopulateFromStorage();

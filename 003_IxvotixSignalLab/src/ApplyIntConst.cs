@@ -49,14 +49,14 @@ namespace Ixvotix.SignalLab
 		{
 			if( __VCL_TMP_Storage__ == null )
 			{
-				__T_VCL_TMP_STORAGE__ a = new __T_VCL_TMP_STORAGE__();
+				__T_VCL_TMP_STORAGE__ TmpStorage = new __T_VCL_TMP_STORAGE__();
 				if( Get_Own_Handle() != System.IntPtr.Zero )
 				{
-					a.Value.Set( Value );
-					a.ApplyOperation.Set( ApplyOperation );
+					TmpStorage.Value.Set( Value );
+					TmpStorage.ApplyOperation.Set( ApplyOperation );
 				}
 
-				__VCL_TMP_Storage__ = a;
+				__VCL_TMP_Storage__ = TmpStorage;
 			}
 
 			base.VCL_PopulateStorage( InvalidateHandle );
@@ -71,14 +71,14 @@ namespace Ixvotix.SignalLab
 			System.IntPtr iOwnHandle = Get_Own_Handle();
 			if( ( iOwnHandle != System.IntPtr.Zero )	&& ( __VCL_TMP_Storage__ != null ) )
 			{
-				__T_VCL_TMP_STORAGE__ a = __VCL_TMP_Storage__;
+				__T_VCL_TMP_STORAGE__ TmpStorage = __VCL_TMP_Storage__;
 				__VCL_TMP_Storage__ = null;
 
-				if( a.Value.IsAssigned() )
-					Value = a.Value.Get();
+				if( TmpStorage.Value.IsAssigned() )
+					Value = TmpStorage.Value.Get();
 
-				if( a.ApplyOperation.IsAssigned() )
-					ApplyOperation = a.ApplyOperation.Get();
+				if( TmpStorage.ApplyOperation.IsAssigned() )
+					ApplyOperation = TmpStorage.ApplyOperation.Get();
 			}
 
 			base.VCL_PopulateFromStorage();

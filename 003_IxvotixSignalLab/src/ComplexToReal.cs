@@ -40,11 +40,11 @@ namespace Ixvotix.SignalLab
 			// relies on dispose tolerating a repeat call.
 			set
 			{
-				OpenWire.Proxy.SourcePin e = RealOutputPin;
+				OpenWire.Proxy.SourcePin OldInstance = RealOutputPin;
 				VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>( ref __m_VCL_RealOutputPin );
 				__m_VCL_RealOutputPin = new OpenWire.Proxy.SourcePin( this, "RealOutputPin", value );
 				OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_RealOutputPin );
-				e.Dispose();
+				OldInstance.Dispose();
 			}
 		}
 
@@ -56,11 +56,11 @@ namespace Ixvotix.SignalLab
 			get { return( __m_VCL_ImagOutputPin );  }
 			set
 			{
-				OpenWire.Proxy.SourcePin e = ImagOutputPin;
+				OpenWire.Proxy.SourcePin OldInstance = ImagOutputPin;
 				VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>( ref __m_VCL_ImagOutputPin );
 				__m_VCL_ImagOutputPin = new OpenWire.Proxy.SourcePin( this, "ImagOutputPin", value );
 				OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_ImagOutputPin );
-				e.Dispose();
+				OldInstance.Dispose();
 			}
 		}
 

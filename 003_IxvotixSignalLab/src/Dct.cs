@@ -195,13 +195,13 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
   set
   {
 
-   OpenWire.Proxy.SourcePin tmp = OutputPin;
+   OpenWire.Proxy.SourcePin OldInstance = OutputPin;
    VclProperty.DisposeElement<OpenWire.Proxy.SourcePin>(ref __m_VCL_OutputPin);
    __m_VCL_OutputPin = new OpenWire.Proxy.SourcePin( this, "OutputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_OutputPin );
    // DisposeElement has already released the old pin; disposing the saved reference again after
    // registration is allowed by Dispose.
-   tmp.Dispose();
+   OldInstance.Dispose();
   }
  }
 
@@ -218,12 +218,12 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
   set
   {
 
-   OpenWire.Proxy.SinkPin tmp = InputPin;
+   OpenWire.Proxy.SinkPin OldInstance = InputPin;
    VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>(ref __m_VCL_InputPin);
    __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin", value );
    OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin );
    // The same second Dispose of the pin DisposeElement released, as for OutputPin.
-   tmp.Dispose();
+   OldInstance.Dispose();
   }
  }
 
@@ -239,12 +239,12 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
   }
   set
   {
-   IDisposable tmp = __m_VCL_DelayValue;
+   IDisposable OldInstance = __m_VCL_DelayValue;
    // The old DelayValue is detached from the child list before the new one is created under the
    // same name, so two children never share the name "DelayValue".
    Remove_VCL_Child(__m_VCL_DelayValue);
    __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( this, "DelayValue",  value);
-   VclProperty.DisposeElement<IDisposable>( ref tmp );
+   VclProperty.DisposeElement<IDisposable>( ref OldInstance );
    // The incoming value is consumed: its settings are copied into a new DelayValue owned by this
    // component and the caller's object is disposed, so callers must not reuse the instance they
    // assigned.
@@ -338,13 +338,13 @@ public class DelayLine : Ixvotix.BasicLab.CommonFilter
      VclProperty.DisposeElement<OpenWire.Proxy.SinkPin>( ref __m_VCL_InputPin );
      __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin" );
      OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPin );
-     // The old DelayValue is held in tmp and disposed only after its replacement exists; on the
+     // The old DelayValue is held in OldInstance and disposed only after its replacement exists; on the
      // first call the field is still null, so this step relies on Remove_VCL_Child and
      // DisposeElement accepting null.
-     IDisposable tmp = __m_VCL_DelayValue;
+     IDisposable OldInstance = __m_VCL_DelayValue;
      Remove_VCL_Child(__m_VCL_DelayValue);
      __m_VCL_DelayValue = new Ixvotix.BasicLab.DelayValue( this, "DelayValue" );
-     VclProperty.DisposeElement<IDisposable>( ref tmp );
+     VclProperty.DisposeElement<IDisposable>( ref OldInstance );
   }
   /// <summary>
   /// The finalizer passes false so only unmanaged cleanup runs when the object was not disposed

@@ -215,20 +215,20 @@ namespace Ixvotix.SignalLab {
             if (this.Get_Own_Handle() != System.IntPtr.Zero) {
                 if (__VCL_TMP_Storage__ != null)
                 {
-                    GaussGen.__T_VCL_TMP_STORAGE__ sd = __VCL_TMP_Storage__;
+                    GaussGen.__T_VCL_TMP_STORAGE__ TmpStorage = __VCL_TMP_Storage__;
                     // Storage must be cleared before the setters run, or they would write straight
                     // back into it instead of reaching the native instance.
                     __VCL_TMP_Storage__ = null;
                     // Only assigned values are pushed, so native defaults are kept for properties
                     // never set.
-                    if (sd.Mean.IsAssigned())
-                        Mean = sd.Mean.Get();
+                    if (TmpStorage.Mean.IsAssigned())
+                        Mean = TmpStorage.Mean.Get();
 
-                    if (sd.StdDev.IsAssigned())
-                        StdDev = sd.StdDev.Get();
+                    if (TmpStorage.StdDev.IsAssigned())
+                        StdDev = TmpStorage.StdDev.Get();
 
-                    if (sd.Seed.IsAssigned())
-                        Seed = sd.Seed.Get();
+                    if (TmpStorage.Seed.IsAssigned())
+                        Seed = TmpStorage.Seed.Get();
                 }
             }
             

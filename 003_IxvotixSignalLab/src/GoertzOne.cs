@@ -218,10 +218,10 @@ namespace Ixvotix.SignalLab {
             if (instance != System.IntPtr.Zero) {
                 if (__VCL_TMP_Storage__ != null)
                 {
-                    GoertzOne.__T_VCL_TMP_STORAGE__ sd = __VCL_TMP_Storage__;
+                    GoertzOne.__T_VCL_TMP_STORAGE__ TmpStorage = __VCL_TMP_Storage__;
                     __VCL_TMP_Storage__ = null;
-                    if (sd.Frequency.IsAssigned())
-                        Frequency = sd.Frequency.Get();
+                    if (TmpStorage.Frequency.IsAssigned())
+                        Frequency = TmpStorage.Frequency.Get();
                 }
                 // Runs on every call with a handle, not just when storage existed, so handlers
                 // added before the native instance existed get attached now.

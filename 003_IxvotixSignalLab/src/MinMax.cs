@@ -110,11 +110,11 @@ namespace Ixvotix.SignalLab
 			// after the new pin is built from value and registered.
 			set
 			{
-				var __local_value = MinOutputPin;
+				var OldInstance = MinOutputPin;
 				global::Vcl.VclProperty.DisposeElement<global::OpenWire.Proxy.SourcePin>(ref __m_VCL_MinOutputPin);
 				__m_VCL_MinOutputPin = new global::OpenWire.Proxy.SourcePin( this, "MinOutputPin", value );
 				global::OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_MinOutputPin );
-				__local_value.Dispose();
+				OldInstance.Dispose();
 			}
 		}
 		[global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Visible)]
@@ -129,11 +129,11 @@ namespace Ixvotix.SignalLab
 			}
 			set
 			{
-				var __local_value = MaxOutputPin;
+				var OldInstance = MaxOutputPin;
 				global::Vcl.VclProperty.DisposeElement<global::OpenWire.Proxy.SourcePin>(ref __m_VCL_MaxOutputPin);
 				__m_VCL_MaxOutputPin = new global::OpenWire.Proxy.SourcePin( this, "MaxOutputPin", value );
 				global::OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_MaxOutputPin );
-				__local_value.Dispose();
+				OldInstance.Dispose();
 			}
 		}
 		/// <summary>

@@ -38,11 +38,11 @@ namespace Ixvotix.SignalLab
 			{
 				// The old list is captured before DisposeElement clears the field, and disposed
 				// only after the replacement is created from value and registered.
-				var __local_value = InputPins;
+				var OldInstance = InputPins;
 				global::Vcl.VclProperty.DisposeElement<global::OpenWire.Proxy.PinListOwner>(ref __m_VCL_InputPins);
 				__m_VCL_InputPins = new global::OpenWire.Proxy.PinListOwner( this, "InputPins", value );
 				global::OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPins );
-				__local_value.Dispose();
+				OldInstance.Dispose();
 			}
 		}
 		public override void _VCL_RegisterPins()

@@ -64,7 +64,7 @@ namespace Ixvotix.SignalLab
 			{
 				// The current list is kept so it can be disposed only after its replacement is
 				// built and registered.
-				OpenWire.Proxy.PinListOwner _dd = InputPins;
+				OpenWire.Proxy.PinListOwner OldInstance = InputPins;
 				VclProperty.DisposeElement<OpenWire.Proxy.PinListOwner>(ref __m_VCL_InputPins);
 				// The new owner is built from the assigned value, so the incoming pins are carried
 				// over rather than reused as the same object.
@@ -72,7 +72,7 @@ namespace Ixvotix.SignalLab
 				// Registration must follow construction so the proxy links the new list, not the
 				// one just released.
 				Pin.OWPinRegister( __m_VCL_InputPins );
-				( (OpenWire.DisposableBase)(_dd) ).Dispose();
+				( (OpenWire.DisposableBase)(OldInstance) ).Dispose();
 			}
 		}
 

@@ -33,11 +33,11 @@ public abstract class _TSLIntegerBufferGenEvent_EventHandler_ : Vcl._VCLBasicEve
 	{
 		// Wraps the native buffer interface so the managed handler works on a managed
 		// IntegerBuffer rather than the raw import.
-		var eventArg = new Ixvotix.SignalLab.IntegerBuffer( P2 );
-		( ( _TSLIntegerBufferGenEvent_EventHandler_ )System.Runtime.InteropServices.GCHandle.FromIntPtr( __Instance__ ).Target).Dispatch( P1, ref eventArg, ref P3, ref P4 );
+		var buffer = new Ixvotix.SignalLab.IntegerBuffer( P2 );
+		( ( _TSLIntegerBufferGenEvent_EventHandler_ )System.Runtime.InteropServices.GCHandle.FromIntPtr( __Instance__ ).Target).Dispatch( P1, ref buffer, ref P3, ref P4 );
 		// Returns the buffer's native instance, so a buffer the handler swapped in reaches the
 		// native caller.
-		PR2 = eventArg.GetDelphiProxy().GetInstance();
+		PR2 = buffer.GetDelphiProxy().GetInstance();
 		// Always reports the output buffer as not used.
 		P_IsUsed_2 = false;
 	}
@@ -493,13 +493,13 @@ public class Add : Ixvotix.BasicLab.RealMultiInput
 		{
 			// The old pin list is held so it can be disposed only after the new list is
 			// registered.
-			var __temp__ = InputPins;
+			var OldInstance = InputPins;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_InputPins );
 			// Builds the new list from value under the same name, "InputPins", so the new object
 			// carries the assigned pins.
 			__m_VCL_InputPins = new OpenWire.Proxy.PinListOwner( this, "InputPins", value );
 			OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPins );
-			__temp__.Dispose();
+			OldInstance.Dispose();
 		}
 	}
 
@@ -656,11 +656,11 @@ public class AddComplex : Ixvotix.BasicLab.ComplexMultiInput
 		{
 			// Same order as in Add: keep the old list, replace and register, then dispose the old
 			// one.
-			var __temp__ = InputPins;
+			var OldInstance = InputPins;
 			Vcl.VclProperty.DisposeElement( ref __m_VCL_InputPins );
 			__m_VCL_InputPins = new OpenWire.Proxy.PinListOwner( this, "InputPins", value );
 			OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_InputPins );
-			__temp__.Dispose();
+			OldInstance.Dispose();
 		}
 	}
 
