@@ -44,9 +44,7 @@ namespace Ixvotix.SignalLab
 			// Count is read from the native object on every access and is never cached.
 			get
 			{
-				int ReturnValue;
-				ReturnValue = Ixvotix.SignalLab.LocalImports.Reals.SLFir_o_TSLReals_o_GetProperty_o_Count(Get_Own_Handle());
-				return ReturnValue;
+				return Ixvotix.SignalLab.LocalImports.Reals.SLFir_o_TSLReals_o_GetProperty_o_Count(Get_Own_Handle());
 			}
 		}
 

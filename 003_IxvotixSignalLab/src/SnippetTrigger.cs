@@ -66,7 +66,7 @@ namespace Ixvotix.SignalLab
 				// around the value and registered at once.
 				OpenWire.Proxy.SinkPin OldValue = TriggerInputPin;
 				
-				Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin /*GEN-4*/ );
+				Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin );
 				__m_VCL_TriggerInputPin = new OpenWire.Proxy.SinkPin(this, "TriggerInputPin", value);
 				OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_TriggerInputPin );
 				
@@ -87,7 +87,7 @@ namespace Ixvotix.SignalLab
 			{
 				OpenWire.Proxy.SourcePin OldValue = TriggerOutputPin;
 				
-				Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin /*GEN-4*/ );
+				Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin );
 				__m_VCL_TriggerOutputPin = new OpenWire.Proxy.SourcePin(this, "TriggerOutputPin", value);
 				OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_TriggerOutputPin );
 				
@@ -112,7 +112,7 @@ namespace Ixvotix.SignalLab
 				Remove_VCL_Child(__m_VCL_Snippet);
 				__m_VCL_Snippet = new DataSnippet(this, "Snippet", value);
 				
-				Vcl.VclProperty.DisposeElement( ref OldValue /*GEN-4*/ );
+				Vcl.VclProperty.DisposeElement( ref OldValue );
 				value.Dispose();
 				
 			}
@@ -133,7 +133,7 @@ namespace Ixvotix.SignalLab
 				Remove_VCL_Child(__m_VCL_Trigger);
 				__m_VCL_Trigger = new Trigger(this, "Trigger", value);
 				
-				Vcl.VclProperty.DisposeElement( ref OldValue /*GEN-4*/ );
+				Vcl.VclProperty.DisposeElement( ref OldValue );
 				value.Dispose();
 				
 			}
@@ -244,10 +244,10 @@ namespace Ixvotix.SignalLab
 			__m_VCL_OnTriggered.Dispatch = new LocalImports.SnippetTrigger.__t_VCL_OnTriggered( this );
 			// Any existing pin is disposed before it is replaced, so a repeated initialization
 			// leaves one registered pin per name.
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin /*GEN-4*/ );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin );
 			__m_VCL_TriggerInputPin = new OpenWire.Proxy.SinkPin( this, "TriggerInputPin" );
 			OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_TriggerInputPin );
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin /*GEN-4*/ );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin );
 			__m_VCL_TriggerOutputPin = new OpenWire.Proxy.SourcePin( this, "TriggerOutputPin" );
 			OpenWire.Proxy.Pin.OWPinRegister( __m_VCL_TriggerOutputPin );
 			
@@ -257,12 +257,12 @@ namespace Ixvotix.SignalLab
 			RefObj = __m_VCL_Snippet;
 			Remove_VCL_Child(__m_VCL_Snippet);
 			__m_VCL_Snippet = new DataSnippet(this, "Snippet");
-			Vcl.VclProperty.DisposeElement( ref RefObj /*GEN-5*/ );
+			Vcl.VclProperty.DisposeElement( ref RefObj );
 			
 			RefObj = __m_VCL_Trigger;
 			Remove_VCL_Child(__m_VCL_Trigger);
 			__m_VCL_Trigger = new Trigger(this, "Trigger");
-			Vcl.VclProperty.DisposeElement( ref RefObj /*GEN-5*/ );
+			Vcl.VclProperty.DisposeElement( ref RefObj );
 		}
 		
 
@@ -306,10 +306,10 @@ namespace Ixvotix.SignalLab
 			// Pins are released through OpenWire before their proxy objects are disposed.
 			OpenWire.Proxy.Pin.OWPinDispose( __m_VCL_TriggerInputPin );
 			OpenWire.Proxy.Pin.OWPinDispose( __m_VCL_TriggerOutputPin );
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin /*GEN-4*/ );
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin /*GEN-4*/ );
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_Snippet /*GEN-4*/ );
-			Vcl.VclProperty.DisposeElement( ref __m_VCL_Trigger /*GEN-4*/ );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerInputPin );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_TriggerOutputPin );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_Snippet );
+			Vcl.VclProperty.DisposeElement( ref __m_VCL_Trigger );
 			base.__INT_Disposed( disposing );
 		}
 	}
